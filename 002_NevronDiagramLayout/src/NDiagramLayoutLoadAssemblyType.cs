@@ -1,0 +1,13 @@
+namespace Nevron.Diagram.Layout
+{
+	//////////////////////////////////////////////////////////////////////////////////////////
+	// NDiagramLayoutLoadAssemblyType Class
+	//////////////////////////////////////////////////////////////////////////////////////////
+	// Simple class used to force Nevron.Diagram.Layout assembly loading
+	public class NDiagramLayoutLoadAssemblyType
+	{
+		public NDiagramLayoutLoadAssemblyType()
+		{
+		}
+	}
+}

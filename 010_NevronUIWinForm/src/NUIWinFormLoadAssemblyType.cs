@@ -1,0 +1,1 @@
+namespace Nevron.UI.WinForm{public class NUIWinFormLoadAssemblyType{}}
