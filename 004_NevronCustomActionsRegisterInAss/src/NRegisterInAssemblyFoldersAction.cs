@@ -223,8 +223,8 @@ namespace Nevron.CustomActions.RegisterInAssemblyFolders
 			result.m_Name		= an.Name;
 			result.m_Version	= an.Version.ToString();
 			result.m_FileName	= assemblyFileName;
-			// Everything before the last backslash, so "C:\a\Nevron.X.dll" gives "C:\a".
-			result.m_FilePath	= assemblyFileName.Substring( 0, assemblyFileName.LastIndexOf("\\"));
+			// The folder that holds the file, so "C:\a\Nevron.X.dll" gives "C:\a".
+			result.m_FilePath	= Path.GetDirectoryName(assemblyFileName);
 			result.m_FullFileName = assemblyFileName;
             
 			return result;
