@@ -274,9 +274,9 @@ namespace Nevron.Dom
 				INElement element = node as INElement;
 				INElementContainer container = this.OwnerNode as INElementContainer;
 
-				// newIndex is the target position; the container is passed even when the owner is
-				// not an INElementContainer, in which case it is null.
-				this.m_HistoryService.RecordSetElementIndex(NFR.HistoryOperationSetElementIndex, container, element, newIndex);
+				// newIndex is the target position.
+				if(container != null)
+					this.m_HistoryService.RecordSetElementIndex(NFR.HistoryOperationSetElementIndex, container, element, newIndex);
 			}
 
 			base.OnIndexChanging(node, curIndex, newIndex);

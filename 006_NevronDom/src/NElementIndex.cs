@@ -137,7 +137,7 @@ namespace Nevron.Dom
 
 				// Lowering the search start lets freed ids be reused; after freeing 3 with ids 0
 				// to 5 taken, the next id is 3.
-				if(this.m_NextAvailableId > id)
+				if(id != -1 && this.m_NextAvailableId > id)
 					this.m_NextAvailableId = id;
 			}
 		}

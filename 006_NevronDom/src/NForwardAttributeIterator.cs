@@ -12,15 +12,12 @@ namespace Nevron.Dom
 	public class NForwardAttributeIterator : INIterator
 	{
 	#region Constructors
-		/// <summary>
-		/// The stack is filled only by Reset or by setting RootObject, so MoveNext returns null
-		/// until one of them is called.
-		/// </summary>
 		public NForwardAttributeIterator(object root)
 		{
 			m_RootObject = root; 
 
 			m_AttributesToProcess = new Stack();
+			Reset();
 		}
 		#endregion
 	

@@ -46,9 +46,7 @@ namespace Nevron.Dom
 		{
 			m_OuterIndex	 = -1;
 			m_InnerIndex	 = -1;
-			// The list is fetched at index -1 before any outer index is used, so the first
-			// MoveNext first walks this list.
-			m_Attributes	 = m_Container.GetAttributesAt(m_OuterIndex);
+			m_Attributes	 = null;
 			m_ChildEnumerator = null;
 		}
 		/// <summary>
@@ -97,7 +95,7 @@ namespace Nevron.Dom
 				INAttribute attribute =m_Attributes[m_InnerIndex];
 				// Filtered-out attributes are skipped along with their descendants, because they
 				// are never expanded.
-				if(!m_AttributeFilter.Filter(attribute))
+				if(m_AttributeFilter != null && !m_AttributeFilter.Filter(attribute))
 					continue;
 				
 				INAttributeContainer childContainer = attribute as INAttributeContainer;

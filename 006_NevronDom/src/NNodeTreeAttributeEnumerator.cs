@@ -16,9 +16,7 @@ namespace Nevron.Dom
 		}
 		public NNodeTreeAttributeEnumerator(INNodeContainer container, INFilter	nodeFilter, int nodeDepth, TreeTraversalOrder order)
 		{
-			// The order argument is not passed on here or in the next constructor. Only the
-			// two-argument constructor uses it, so these always traverse breadth-first.
-			Initialize(container, nodeFilter, nodeDepth, TreeTraversalOrder.BreadthFirst, null, -1);
+			Initialize(container, nodeFilter, nodeDepth, order, null, -1);
 		}
 		public NNodeTreeAttributeEnumerator(INNodeContainer container, INFilter		nodeFilter, 
 			int					nodeDepth, 
@@ -26,7 +24,7 @@ namespace Nevron.Dom
 			INFilter			attributeFilter, 
 			int					attributeDepth)
 		{
-			Initialize(container, nodeFilter, nodeDepth, TreeTraversalOrder.BreadthFirst, attributeFilter, attributeDepth);
+			Initialize(container, nodeFilter, nodeDepth, order, attributeFilter, attributeDepth);
 		}
 		#endregion
 		#region IEnumerator Members

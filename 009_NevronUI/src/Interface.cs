@@ -317,11 +317,10 @@ namespace Nevron.UI
 			}
 
 			// Update				
-			m_Margins.l1IIIII = left;
-			m_Margins.l1lIl1I1lI = right;
-			m_Margins.l1Il11l11 = top;
-			m_Margins.l1l1ll1llI = bottom;
-			m_Margins.l1l1II1l1I = 0;
+			m_Margins.m_Left = left;
+			m_Margins.m_Right = right;
+			m_Margins.m_Top = top;
+			m_Margins.m_Bottom = bottom;
 
 			// SetMargins raises no PropertyChanged itself. Margin changes made through the
 			// NPadding observer path notify "Padding" instead.
@@ -566,8 +565,8 @@ namespace Nevron.UI
 			// The horizontal and vertical margin totals are subtracted from the width and height
 			// of the middle segments. When the margins add up to more than the bounds, the result
 			// is zero or negative, and Paint skips that segment.
-			float nMarginsHor = margins.l1IIIII + margins.l1lIl1I1lI;
-			float nMarginsVer = margins.l1Il11l11 + margins.l1l1ll1llI;
+			float nMarginsHor = margins.m_Left + margins.m_Right;
+			float nMarginsVer = margins.m_Top + margins.m_Bottom;
 
 			RectangleF rcTo = RectangleF.Empty;
 
@@ -576,47 +575,47 @@ namespace Nevron.UI
 				#region Cases 
 				case ImageSegment.TopLeft:
 				{
-					rcTo = new RectangleF(nRectLeft, nRectTop, margins.l1IIIII, margins.l1Il11l11);
+					rcTo = new RectangleF(nRectLeft, nRectTop, margins.m_Left, margins.m_Top);
 					break;
 				}
 				case ImageSegment.Top:
 				{
-					rcTo = new RectangleF(nRectLeft + margins.l1IIIII, nRectTop, nRectWidth - nMarginsHor, margins.l1Il11l11);
+					rcTo = new RectangleF(nRectLeft + margins.m_Left, nRectTop, nRectWidth - nMarginsHor, margins.m_Top);
 					break;
 				}
 				case ImageSegment.TopRight:
 				{
-					rcTo = new RectangleF(nRectLeft + (nRectWidth - margins.l1lIl1I1lI), nRectTop, margins.l1lIl1I1lI, margins.l1Il11l11);
+					rcTo = new RectangleF(nRectLeft + (nRectWidth - margins.m_Right), nRectTop, margins.m_Right, margins.m_Top);
 					break;
 				}
 				case ImageSegment.Right:
 				{
-					rcTo = new RectangleF(nRectLeft + (nRectWidth - margins.l1lIl1I1lI), nRectTop + margins.l1Il11l11, margins.l1lIl1I1lI, nRectHeight - nMarginsVer);
+					rcTo = new RectangleF(nRectLeft + (nRectWidth - margins.m_Right), nRectTop + margins.m_Top, margins.m_Right, nRectHeight - nMarginsVer);
 					break;
 				}
 				case ImageSegment.BottomRight:
 				{
-					rcTo = new RectangleF(nRectLeft + (nRectWidth - margins.l1lIl1I1lI), nRectBottom - margins.l1l1ll1llI, margins.l1lIl1I1lI, margins.l1l1ll1llI);
+					rcTo = new RectangleF(nRectLeft + (nRectWidth - margins.m_Right), nRectBottom - margins.m_Bottom, margins.m_Right, margins.m_Bottom);
 					break;
 				}
 				case ImageSegment.Bottom:
 				{
-					rcTo = new RectangleF(nRectLeft + margins.l1IIIII, nRectBottom - margins.l1l1ll1llI, nRectWidth - nMarginsHor, margins.l1l1ll1llI);
+					rcTo = new RectangleF(nRectLeft + margins.m_Left, nRectBottom - margins.m_Bottom, nRectWidth - nMarginsHor, margins.m_Bottom);
 					break;
 				}
 				case ImageSegment.BottomLeft:
 				{
-					rcTo = new RectangleF(nRectLeft, nRectBottom - margins.l1l1ll1llI, margins.l1IIIII, margins.l1l1ll1llI);
+					rcTo = new RectangleF(nRectLeft, nRectBottom - margins.m_Bottom, margins.m_Left, margins.m_Bottom);
 					break;
 				}
 				case ImageSegment.Left:
 				{
-					rcTo = new RectangleF(nRectLeft, nRectTop + margins.l1Il11l11, margins.l1IIIII, nRectHeight - nMarginsVer);
+					rcTo = new RectangleF(nRectLeft, nRectTop + margins.m_Top, margins.m_Left, nRectHeight - nMarginsVer);
 					break;
 				}
 				case ImageSegment.Inner:
 				{
-					rcTo = new RectangleF(nRectLeft + margins.l1IIIII, nRectTop + margins.l1Il11l11, nRectWidth - nMarginsHor, nRectHeight - nMarginsVer);
+					rcTo = new RectangleF(nRectLeft + margins.m_Left, nRectTop + margins.m_Top, nRectWidth - nMarginsHor, nRectHeight - nMarginsVer);
 					break;
 				}
 				#endregion

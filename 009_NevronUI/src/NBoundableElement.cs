@@ -103,7 +103,7 @@ namespace Nevron.UI
 				m_ProposedBounds = value;
 				// A new proposal invalidates the cached preferred size, which the next
 				// PrefferedSize read recomputes.
-				m_nState[m_iStatePrefferedSizeDirty] = true;
+				m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = true;
 			}
 		}
 
@@ -297,11 +297,11 @@ namespace Nevron.UI
 			{
 				// The cached value is returned until something marks it dirty, such as an
 				// attribute change or a new ProposedBounds.
-				if(!m_nState[m_iStatePrefferedSizeDirty])
+				if(!m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty])
 					return m_PrefferedSize;
 
 				m_PrefferedSize = this.CalcPreferredSize();
-				m_nState[m_iStatePrefferedSizeDirty] = false;
+				m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = false;
 
 				return m_PrefferedSize;
 			}

@@ -421,9 +421,9 @@ namespace Nevron.UI
             m_CaptionStyle = CaptionStyle.Standard;
 
             // default caption theme part is caption part
-            m_ThemeInfo.ClassId = 2;
-            m_ThemeInfo.PartId = 0;
-            m_ThemeInfo.StateId = 0;
+            m_PartStateInfo.ClassId = 2;
+            m_PartStateInfo.PartId = 0;
+            m_PartStateInfo.StateId = 0;
 
             m_ButtonsAlign = ContentAlignment.MiddleRight;
             m_Padding.All = 4;

@@ -123,10 +123,10 @@ public class NCommand : NUIElementBase, INCommand, INIdentifiable, INUniquelyIde
 
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropName, value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
 			// A Changing handler may substitute the name. It must be a string or null.
-			m_strName = (string)args.objNewValue;
+			m_strName = (string)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropName, KeyName));
 		}
 	}

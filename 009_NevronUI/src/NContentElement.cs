@@ -43,10 +43,10 @@ namespace Nevron.UI
 				// Before
 				OnPropertyChanging(ea);
 
-				if (ea.m_Cancel)
+				if (ea.m_bCancel)
 					return;
 
-				m_ContentAlignment = (ContentAlignment)ea.m_Value;
+				m_ContentAlignment = (ContentAlignment)ea.m_NewValue;
 
 				// After
 				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropContentAlign, 22));

@@ -88,8 +88,9 @@ namespace Nevron.UI
 			Bitmap bitmap = new Bitmap(1, 1, PixelFormat.Format32bppArgb);
 			MeasurementGraphics = Graphics.FromImage(bitmap);
 			
-			// init halftone brush
-			InitializeHalfToneBrush();
+			// init halftone brush (a GDI brush: Windows only)
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				InitializeHalfToneBrush();
 
 			// set initialized to prevent further initialization calls
 			m_Initialized = true;

@@ -157,6 +157,42 @@ namespace Nevron.UI
 		/// <summary>
 		/// Two chevrons, the second moved 3 pixels in the pointing direction.
 		/// </summary>
+		/// <summary>
+		/// A triangle pointing in dir, centred in bounds: filled, or the single arrow outline.
+		/// </summary>
+		public static void DrawArrow(Graphics g, Rectangle bounds, Direction dir, Color c, bool filled)
+		{
+			if (!filled)
+			{
+				DrawSingleArrow(g, bounds, dir, c);
+				return;
+			}
+
+			int size = Math.Max(1, Math.Min(bounds.Width, bounds.Height) / 2);
+			float cx = bounds.Left + bounds.Width / 2f;
+			float cy = bounds.Top + bounds.Height / 2f;
+			float h = size / 2f;
+			PointF[] points;
+			switch (dir)
+			{
+				case Direction.Left:
+					points = new PointF[] { new PointF(cx - h, cy), new PointF(cx + h, cy - size), new PointF(cx + h, cy + size) };
+					break;
+				case Direction.Top:
+					points = new PointF[] { new PointF(cx, cy - h), new PointF(cx + size, cy + h), new PointF(cx - size, cy + h) };
+					break;
+				case Direction.Bottom:
+					points = new PointF[] { new PointF(cx, cy + h), new PointF(cx - size, cy - h), new PointF(cx + size, cy - h) };
+					break;
+				default:
+					points = new PointF[] { new PointF(cx + h, cy), new PointF(cx - h, cy + size), new PointF(cx - h, cy - size) };
+					break;
+			}
+
+			SolidBrush brush = NGdiCache.SharedBrush;
+			brush.Color = c;
+			g.FillPolygon(brush, points);
+		}
 		public static void DrawDoubleArrow(Graphics g, Rectangle bounds,Direction dir, Color c)
 		{
 			int xOffset = 0;
@@ -393,7 +429,7 @@ namespace Nevron.UI
 		{
 			Font font = Control.DefaultFont;
 
-			int flags = (int) NGdiTextFormat.Default.TextFormatFlags;
+			int flags = (int) NGdiTextFormat.Default.FormatMask;
 			// The ellipsis is centered horizontally and placed at the bottom of bounds.
 			flags |= (int)LayoutFlags.Centered;
 			flags |= (int)DrawTextFlags.Bottom;

@@ -272,7 +272,7 @@ namespace Nevron.UI
 				    // thumb 25 pixels wide.
 				    float scale = (logicalMax - logicalMin) / lrate;
 
-				    int result = (int)Utilities.Round (deviceRegion / scale);
+				    int result = (int)NMathUtility.Round (deviceRegion / scale);
 
 
 				    // The unclamped size is stored before it is limited to the shaft width and

@@ -71,10 +71,10 @@ namespace Nevron.UI
 				// Before
 				OnPropertyChanging(ea);
 
-				if (ea.m_Cancel)
+				if (ea.m_bCancel)
 					return;
 
-				bool bValue = (bool)ea.m_Value;
+				bool bValue = (bool)ea.m_NewValue;
 
 				// Only a disabled state is stored
 				if (bValue)
@@ -116,7 +116,7 @@ namespace Nevron.UI
 			get
 			{
 				// We have the focus
-				if (m_StateFlags[NElementStateFlags.m_iStateFocused])
+				if (m_StateFlags[BitIndex.m_iStateFocused])
 					return true;
 
 				// GetContainsFocus is consulted only when this element itself is not focused.
@@ -133,7 +133,7 @@ namespace Nevron.UI
 		{
 			get
 			{
-				if (m_StateFlags[NElementStateFlags.m_iStateCapture])
+				if (m_StateFlags[BitIndex.m_iStateCapture])
 					return true;
 
 				return GetContainsCapture();
@@ -190,7 +190,7 @@ namespace Nevron.UI
 		protected virtual bool GetContainsFocus()
 		{
 			// Check the focused flag
-			if (m_StateFlags[NElementStateFlags.m_iStateFocused])
+			if (m_StateFlags[BitIndex.m_iStateFocused])
 				return true;
 			
 			return false;
@@ -202,7 +202,7 @@ namespace Nevron.UI
 		/// <returns>Whether captured is acquired on this element or one of its descendants.</returns>
 		protected virtual bool GetContainsCapture()
 		{
-			return m_StateFlags[NElementStateFlags.m_iStateCapture];
+			return m_StateFlags[BitIndex.m_iStateCapture];
 		}
 
 		/// <summary>
@@ -246,7 +246,7 @@ namespace Nevron.UI
 		{
 			// Keyboard input needs both the keyboard flag and the effective Enabled value, so a
 			// disabled ancestor blocks it as well.
-			return m_StateFlags[NElementStateFlags.m_iStateKeyboardInputEnabled] && this.Enabled;
+			return m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled] && this.Enabled;
 		}
 
 		/// <summary>
@@ -257,7 +257,7 @@ namespace Nevron.UI
 		{
 			// Mouse input needs both the mouse flag and the effective Enabled value, so all mouse
 			// entry points in the base stop when any ancestor is disabled.
-			return m_StateFlags[NElementStateFlags.m_iStateMouseInputEnabled] && this.Enabled;
+			return m_StateFlags[BitIndex.m_iStateMouseInputEnabled] && this.Enabled;
 		}
 
 		/// <summary>

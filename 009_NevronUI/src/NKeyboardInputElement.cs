@@ -69,7 +69,7 @@ namespace Nevron.UI
 
 			// Mnemonics need both keyboard input and UseMnemonic to be enabled; otherwise the
 			// character is reported as not handled.
-			if (!m_States[NStateIds.m_iStateUseMnemonic])
+			if (!m_StateFlags[BitIndex.m_iStateUseMnemonic])
 				return false;
 
 			return ProcessMnemonicCore(key);
@@ -109,7 +109,7 @@ namespace Nevron.UI
 		{			
 			// Clears only this element's flag; the global focused element is released in
 			// OnLostFocus, and only if it is this one.
-			m_States[NStateIds.m_iStateFocused] = false;
+			m_StateFlags[BitIndex.m_iStateFocused] = false;
 
 			// Call the overridable
 			OnLostFocus(EventArgs.Empty);
@@ -128,7 +128,7 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateFocused];
+				return m_StateFlags[BitIndex.m_iStateFocused];
 			}
 		}
 		#endregion
@@ -160,14 +160,14 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateUseMnemonic];
+				return m_StateFlags[BitIndex.m_iStateUseMnemonic];
 			}
 			set
 			{
-				if (m_States[NStateIds.m_iStateUseMnemonic] == value)
+				if (m_StateFlags[BitIndex.m_iStateUseMnemonic] == value)
 					return;
 
-				m_States[NStateIds.m_iStateUseMnemonic] = value;
+				m_StateFlags[BitIndex.m_iStateUseMnemonic] = value;
 			}
 		}
 		/// <summary>
@@ -178,14 +178,14 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateAllowFocus];
+				return m_StateFlags[BitIndex.m_iStateAllowFocus];
 			}
 			set
 			{
-				if (m_States[NStateIds.m_iStateAllowFocus] == value)
+				if (m_StateFlags[BitIndex.m_iStateAllowFocus] == value)
 					return;
 
-				m_States[NStateIds.m_iStateAllowFocus] = value;
+				m_StateFlags[BitIndex.m_iStateAllowFocus] = value;
 			}
 		}
 		/// <summary>
@@ -196,14 +196,14 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateKeyboardInputEnabled];
+				return m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled];
 			}
 			set
 			{
-				if (m_States[NStateIds.m_iStateKeyboardInputEnabled] == value)
+				if (m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled] == value)
 					return;
 
-				m_States[NStateIds.m_iStateKeyboardInputEnabled] = value;
+				m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled] = value;
 			}
 		}
 		#endregion
@@ -263,7 +263,7 @@ namespace Nevron.UI
 			{
 				// The flag is set before the old element is killed, so for a moment two elements
 				// report IsFocused.
-				m_States[NStateIds.m_iStateFocused] = true;
+				m_StateFlags[BitIndex.m_iStateFocused] = true;
 
 				// Kill the current focus
 				INKeyboardInputElement oldFocused = NElementManager.ms_FocusedElement;
@@ -332,7 +332,7 @@ namespace Nevron.UI
 		/// <returns>True if keyboard input will be intercepted, False otherwise.</returns>
 		protected virtual bool CanInterceptKeyboardInput()
 		{
-			return m_States[NStateIds.m_iStateKeyboardInputEnabled];
+			return m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled];
 		}
 
 		#endregion
@@ -348,10 +348,10 @@ namespace Nevron.UI
 
 			// Keyboard input, focus and mnemonics start enabled, so the matching ShouldSerialize
 			// methods write only values that were turned off.
-			m_States[NStateIds.m_iStateAllowFocus] = true;
-			m_States[NStateIds.m_iStateKeyboardInputEnabled] = true;
-			m_States[NStateIds.m_iStateFocused] = false;
-			m_States[NStateIds.m_iStateUseMnemonic] = true;
+			m_StateFlags[BitIndex.m_iStateAllowFocus] = true;
+			m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled] = true;
+			m_StateFlags[BitIndex.m_iStateFocused] = false;
+			m_StateFlags[BitIndex.m_iStateUseMnemonic] = true;
 		}
 		#endregion
 		#endregion
@@ -364,7 +364,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeUseMnemonic()
 		{
 			bool defValue = true;
-			return m_States[NStateIds.m_iStateUseMnemonic] != defValue;
+			return m_StateFlags[BitIndex.m_iStateUseMnemonic] != defValue;
 		}
 		/// <summary>
 		/// Determines whether to serialize AllowFocus
@@ -372,7 +372,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeAllowFocus()
 		{
 			bool defValue = true;
-			return m_States[NStateIds.m_iStateAllowFocus] != defValue;
+			return m_StateFlags[BitIndex.m_iStateAllowFocus] != defValue;
 		}
 		/// <summary>
 		/// Determines whether to serialize KeyboardInputEnabled
@@ -380,7 +380,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeKeyboardInputEnabled()
 		{
 			bool defValue = true;
-			return m_States[NStateIds.m_iStateKeyboardInputEnabled] != defValue;
+			return m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled] != defValue;
 		}
 
 		#endregion

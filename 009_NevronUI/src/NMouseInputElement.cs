@@ -63,7 +63,7 @@ namespace Nevron.UI
 				return;
 
 			// The entered flag is set before ProcessMouseEnter, so an override can read it.
-			m_StateFlags[NElementStateFlags.m_iStateMouseEntered] = true;
+			m_StateFlags[BitIndex.m_iStateMouseEntered] = true;
 
 			ProcessMouseEnter(e);
 		}
@@ -72,7 +72,7 @@ namespace Nevron.UI
 			if (!CanInterceptMouseInput())
 				return;
 
-			m_StateFlags[NElementStateFlags.m_iStateMouseEntered] = false;
+			m_StateFlags[BitIndex.m_iStateMouseEntered] = false;
 
 			ProcessMouseLeave(e);
 		}
@@ -218,12 +218,12 @@ namespace Nevron.UI
 				// Before
 				OnPropertyChanging(ea);
 
-				if (ea.m_Cancel)
+				if (ea.m_bCancel)
 					return;
 
 				// A PropertyChanging handler may replace the value, so the stored value comes from
 				// the event args, not from the setter argument.
-				System.Windows.Forms.Cursor cursor = (System.Windows.Forms.Cursor)ea.m_Value;
+				System.Windows.Forms.Cursor cursor = (System.Windows.Forms.Cursor)ea.m_NewValue;
 
 				// Storing Default removes the entry, keeping the property table sparse and making
 				// ShouldSerializeCursor false.
@@ -269,10 +269,10 @@ namespace Nevron.UI
 				// Before
 				OnPropertyChanging(ea);
 
-				if (ea.m_Cancel)
+				if (ea.m_bCancel)
 					return;
 
-				MouseButtons button = (MouseButtons)ea.m_Value;
+				MouseButtons button = (MouseButtons)ea.m_NewValue;
 
 				// Assigning Left removes the local value, so the element goes back to inheriting
 				// from its parent instead of fixing Left.
@@ -295,7 +295,7 @@ namespace Nevron.UI
 		{
 			get
 			{
-				return m_StateFlags[NElementStateFlags.m_iStateCapture];
+				return m_StateFlags[BitIndex.m_iStateCapture];
 			}
 		}
 
@@ -307,14 +307,14 @@ namespace Nevron.UI
 		{
 			get
 			{
-				return m_StateFlags[NElementStateFlags.m_iStateAllowCapture];
+				return m_StateFlags[BitIndex.m_iStateAllowCapture];
 			}
 			set
 			{
-				if (m_StateFlags[NElementStateFlags.m_iStateAllowCapture] == value)
+				if (m_StateFlags[BitIndex.m_iStateAllowCapture] == value)
 					return;
 				// Only the flag is stored; no change events are raised for this property.
-				m_StateFlags[NElementStateFlags.m_iStateAllowCapture] = value;
+				m_StateFlags[BitIndex.m_iStateAllowCapture] = value;
 			}
 		}
 
@@ -341,13 +341,13 @@ namespace Nevron.UI
 		{
 			get
 			{
-				return m_StateFlags[NElementStateFlags.m_iStateMouseInputEnabled];
+				return m_StateFlags[BitIndex.m_iStateMouseInputEnabled];
 			}
 			set
 			{
 				// Unlike the other setters, this raises no changing or changed events and does not
 				// release an existing capture.
-				m_StateFlags[NElementStateFlags.m_iStateMouseInputEnabled] = value;
+				m_StateFlags[BitIndex.m_iStateMouseInputEnabled] = value;
 			}
 		}
 
@@ -373,7 +373,7 @@ namespace Nevron.UI
 			// The local flag is always cleared, but the global capture slot is cleared only when
 			// this element owns it, so releasing a stale element cannot drop another element's
 			// capture.
-			m_StateFlags[NElementStateFlags.m_iStateCapture] = false;
+			m_StateFlags[BitIndex.m_iStateCapture] = false;
 			
 			// Reset the capture if we are the live one
 			if (NElementManager.sm_CaptureElement == this)
@@ -398,7 +398,7 @@ namespace Nevron.UI
 		{
 			// The flag is also cleared by the mouse-leave entry point before this runs; clearing
 			// it here keeps overrides that call the base consistent.
-			m_StateFlags[NElementStateFlags.m_iStateMouseEntered] = false;
+			m_StateFlags[BitIndex.m_iStateMouseEntered] = false;
 		}
 
 		/// <summary>
@@ -469,7 +469,7 @@ namespace Nevron.UI
 				NElementManager.sm_CaptureElement.ReleaseCapture();
 
 			// Set the capture flag
-			m_StateFlags[NElementStateFlags.m_iStateCapture] = true;
+			m_StateFlags[BitIndex.m_iStateCapture] = true;
 			// At most one element holds capture at a time: any previous holder was released above
 			// before this element takes the slot.
 			NElementManager.sm_CaptureElement = this;
@@ -509,7 +509,7 @@ namespace Nevron.UI
 		{
 			// Disabling mouse input turns every entry point into a no-op, including capture, click
 			// and context menu routing.
-			return m_StateFlags[NElementStateFlags.m_iStateMouseInputEnabled];
+			return m_StateFlags[BitIndex.m_iStateMouseInputEnabled];
 		}
 
 		/// <summary>
@@ -521,13 +521,13 @@ namespace Nevron.UI
 			base.InitializeDefault();
 
 			// Indicates that the element can capture the mouse
-			m_StateFlags[NElementStateFlags.m_iStateAllowCapture] = true;
+			m_StateFlags[BitIndex.m_iStateAllowCapture] = true;
 
 			// Indicates that the element is enabled
-			m_StateFlags[NElementStateFlags.m_iStateMouseInputEnabled] = true;
+			m_StateFlags[BitIndex.m_iStateMouseInputEnabled] = true;
 
 			// Element starts without capture
-			m_StateFlags[NElementStateFlags.m_iStateCapture] = false;
+			m_StateFlags[BitIndex.m_iStateCapture] = false;
 		}
 
 		/// <summary>
@@ -553,7 +553,7 @@ namespace Nevron.UI
 		{
 			bool defaultValue = true;
 			// AllowCapture defaults to true, so only false is written out.
-			return m_StateFlags[NElementStateFlags.m_iStateAllowCapture] != defaultValue;
+			return m_StateFlags[BitIndex.m_iStateAllowCapture] != defaultValue;
 		}
 		
 		/// <summary>
@@ -574,7 +574,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeMouseInputEnabled()
 		{
 			bool defaultValue = true;
-			return m_StateFlags[NElementStateFlags.m_iStateMouseInputEnabled] != defaultValue;		
+			return m_StateFlags[BitIndex.m_iStateMouseInputEnabled] != defaultValue;		
 		}
 		/// <summary>
 		/// Determines what value of the Cursor property should be serialized.

@@ -34,7 +34,7 @@ public class NThumbElement : NUIItemBase
 			return Rectangle.Empty;
 
 		// Get the layour rectangle
-		Rectangle r = this.m_LayoutRect;
+		Rectangle r = this.m_Bounds;
 
 		int size = 0;
 		switch (track.m_Orientation)

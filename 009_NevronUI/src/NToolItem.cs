@@ -87,7 +87,7 @@ namespace Nevron.UI
 			{
 				// An overflown item reports itself invisible even when base.Visible is true.
 				// IsOverflown tells "hidden by overflow" apart from "hidden by user".
-				if(m_States[m_iStateOverflown])
+				if(m_StateFlags[BitIndex.m_iStateOverflown])
 					return false;
 
 				return base.Visible;
@@ -234,7 +234,7 @@ namespace Nevron.UI
 		[Browsable(false)]
 		public bool IsOverflown
 		{
-			get { return m_States[m_iStateOverflown]; }
+			get { return m_StateFlags[BitIndex.m_iStateOverflown]; }
 		}
 
 		/// <summary>
@@ -299,7 +299,7 @@ namespace Nevron.UI
 		/// </summary>
 		protected virtual void SetOverflownCore(bool overflown)
 		{
-			m_States[m_iStateOverflown] = overflown;
+			m_StateFlags[BitIndex.m_iStateOverflown] = overflown;
 		}
 
 		/// <summary>
@@ -337,10 +337,10 @@ namespace Nevron.UI
 			base.InitializeDefault();
 
 			// Set new AutoSizeMask value
-			m_eAutoSizeMask = AutoSizeMask.Both;
+			m_AutoSizeMask = AutoSizeMask.Both;
 
 			// Initialize states
-			m_States[m_iStateOverflown] = false;
+			m_StateFlags[BitIndex.m_iStateOverflown] = false;
 		}
 		#endregion
 
@@ -658,7 +658,7 @@ namespace Nevron.UI
 		/// </summary>
 		protected override bool ShouldSerializeAutoSizeMask()
 		{
-			return m_eAutoSizeMask != AutoSizeMask.Both;
+			return m_AutoSizeMask != AutoSizeMask.Both;
 		}
 		#endregion
 	}
@@ -691,12 +691,12 @@ namespace Nevron.UI
 			base.InitializeDefault();
 
 			// Initialize states
-			m_States[m_iStateAutoCheck] = false;
-			m_States[m_iStateChecked]	= false;
+			m_StateFlags[BitIndex.m_iStateAutoCheck] = false;
+			m_StateFlags[BitIndex.m_iStateChecked]	= false;
 
-			m_NextStateID.ClassId = 1;
-			m_NextStateID.PartId = 3;
-			m_NextStateID.StateId = 0;
+			m_PartStateInfo.ClassId = 1;
+			m_PartStateInfo.PartId = 3;
+			m_PartStateInfo.StateId = 0;
 		}
 
 		/// <summary>
@@ -803,7 +803,7 @@ namespace Nevron.UI
 				if(buttonComm != null)
 					return buttonComm.Checked;
 				
-				return m_States[m_iStateChecked];
+				return m_StateFlags[BitIndex.m_iStateChecked];
 			}
 			set
 			{
@@ -821,7 +821,7 @@ namespace Nevron.UI
 				}
 				
 				// no command, so store the value in the item
-				m_States[m_iStateChecked] = value;
+				m_StateFlags[BitIndex.m_iStateChecked] = value;
 				// Without a command, the theme state is refreshed so the checked look appears at
 				// once.
 				this.SetState(this.StateIdFromItemState(m_ItemState));
@@ -840,14 +840,14 @@ namespace Nevron.UI
 				if(buttonComm != null)
 					return buttonComm.AutoCheck;
 				
-				return m_States[m_iStateAutoCheck];
+				return m_StateFlags[BitIndex.m_iStateAutoCheck];
 			}
 			set
 			{
 				// This compares against the stored flag, not the resolved value. The write is
 				// dropped while a button command is assigned, because the command's AutoCheck is
 				// then returned.
-				if(m_States[m_iStateAutoCheck] == value)
+				if(m_StateFlags[BitIndex.m_iStateAutoCheck] == value)
 					return;
 
 				// when a command is assigned, the command determines the value
@@ -856,7 +856,7 @@ namespace Nevron.UI
 					return;
 
 				// store the value only when no command is set
-				m_States[m_iStateAutoCheck] = value;
+				m_StateFlags[BitIndex.m_iStateAutoCheck] = value;
 			}
 		}
 		#endregion
@@ -931,7 +931,7 @@ namespace Nevron.UI
 				
 			// All caption buttons share the caption's button size. Without a caption the preferred
 			// size is empty.
-			return m_Caption.m_ButtonsSize;
+			return m_Caption.m_ButtonSize;
 		}
 
 		/// <summary>
@@ -1057,10 +1057,10 @@ namespace Nevron.UI
 			base.InitializeDefault();
 
 			// Modify the states
-			m_States[m_iStateKeyboardInputEnabled] = false;
+			m_StateFlags[BitIndex.m_iStateKeyboardInputEnabled] = false;
 			// Caption content takes neither keyboard nor mouse input, so it never becomes hot or
 			// pressed.
-			m_States[m_iStateMouseInputEnabled] = false;
+			m_StateFlags[BitIndex.m_iStateMouseInputEnabled] = false;
 
 
 			// The text is kept to one line, with an ellipsis at the end when it is too long.
@@ -1072,12 +1072,12 @@ namespace Nevron.UI
 
 			this.GdiTextFormat = textFormat;
 
-			m_NextStateID.ClassId = 2;
-			m_NextStateID.PartId = 1;
-			m_NextStateID.StateId = 0;	
+			m_PartStateInfo.ClassId = 2;
+			m_PartStateInfo.PartId = 1;
+			m_PartStateInfo.StateId = 0;	
 
 			// Unlike other tool items, the caption content does not auto-size in either direction.
-			m_eAutoSizeMask = AutoSizeMask.None;
+			m_AutoSizeMask = AutoSizeMask.None;
 		}
 		#endregion
 	}

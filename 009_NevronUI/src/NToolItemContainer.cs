@@ -169,7 +169,7 @@ namespace Nevron.UI
                 return;
                 
             // Always mark as size dirty even if measure is false
-            m_States[NUIStateIds.m_iStatePrefferedSizeDirty] = true;
+            m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = true;
 
         	// Marking the items dirty before PerformLayout makes each item recompute its size
         	// rather than reuse a cached one.

@@ -59,12 +59,12 @@ public class NTrackBarElement : NTrackElement
 			return base.GetThumbTrackRect();
 
 		Rectangle shaft = this.GetShaftBounds();
-		Rectangle thumb = this.m_Thumb.m_LayoutRect;
+		Rectangle thumb = this.m_Thumb.m_Bounds;
 		Rectangle r = Rectangle.Empty;
         
 		// For vertical bars, the paging area depends on where the last press hit. Any other hit
 		// code yields an empty rectangle.
-		switch(this.m_LastHitCode)
+		switch(this.m_MouseHitCode)
 		{
 			case TrackElementMouseHitCode.ShaftAfterThumb :
 				r = new Rectangle(shaft.Left, shaft.Top, shaft.Width, thumb.Top - shaft.Top);
@@ -87,10 +87,10 @@ public class NTrackBarElement : NTrackElement
 		RectangleF track_r = (RectangleF)track_rect;
 
 		// get the range of the scroll bar
-		float range = this.m_iMaximum - this.m_iMinimum;
+		float range = this.m_Maximum - this.m_Minimum;
 
 		// the logical position of the element
-        float logical_pos = this.m_iCurValue;
+        float logical_pos = this.m_Value;
 
 		float track_extent = 0;
 		float ratio = 0;
@@ -218,7 +218,7 @@ public class NTrackBarElement : NTrackElement
 	/// <param name="context"></param>
 	protected override void PaintThumb(NPaintContext context)
 	{
-		Rectangle thumb = this.m_Thumb.m_LayoutRect;
+		Rectangle thumb = this.m_Thumb.m_Bounds;
 		context.Graphics.FillRectangle(Brushes.Black ,thumb);
 	}
 	/// <summary>
@@ -262,7 +262,7 @@ public class NTrackBarElement : NTrackElement
 	/// <param name="context"></param>
 	protected override void PaintBackground(NPaintContext context)
 	{
-		context.Graphics.FillRectangle(Brushes.SlateBlue, this.m_LayoutRect);
+		context.Graphics.FillRectangle(Brushes.SlateBlue, this.m_Bounds);
 	}
 
 	/// <summary>
@@ -286,7 +286,7 @@ public class NTrackBarElement : NTrackElement
 		if(!track_rect.Contains(p))
 			return TrackElementMouseHitCode.Nowhere;
 
-		Rectangle thumb_rect = this.m_Thumb.m_LayoutRect;
+		Rectangle thumb_rect = this.m_Thumb.m_Bounds;
 		// Vertical values grow upward, so a point below the thumb's top counts as before the
 		// thumb.
 		bool before = (p.Y > thumb_rect.Y);
@@ -305,7 +305,7 @@ public class NTrackBarElement : NTrackElement
 		base.OnPropertyChanged (e);
 
 		
-		switch(e.nPropertyKey)
+		switch(e.PropId)
 		{
 			case KeyThumbStyle:
 				break;
@@ -325,7 +325,7 @@ public class NTrackBarElement : NTrackElement
 		// Keys other than the arrows leave the code as None and the value unchanged, but the
 		// update request is still raised.
 		ValueUpdateCode code = ValueUpdateCode.None;
-		int newPos = this.m_iCurValue;
+		int newPos = this.m_Value;
 
 		bool bRTL = this.RightToLeft == RightToLeft.Yes;
         
@@ -341,12 +341,12 @@ public class NTrackBarElement : NTrackElement
 						if(bRTL)
 						{
 							code = ValueUpdateCode.SmallChangeIncrement;
-							newPos += m_iSmallChange;
+							newPos += m_SmallChange;
 						}
 						else
 						{
 							code = ValueUpdateCode.SmallChangeDecrement;
-							newPos -= m_iSmallChange;	
+							newPos -= m_SmallChange;	
 						}
 						break;
 
@@ -355,12 +355,12 @@ public class NTrackBarElement : NTrackElement
 						if(bRTL)
 						{
 							code = ValueUpdateCode.SmallChangeDecrement;
-							newPos -= m_iSmallChange;
+							newPos -= m_SmallChange;
 						}
 						else
 						{
 							code = ValueUpdateCode.SmallChangeIncrement;
-							newPos += m_iSmallChange;
+							newPos += m_SmallChange;
 						}
 						break;
 
@@ -377,13 +377,13 @@ public class NTrackBarElement : NTrackElement
 					case Keys.Up:
 						// Vertical values grow upward, so Up and Left increase the value.
 						code = ValueUpdateCode.SmallChangeIncrement;
-						newPos += m_iSmallChange;
+						newPos += m_SmallChange;
 						break;
 
 					case Keys.Right:
 					case Keys.Down:
 						code = ValueUpdateCode.SmallChangeDecrement;
-						newPos -= m_iSmallChange;	
+						newPos -= m_SmallChange;	
 						break;
                     default :
 						// pass message for default processing
@@ -468,10 +468,10 @@ public class NTrackBarElement : NTrackElement
 		}
 		set
 		{
-			// Both sides are raised to m_iMinThumbExtent before comparing. A replacement value
+			// Both sides are raised to m_MinimumThumbSize before comparing. A replacement value
 			// from a Changing handler is not clamped.
-			value.Width = System.Math.Max(value.Width, m_iMinThumbExtent);
-			value.Height = System.Math.Max(value.Height, m_iMinThumbExtent);
+			value.Width = System.Math.Max(value.Width, m_MinimumThumbSize);
+			value.Height = System.Math.Max(value.Height, m_MinimumThumbSize);
 
 			if (thumbSize == value)
 				return;
@@ -479,10 +479,10 @@ public class NTrackBarElement : NTrackElement
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropThumbSize, 
 				value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
 			// An exception is thrown if a Changing handler stores a value that is not a Size.
-			thumbSize = (Size)args.objNewValue;
+			thumbSize = (Size)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropThumbSize, KeyThumbSize));
 		}
 	}
@@ -504,9 +504,9 @@ public class NTrackBarElement : NTrackElement
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropTickStyle, 
 				value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
-			m_TickStyle = (TickStyle)args.objNewValue;
+			m_TickStyle = (TickStyle)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropTickStyle, KeyTickStyle));
 		}
 	}
@@ -528,9 +528,9 @@ public class NTrackBarElement : NTrackElement
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropThumbStyle, 
 				value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
-			m_ThumbStyle = (ThumbStyle)args.objNewValue;
+			m_ThumbStyle = (ThumbStyle)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropThumbStyle, KeyThumbStyle));
 		}
 	}
@@ -552,9 +552,9 @@ public class NTrackBarElement : NTrackElement
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropShaftStyle, 
 				value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
-			m_ShaftStyle = (ShaftStyle)args.objNewValue;
+			m_ShaftStyle = (ShaftStyle)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropShaftStyle, KeyShaftStyle));
 		}
 	}
@@ -579,9 +579,9 @@ public class NTrackBarElement : NTrackElement
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropTickHeight, 
 				value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
-			m_iTickHeight = (int)args.objNewValue;
+			m_iTickHeight = (int)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropTickHeight, KeyTickHeight));
 		}
 	}
@@ -605,9 +605,9 @@ public class NTrackBarElement : NTrackElement
 			NPropertyChangingEventArgs args = new NPropertyChangingEventArgs (PropertyNames.PropTickFrequency, 
 				value);
 			OnPropertyChanging (args);
-			if (args.bCancel) return;
+			if (args.m_bCancel) return;
 
-			m_iTickFrequency = (int)args.objNewValue;
+			m_iTickFrequency = (int)args.m_NewValue;
 			OnPropertyChanged (new NPropertyChangedEventArgs(PropertyNames.PropTickFrequency, KeyTickFrequency));
 
 		}
@@ -689,7 +689,7 @@ public class NTrackBarElement : NTrackElement
 	/// <returns>False if the property is set to its default value, otherwise true.</returns>
 	protected override bool ShouldSerializeMaximum()
 	{
-		return this.m_iMaximum != 10;
+		return this.m_Maximum != 10;
 	}
 	/// <summary>
 	/// This method is used to determine if the LargeChange property should be serialized.
@@ -697,7 +697,7 @@ public class NTrackBarElement : NTrackElement
 	/// <returns>False if the property is set to its default value, otherwise true.</returns>
 	protected override bool ShouldSerializeLargeChange()
 	{
-		return this.m_iLargeChange != 5;
+		return this.m_LargeChange != 5;
 	}
 	#endregion
 

@@ -899,7 +899,7 @@ namespace Nevron.UI
 				    base.OnPropertyChanged(e);
 
 				    // Dispatch the event.
-				    switch (e.Index)
+				    switch (e.PropId)
 				    {
 					    // Only orientation changes are dispatched here; other indices are handled
 					    // by the base class alone.

@@ -384,10 +384,10 @@ namespace Nevron.UI
 				// Before
 				OnPropertyChanging(ea);
 
-				if (ea.m_Cancel)
+				if (ea.m_bCancel)
 					return;
 
-				value = (FocusCues)ea.m_Value;
+				value = (FocusCues)ea.m_NewValue;
 				
 				// Only a non-default value is stored
 				if (value == FocusCues.Default)
@@ -434,10 +434,10 @@ namespace Nevron.UI
 				// Before
 				OnPropertyChanging(ea);
 
-				if (ea.m_Cancel)
+				if (ea.m_bCancel)
 					return;
 
-				value = (RightToLeft)ea.m_Value;
+				value = (RightToLeft)ea.m_NewValue;
 
 				// An inherited value is not stored
 				if (value == RightToLeft.Inherit)
@@ -490,10 +490,10 @@ namespace Nevron.UI
 			base.InitializeDefault ();
 
 			// Indicates that the preffered size has to be recalculated because some layout choice has changed
-			m_StateFlags[NElementStateFlags.m_iStatePrefferedSizeDirty] = true;
+			m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = true;
 
 			// Indicates that the cached image is dirty and has to be updated
-			m_StateFlags[NElementStateFlags.m_iStateRenderCacheDirty] = true;
+			m_StateFlags[BitIndex.m_iStateRenderCacheDirty] = true;
 
 			// Create the various size attribute
 			m_Margins = new NPadding();
@@ -577,7 +577,7 @@ namespace Nevron.UI
 			base.OnPropertyChanged (e);
 
 			// Request a layout for layout properties
-			if (IsLayoutProperty(e.PropertyId))
+			if (IsLayoutProperty(e.PropId))
 				RequestLayout();
 		}
 
@@ -600,7 +600,7 @@ namespace Nevron.UI
 			base.InvalidateCore (bounds);
 
 			// Do not invalidate while painting or when hidden
-			if (m_StateFlags[NElementStateFlags.m_iStatePainting] || !Visible)
+			if (m_StateFlags[BitIndex.m_iStatePainting] || !Visible)
 				return;
 
 			INUIElementHost host = this.Host;

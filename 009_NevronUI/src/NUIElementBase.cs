@@ -228,8 +228,8 @@ namespace Nevron.UI
 		{
 			// Any attribute change may affect layout and appearance, so both the preferred size
 			// and the render cache are marked for recalculation before the parent is notified.
-			m_nState[m_iStatePrefferedSizeDirty] = true;
-			m_nState[m_iStateRenderCacheDirty] = true;
+			m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = true;
+			m_StateFlags[BitIndex.m_iStateRenderCacheDirty] = true;
 
 			NUIElementBase parentElement = m_Parent as NUIElementBase;
 			if(null != parentElement)

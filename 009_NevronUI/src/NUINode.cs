@@ -266,7 +266,7 @@ namespace Nevron.UI
  		    this.m_StateFlags = new BitVector32();
             // Changed events bubble by default and changing events do not, which matches the
             // DefaultValue attributes on the properties.
-            this.m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanged] = true;
+            this.m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanged] = true;
             this.m_Properties = new Nevron.Dom.NSequentialPropertyStorage();
 		}
 
@@ -289,7 +289,7 @@ namespace Nevron.UI
         protected virtual void OnPropertyChanging(NPropertyChangingEventArgs e)
         {
             //propagate the event upwards
-            if(this.m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanging])
+            if(this.m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanging])
                 this.BubblePropertyChanging(this, e);
 
             //expose the event if needed, unless the cancelation flag has been set
@@ -308,11 +308,11 @@ namespace Nevron.UI
         protected virtual void OnPropertyChanged(NPropertyChangedEventArgs e)
         {
             //indicate that the pref size and the render cache are invalid
-            this.m_StateFlags[NUIState.m_iStatePrefferedSizeDirty] = true;
-            this.m_StateFlags[NUIState.m_iStateRenderCacheDirty] = true;
+            this.m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = true;
+            this.m_StateFlags[BitIndex.m_iStateRenderCacheDirty] = true;
 
             //propagate the event upwards
-            if(this.m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanged])
+            if(this.m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanged])
                 this.BubblePropertyChanged(this, e);
 
             NPropertyChangedEventHandler pch = this.m_Events[s_PropertyChangedKey] as NPropertyChangedEventHandler;
@@ -362,11 +362,11 @@ namespace Nevron.UI
         {
             get
             {
-                return m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanging];
+                return m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanging];
             }
             set
             {
-                m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanging] = value;
+                m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanging] = value;
             }
         }
 
@@ -380,11 +380,11 @@ namespace Nevron.UI
 		{
 			get
 			{
-				return this.m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanged];
+				return this.m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanged];
 			}
 			set
 			{
-				this.m_StateFlags[NUIState.m_iStateShouldBubblePropertyChanged] = value;
+				this.m_StateFlags[BitIndex.m_iStateShouldBubblePropertyChanged] = value;
 			}
 		}
 		#endregion

@@ -35,7 +35,7 @@ public class NVScrollBarElement : NScrollBarElement
 	/// </summary>
 	public override Rectangle GetShaftBounds()
 	{
-		Rectangle layout_rect = this.m_LayoutRect;
+		Rectangle layout_rect = this.m_Bounds;
 		int button_height = this.ButtonHeight;
 		return new Rectangle(layout_rect.Left, layout_rect.Top + button_height, layout_rect.Width, layout_rect.Height - 2 * button_height);
 	}
@@ -51,8 +51,8 @@ public class NVScrollBarElement : NScrollBarElement
 
 		this.m_Orientation = Orientation.Vertical;
 
-		this.m_UpButton.m_Direction = Direction.Top;
-		this.m_DownButton.m_Direction = Direction.Bottom;
+		this.m_FirstButton.m_Direction = Direction.Top;
+		this.m_SecondButton.m_Direction = Direction.Bottom;
 	}
 	#endregion
 
@@ -74,7 +74,7 @@ public class NVScrollBarElement : NScrollBarElement
 			// larger.
 			int height = 2 * this.ButtonHeight;
 			if (this.m_Thumb.Visible)
-				height += this.m_iMinThumbExtent;
+				height += this.m_MinimumThumbSize;
 
 			Size size = new Size(4, height);
 			size.Width = System.Math.Max(size.Width, base_size.Width);
@@ -91,7 +91,7 @@ public class NVScrollBarElement : NScrollBarElement
 	{
 		get
 		{
-			return new Size(this.m_LayoutRect.Width, this.ButtonHeight);
+			return new Size(this.m_Bounds.Width, this.ButtonHeight);
 		}
 	}
 	/// <summary>
@@ -104,8 +104,8 @@ public class NVScrollBarElement : NScrollBarElement
 		Rectangle track_rect = this.GetShaftBounds();
 
 		float track_extent = track_rect.Height;
-		float range = this.m_iMaximum - this.m_iMinimum;
-		float logical_pos = this.m_iCurValue;
+		float range = this.m_Maximum - this.m_Minimum;
+		float logical_pos = this.m_Value;
 
 		float ratio = track_extent / range;
 
@@ -122,9 +122,9 @@ public class NVScrollBarElement : NScrollBarElement
 		Rectangle thumb_track_rect = this.GetShaftBounds();
 		RectangleF r = (RectangleF)thumb_track_rect;
 
-		devicePos -= (thumb_track_rect.Top + this.m_ThumbDragOffset.Y);
+		devicePos -= (thumb_track_rect.Top + this.m_MouseClickOffset.Y);
 
-		float range = this.m_iMaximum - this.m_iMinimum;
+		float range = this.m_Maximum - this.m_Minimum;
 		float ratio = r.Height / range;
 
 		// get logical position
@@ -133,16 +133,16 @@ public class NVScrollBarElement : NScrollBarElement
 	/// <summary>
 	/// The thumb extent is the visible share of the range. For example, a 66 px shaft, a range of
 	/// 100 and a large change of 10 give 6.6 px, which rounds to 7. The result is capped at the
-	/// shaft length and then raised to m_iMinThumbExtent, so the minimum wins on a short shaft.
+	/// shaft length and then raised to m_MinimumThumbSize, so the minimum wins on a short shaft.
 	/// </summary>
 	protected override Size GetThumbSize()
 	{
 		Rectangle thumb_track_rect = this.GetShaftBounds();
 
 		float track_extent = thumb_track_rect.Height;
-		float max = this.m_iMaximum;
-		float min = this.m_iMinimum;
-		float large_change = this.m_iLargeChange;
+		float max = this.m_Maximum;
+		float min = this.m_Minimum;
+		float large_change = this.m_LargeChange;
 
 		float range = (max - min) / large_change;
 
@@ -154,9 +154,9 @@ public class NVScrollBarElement : NScrollBarElement
 		
 		// proposed extent is between the EFFECTIVE and ACTUAL ranges
 		proposed_extent = System.Math.Min((int)System.Math.Round(track_extent), proposed_extent);
-		proposed_extent = System.Math.Max(this.m_iMinThumbExtent, proposed_extent);
+		proposed_extent = System.Math.Max(this.m_MinimumThumbSize, proposed_extent);
 
-		return new Size(this.m_LayoutRect.Width, proposed_extent);
+		return new Size(this.m_Bounds.Width, proposed_extent);
 	}
 
 	/// <summary>
@@ -166,7 +166,7 @@ public class NVScrollBarElement : NScrollBarElement
 	{
 		base.OnPropertyChanged (e);
 
-		switch(e.nPropertyKey)
+		switch(e.PropId)
 		{
 			// A button height change moves the shaft and thumb, so the bounds must be recomputed.
 			case KeyButtonHeight:
@@ -204,11 +204,11 @@ public class NVScrollBarElement : NScrollBarElement
 			// Before event
 			NPropertyChangingEventArgs e = new NPropertyChangingEventArgs(PropertyNames.PropButtonHeight, value);
 			OnPropertyChanging (e);
-            if (e.bCancel)
+            if (e.m_bCancel)
 				return;
 			// A handler of the Changing event may replace the value. The replacement is cast back
 			// to int and is not clamped again.
-			value = (int)e.objNewValue;
+			value = (int)e.m_NewValue;
 
             // A value equal to the system default is removed rather than stored, so the getter
             // keeps tracking the system setting.

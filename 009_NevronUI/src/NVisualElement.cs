@@ -195,6 +195,22 @@ namespace Nevron.UI
 		{
 			return GetBitmap(NPaintContext.Default);
 		}
+		/// <summary>
+		/// Paints the element into a new bitmap of its size, through the given context.
+		/// </summary>
+		public virtual Bitmap GetBitmap(NPaintContext context)
+		{
+			Rectangle bounds = m_Bounds;
+			Bitmap bitmap = new Bitmap(Math.Max(1, bounds.Width), Math.Max(1, bounds.Height));
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.TranslateTransform(-bounds.X, -bounds.Y);
+				context.Initialize(g, bounds);
+				Paint(context);
+				context.Reset();
+			}
+			return bitmap;
+		}
 		#endregion
 
 		#endregion
@@ -211,7 +227,7 @@ namespace Nevron.UI
 			get 
 			{
 				// Check if the element itself is painting
-				if (m_States[NStateIds.m_iStatePainting]) 
+				if (m_StateFlags[BitIndex.m_iStatePainting]) 
 					return true; 
 
 				// Check if the parent is painting
@@ -239,7 +255,7 @@ namespace Nevron.UI
 			get 
 			{
 				// First check this value
-				bool visible = m_States[NStateIds.m_iStateVisible];
+				bool visible = m_StateFlags[BitIndex.m_iStateVisible];
 				
 				if (!visible)
 					return false;
@@ -254,7 +270,7 @@ namespace Nevron.UI
 			set 
 			{ 
 				// Check if equal to the current state
-				if (m_States[NStateIds.m_iStateVisible] == value)
+				if (m_StateFlags[BitIndex.m_iStateVisible] == value)
 					return;
 
 				// Raise the property changing event and call the OnPropertyChanging
@@ -271,7 +287,7 @@ namespace Nevron.UI
 
 				// The state is already stored when OnVisibleChanged runs, so overrides see the new
 				// value.
-				m_States[NStateIds.m_iStateVisible] = visibleValue;
+				m_StateFlags[BitIndex.m_iStateVisible] = visibleValue;
 
 				// Call the virtual handler
 				OnVisibleChanged(EventArgs.Empty);
@@ -290,11 +306,11 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateInvalidateOnResize];
+				return m_StateFlags[BitIndex.m_iStateInvalidateOnResize];
 			}
 			set 
 			{
-				m_States[NStateIds.m_iStateInvalidateOnResize] = value;
+				m_StateFlags[BitIndex.m_iStateInvalidateOnResize] = value;
 			}
 		}
 		/// <summary>
@@ -306,11 +322,11 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateInvalidateOnLocationChanged];
+				return m_StateFlags[BitIndex.m_iStateInvalidateOnLocationChanged];
 			}
 			set
 			{
-				m_States[NStateIds.m_iStateInvalidateOnLocationChanged] = value;
+				m_StateFlags[BitIndex.m_iStateInvalidateOnLocationChanged] = value;
 			}
 		}
 		#endregion
@@ -323,11 +339,11 @@ namespace Nevron.UI
 		{
 			add 
 			{
-				EventHandlers.AddHandler(EventInvalidated, value);
+				Events.AddHandler(EventInvalidated, value);
 			}
 			remove 
 			{
-				EventHandlers.RemoveHandler(EventInvalidated, value);
+				Events.RemoveHandler(EventInvalidated, value);
 			}
 		}
 
@@ -386,16 +402,16 @@ namespace Nevron.UI
 		{
 			get 
 			{
-				return m_States[NStateIds.m_iStateComposeTheme];
+				return m_StateFlags[BitIndex.m_iStateComposeTheme];
 			}
 			set 
 			{
 				// Turning composition on or off changes where CacheCurrentTheme looks, but the
 				// cached theme and renderer are not reset here.
-				if (m_States[NStateIds.m_iStateComposeTheme] == value)
+				if (m_StateFlags[BitIndex.m_iStateComposeTheme] == value)
 					return;
 
-				m_States[NStateIds.m_iStateComposeTheme] = value;
+				m_StateFlags[BitIndex.m_iStateComposeTheme] = value;
 
 				Invalidate();
 			}
@@ -437,8 +453,7 @@ namespace Nevron.UI
 		/// <param name="stateId">Id of the state.</param>
 		public virtual void SetState(int stateId)
 		{
-			// Changes the state in place on the current part state object, which may be shared
-			// with anything else holding the same instance.
+			// Changes the state in place on this element's own part state object.
 			if (m_PartStateInfo.StateId == stateId)
 				return;
 
@@ -647,7 +662,7 @@ namespace Nevron.UI
 				return m_Theme;
 
 			// Check if we should ask our parent for the theme
-			if (!m_States[NStateIds.m_iStateComposeTheme])
+			if (!m_StateFlags[BitIndex.m_iStateComposeTheme])
 				return NThemeManager.Instance.DefaultTheme;
 
 			// With composition on, a parent that is not INThemable leaves no theme; callers then
@@ -696,7 +711,7 @@ namespace Nevron.UI
 		protected virtual void BeginPaint(Graphics g)
 		{
 			// Indicate painting is in progress
-			m_States[NStateIds.m_iStatePainting] = true;
+			m_StateFlags[BitIndex.m_iStatePainting] = true;
 
 			// The cache is resolved before graphics options are applied because the options come
 			// from the cached style.
@@ -718,7 +733,7 @@ namespace Nevron.UI
 		protected virtual void EndPaint()
 		{
 			// Indicate painting is done
-			m_States[NStateIds.m_iStatePainting] = false;
+			m_StateFlags[BitIndex.m_iStatePainting] = false;
 			
 			// Reset the cached style
 			m_CachedStyle	= null;
@@ -731,13 +746,13 @@ namespace Nevron.UI
 		{
 			// The validity flags are only cleared in ResetCache, so once they are set the cached
 			// theme and renderer are kept instead of being resolved again on each paint.
-			if (!m_States[NStateIds.m_iStateCachedThemeValid])
+			if (!m_StateFlags[BitIndex.m_iStateCachedThemeValid])
 			{
 				// Update the cached theme
 				m_CachedTheme = CacheCurrentTheme();
 			}
 
-			if (!m_States[NStateIds.m_iStateCachedRendererValid])
+			if (!m_StateFlags[BitIndex.m_iStateCachedRendererValid])
 			{
 				// Update the cached renderer
 				m_CachedRenderer = CacheCurrentRenderer();
@@ -753,8 +768,8 @@ namespace Nevron.UI
 		{
 			// The flags are cleared together with the cached values so that UpdateCache resolves
 			// them again on the next paint.
-			m_States[NStateIds.m_iStateCachedThemeValid] = false;
-			m_States[NStateIds.m_iStateCachedRendererValid] = false;
+			m_StateFlags[BitIndex.m_iStateCachedThemeValid] = false;
+			m_StateFlags[BitIndex.m_iStateCachedRendererValid] = false;
 
 			m_CachedTheme		= null;
 			m_CachedRenderer	= null;
@@ -784,11 +799,13 @@ namespace Nevron.UI
 
 			// Without a shape in the style, a predefined box is painted over the paint rectangle.
 			if (shape == null)
-				shape = PredefinedShapes.GetShape(Nevron.GraphicsCore.Shapes.NPredefinedShape.Box);
+				shape = PredefinedShapes.GetShape((int)PredefinedShapes.Shapes.Rectangle);
 
-			// The shape is painted through the shared NGdiCache device, not through the context's
-			// graphics.
+			// The shape is painted through the shared NGdiCache device, attached to the context's
+			// graphics for the call.
+			NGdiCache.Device.Attach(context.Graphics);
 			shape.Paint(NGdiCache.Device, new NRectangleF(m_PaintRectangle));
+			NGdiCache.Device.Detach();
 		}
 		/// <summary>
 		/// Handler for painting the element's content.
@@ -824,14 +841,14 @@ namespace Nevron.UI
 		{
 			base.InitializeDefault ();
 
-			m_States[NStateIds.m_iStateVisible] = true;
-			m_States[NStateIds.m_iStateInvalidateOnLocationChanged] = false;
-			m_States[NStateIds.m_iStateInvalidateOnResize] = false;
+			m_StateFlags[BitIndex.m_iStateVisible] = true;
+			m_StateFlags[BitIndex.m_iStateInvalidateOnLocationChanged] = false;
+			m_StateFlags[BitIndex.m_iStateInvalidateOnResize] = false;
 
 			m_Style			= null;
 			m_Renderer		= null;
 			m_Theme			= null;
-			m_PartStateInfo = NPartStateInfo.Empty;
+			m_PartStateInfo = new NPartStateInfo();
 		}
 		/// <summary>
 		/// Handler when the parent has a changed a property.
@@ -843,7 +860,7 @@ namespace Nevron.UI
 			base.OnParentPropertyChanged(sender, e);
 
 			// Check to see if the "Theme" property has changed - in this case reset our cache
-			if (e.PropertyName != "Theme")
+			if (e.PropName != "Theme")
 				return;
 
 			// The parent's theme is not read again here; it is resolved lazily on the next access.
@@ -864,7 +881,7 @@ namespace Nevron.UI
 			base.OnLocationChanged (e);
 
 			// If not set to automatically invalidate, return
-			if (!m_States[NStateIds.m_iStateInvalidateOnLocationChanged])
+			if (!m_StateFlags[BitIndex.m_iStateInvalidateOnLocationChanged])
 				return;
 
 			// Both rectangles are invalidated because the render rectangle may extend beyond the
@@ -881,7 +898,7 @@ namespace Nevron.UI
 			base.OnResize (e);
 
 			// If not set to automatically invalidate, return
-			if (!m_States[NStateIds.m_iStateInvalidateOnResize])
+			if (!m_StateFlags[BitIndex.m_iStateInvalidateOnResize])
 				return;
 
 			// If the render rectangle is not contained
@@ -903,7 +920,7 @@ namespace Nevron.UI
 			base.OnPropertyChanged (e);
 
 			// If this is a refresh property - invalidate the element
-			if (IsRefreshProperty(e.PropertyId))
+			if (IsRefreshProperty(e.PropId))
 				Invalidate();
 		}
 
@@ -929,7 +946,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeComposeTheme()
 		{
 			bool defValue = false;
-			return m_States[NStateIds.m_iStateComposeTheme] != defValue;
+			return m_StateFlags[BitIndex.m_iStateComposeTheme] != defValue;
 		}
 		/// <summary>
 		/// Determines whether to serialize InvalidateOnResize
@@ -937,7 +954,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeInvalidateOnResize()
 		{
 			bool defValue = false;
-			return m_States[NStateIds.m_iStateInvalidateOnResize] != defValue;
+			return m_StateFlags[BitIndex.m_iStateInvalidateOnResize] != defValue;
 		}
 		/// <summary>
 		/// Determines whether to serialize InvalidateOnLocationChanged
@@ -945,7 +962,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeInvalidateOnLocationChanged()
 		{
 			bool defValue = false;
-			return m_States[NStateIds.m_iStateInvalidateOnLocationChanged] != defValue;
+			return m_StateFlags[BitIndex.m_iStateInvalidateOnLocationChanged] != defValue;
 		}
 
 		#endregion

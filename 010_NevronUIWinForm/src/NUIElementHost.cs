@@ -57,7 +57,7 @@ KeyEventArgs e){base.OnKeyUp(e);m_Impl.OnKeyUp(e);}protected override bool OnWMC
 // a chance, and the element's Handled flag decides whether default processing is skipped.
 if(base.OnWMContextMenu(ref m))return true;return m_Impl.OnContextMenuRequested(ref m);}protected override
 void WndProc(ref Message m){base.
-WndProc(ref m);}void INUIElementHost.Update(){base.Update();}bool INUIElementHost.Focus(){return base.
+WndProc(ref m);if(m.Msg==0x215)m_Impl.OnWMCaptureChanged(ref m);}void INUIElementHost.Update(){base.Update();}bool INUIElementHost.Focus(){return base.
 Focus();}Point INUIElementHost.PointToClient(Point a){return base.PointToClient(a);}Point INUIElementHost
 .PointToScreen(Point a){return base.PointToScreen(a);}Rectangle INUIElementHost.RectangleToScreen(Rectangle
 a){return base.RectangleToScreen(a);}Rectangle INUIElementHost.RectangleToClient(Rectangle a){return base.

@@ -25,7 +25,7 @@ m_Element.OnMouseDown(new NMouseEventArgs(e));}}protected internal virtual void 
 /// is ignored.
 /// </summary>
 protected internal virtual void OnMouseMove(MouseEventArgs e){if(m_Element==null)return;Point p=new Point(
-e.X,e.Y);if(e.Button==MouseButtons.None){bool wasInside=m_Element.GetState(NUINode.m_iStateMouseEntered);
+e.X,e.Y);if(e.Button==MouseButtons.None){bool wasInside=m_Element.GetState(BitIndex.m_iStateMouseEntered);
 // With no button pressed, hover is tracked from the element's mouse-entered state: entering raises
 // OnMouseEnter, moving inside raises OnMouseMove, leaving raises OnMouseLeave. With a button down,
 // moves go only to the capture element, and only if it belongs to this host.
@@ -51,7 +51,11 @@ internal virtual void OnWMCaptureChanged(ref Message m){if(m_Element==null)retur
 MouseButtons==MouseButtons.None)return;if(ContainsElement(NElementManager.CaptureElement))HostControl.Capture
 =true;}protected internal virtual void OnGotFocus(EventArgs e){if(m_Element==null)return;bool focus=
 PendingFocusElement!=null&&PendingFocusElement.CanFocus&&(!(m_Element is INUIElementContainer)||((INUIElementContainer)
-m_Element).IsDescendant(PendingFocusElement,-1));if(focus)PendingFocusElement.Focus();else m_Element.Focus();}protected
+m_Element).IsDescendant(PendingFocusElement,-1));if(focus)PendingFocusElement.Focus();else m_Element.Focus();}/// <summary>
+/// The host lost the focus: the focused element of this host loses it too.
+/// </summary>
+protected internal virtual void OnLostFocus(EventArgs e){INKeyboardInputElement focused=NElementManager.FocusedElement;if(
+focused!=null&&ContainsElement(focused))focused.KillFocus();}protected
 internal virtual void OnPaint(PaintEventArgs e){if(m_Element==null||!m_Element.Visible)return;Rectangle
 client_rectangle=Host.ClientRectangle;Graphics g=e.Graphics;PaintContext.PaintBackground=true;
 // Both background and content are painted on every pass, limited to the clip rectangle of this
@@ -70,5 +74,5 @@ if(m_Element is INLayoutContainer)((INLayoutContainer)m_Element).PerformLayout()
 // child.
 if(m_Element==element)return true;INUIElementContainer container=m_Element as INUIElementContainer;if(
 container==null)return false;return container.IsDescendant(element,-1);}protected internal virtual void
-ResetElementCache(){if(m_Element==null)return;m_Element.SetNodeState(NUINode.m_iStatePrefferedSizeDirty,
-true);m_Element.SetNodeState(NUINode.m_iStateRenderCacheDirty,true);LayoutElement();}}}
+ResetElementCache(){if(m_Element==null)return;m_Element.SetNodeState(BitIndex.m_iStatePrefferedSizeDirty,
+true);m_Element.SetNodeState(BitIndex.m_iStateRenderCacheDirty,true);LayoutElement();}}}

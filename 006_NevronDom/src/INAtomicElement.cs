@@ -1,0 +1,7 @@
+namespace Nevron.Dom
+{
+	public interface INAtomicElement : INElement
+	{
+		object GetAtomAt(int index);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Nevron.Dom
+{
+	public interface INAttribute
+	{
+		string AttributeName { get; }
+		string FullAttributeName { get; }
+		INAttributeContainer AttributeContainer { get; }
+	}
+}

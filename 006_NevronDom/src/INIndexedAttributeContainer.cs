@@ -1,0 +1,8 @@
+namespace Nevron.Dom
+{
+	public interface INIndexedAttributeContainer
+	{
+		int GetAttributesCount();
+		NAttributeList GetAttributesAt(int index);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Nevron.Dom
+{
+	public interface INNode
+	{
+		INNode ParentNode { get; }
+	}
+}

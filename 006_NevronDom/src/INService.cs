@@ -1,0 +1,12 @@
+namespace Nevron.Dom
+{
+	public interface INService
+	{
+		string Name { get; }
+		void Start();
+		void Stop();
+		void Pause();
+		void Resume();
+		void Restart();
+	}
+}

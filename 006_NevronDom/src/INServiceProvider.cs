@@ -1,0 +1,9 @@
+using System;
+
+namespace Nevron.Dom
+{
+	public interface INServiceProvider
+	{
+		INService GetServiceOfType(Type type);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Nevron.Dom
+{
+	public interface INValueFormatter
+	{
+		string FormatValue(object value);
+	}
+}

@@ -1,0 +1,4 @@
+namespace Nevron.Dom
+{
+	public delegate void NodeAttributePropertyCancelEventHandler(NNodeAttributePropertyCancelEventArgs args);
+}

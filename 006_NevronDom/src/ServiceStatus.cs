@@ -1,0 +1,9 @@
+namespace Nevron.Dom
+{
+	public enum ServiceStatus
+	{
+		Started,
+		Stopped,
+		Paused
+	}
+}

@@ -1,0 +1,9 @@
+namespace Nevron.Dom
+{
+	public enum TreeTraversalOrder
+	{
+		BreadthFirst,
+		DepthFirstPreOrder,
+		DepthFirstPostOrder
+	}
+}

@@ -1,0 +1,143 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace Nevron.UI
+{
+	/// <summary>
+	/// An element with an integer value in a range (scroll bars, track bars). Its parts ask for new
+	/// values through OnValueUpdateRequested; the value is clamped through ClampValue.
+	/// </summary>
+	public abstract class NRangeElement : NUIElementContainer
+	{
+		internal int m_Minimum;
+		internal int m_Maximum;
+		internal int m_SmallChange;
+		internal int m_LargeChange;
+		internal int m_Value;
+
+		private static readonly object EventValueChanged = new object();
+
+		public event EventHandler ValueChanged
+		{
+			add { Events.AddHandler(EventValueChanged, value); }
+			remove { Events.RemoveHandler(EventValueChanged, value); }
+		}
+
+		public int Minimum
+		{
+			get { return m_Minimum; }
+			set { SetRangeField(ref m_Minimum, value, PropertyNames.PropMinimum, 5006); }
+		}
+
+		public int Maximum
+		{
+			get { return m_Maximum; }
+			set { SetRangeField(ref m_Maximum, value, PropertyNames.PropMaximum, 5007); }
+		}
+
+		public int SmallChange
+		{
+			get { return m_SmallChange; }
+			set { SetRangeField(ref m_SmallChange, value, PropertyNames.PropSmallChange, 5008); }
+		}
+
+		public int LargeChange
+		{
+			get { return m_LargeChange; }
+			set { SetRangeField(ref m_LargeChange, value, PropertyNames.PropLargeChange, 5009); }
+		}
+
+		/// <summary>
+		/// The value, clamped through ClampValue; a change raises ValueChanged and moves the thumb.
+		/// </summary>
+		public int Value
+		{
+			get { return m_Value; }
+			set
+			{
+				ClampValue(ref value);
+				if (m_Value == value)
+					return;
+
+				NPropertyChangingEventArgs e = new NPropertyChangingEventArgs(PropertyNames.PropValue, value);
+				OnPropertyChanging(e);
+				if (e.Cancel)
+					return;
+
+				m_Value = (int)e.NewValue;
+				OnValueChanged(EventArgs.Empty);
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropValue, 5010));
+			}
+		}
+
+		/// <summary>
+		/// The element that reports the live mouse position while the track repeats paging.
+		/// </summary>
+		protected internal NMouseInputElement LastMouseArgs
+		{
+			get { return Host == null ? null : this; }
+		}
+
+		/// <summary>
+		/// A part asks for a new value; unless a handler marked the request handled, the value is set.
+		/// </summary>
+		protected virtual void OnValueUpdateRequested(NValueUpdateEventArgs e)
+		{
+			if (!e.Handled)
+				Value = e.NewValue;
+		}
+
+		protected virtual void OnValueChanged(EventArgs e)
+		{
+			PerformLayout();
+			EventHandler handler = Events[EventValueChanged] as EventHandler;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		protected virtual void ClampValue(ref int value)
+		{
+			value = Math.Min(m_Maximum, value);
+			value = Math.Max(m_Minimum, value);
+		}
+
+		protected virtual bool ShouldSerializeMaximum()
+		{
+			return m_Maximum != 100;
+		}
+
+		protected virtual bool ShouldSerializeLargeChange()
+		{
+			return m_LargeChange != 10;
+		}
+
+		protected override void InitializeDefault()
+		{
+			m_Minimum = 0;
+			m_Maximum = 100;
+			m_SmallChange = 1;
+			m_LargeChange = 10;
+			m_Value = 0;
+			base.InitializeDefault();
+		}
+
+		void SetRangeField(ref int field, int value, string name, int id)
+		{
+			if (field == value)
+				return;
+
+			NPropertyChangingEventArgs e = new NPropertyChangingEventArgs(name, value);
+			OnPropertyChanging(e);
+			if (e.Cancel)
+				return;
+
+			field = (int)e.NewValue;
+			int clamped = m_Value;
+			ClampValue(ref clamped);
+			m_Value = clamped;
+			OnPropertyChanged(new NPropertyChangedEventArgs(name, id));
+			PerformLayout();
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace Nevron.Diagram
+{
+	public delegate void NodeViewEventHandler(NNodeViewEventArgs args);
+}

@@ -1,0 +1,8 @@
+namespace Nevron.GraphicsCore
+{
+	public enum CursorType
+	{
+		Default,
+		Hand
+	}
+}

@@ -1,0 +1,7 @@
+namespace Nevron.GraphicsCore
+{
+	public interface INLengthConverterProvider
+	{
+		NLengthConverter LengthConverter { get; }
+	}
+}

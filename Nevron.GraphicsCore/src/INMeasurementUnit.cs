@@ -1,0 +1,7 @@
+namespace Nevron.GraphicsCore
+{
+	public interface INMeasurementUnit
+	{
+		NMeasurementUnit MeasurementUnit { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Nevron.GraphicsCore
+{
+	public interface INResolution
+	{
+		float Resolution { get; set; }
+	}
+}

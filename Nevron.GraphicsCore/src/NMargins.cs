@@ -1,0 +1,25 @@
+using System;
+
+namespace Nevron.GraphicsCore
+{
+	[Serializable]
+	public struct NMargins
+	{
+		public NMargins(float all) : this(all, all, all, all)
+		{
+		}
+
+		public NMargins(float left, float top, float right, float bottom)
+		{
+			Left = left;
+			Top = top;
+			Right = right;
+			Bottom = bottom;
+		}
+
+		public float Left;
+		public float Top;
+		public float Right;
+		public float Bottom;
+	}
+}

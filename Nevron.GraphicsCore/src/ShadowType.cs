@@ -1,0 +1,8 @@
+namespace Nevron.GraphicsCore
+{
+	public enum ShadowType
+	{
+		None,
+		Solid
+	}
+}

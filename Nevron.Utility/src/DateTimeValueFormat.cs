@@ -1,0 +1,10 @@
+namespace Nevron.Utility
+{
+	public enum DateTimeValueFormat
+	{
+		ShortDate,
+		FullDate,
+		Time,
+		DateTime
+	}
+}

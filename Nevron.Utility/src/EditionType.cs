@@ -1,0 +1,10 @@
+namespace Nevron.Utility
+{
+	public enum EditionType
+	{
+		Lite,
+		Standard,
+		Professional,
+		Complete
+	}
+}

@@ -1,0 +1,7 @@
+namespace Nevron.Utility
+{
+	public interface INConverter
+	{
+		object Convert(object obj);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Nevron.Utility
+{
+	public interface INFilter
+	{
+		bool Filter(object obj);
+	}
+}

@@ -1,0 +1,8 @@
+namespace Nevron.Utility
+{
+	public interface INIterator
+	{
+		void Reset();
+		object MoveNext();
+	}
+}

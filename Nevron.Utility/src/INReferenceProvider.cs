@@ -1,0 +1,9 @@
+using System;
+
+namespace Nevron.Utility
+{
+	public interface INReferenceProvider
+	{
+		object ProvideReference(Type type);
+	}
+}

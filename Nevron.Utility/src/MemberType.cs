@@ -1,0 +1,9 @@
+namespace Nevron.Utility
+{
+	public enum MemberType
+	{
+		Field,
+		Property,
+		FieldOrProperty
+	}
+}

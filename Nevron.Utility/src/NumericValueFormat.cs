@@ -1,0 +1,10 @@
+namespace Nevron.Utility
+{
+	public enum NumericValueFormat
+	{
+		General,
+		Scientific,
+		Percent,
+		Currency
+	}
+}

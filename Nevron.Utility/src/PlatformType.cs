@@ -1,0 +1,9 @@
+namespace Nevron.Utility
+{
+	public enum PlatformType
+	{
+		DotNet,
+		Desktop,
+		Windows
+	}
+}
