@@ -16,7 +16,7 @@ namespace Nevron.Utility
 		public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
 		{
 			if (allowExceptions)
-				throw new LicenseException(type, instance);
+				throw instance == null ? new LicenseException(type) : new LicenseException(type, instance);
 
 			return null;
 		}
