@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace Nevron.UI
 {
 	#region NButtonBaseElement
@@ -14,6 +16,15 @@ namespace Nevron.UI
 		{
 		}
 		#endregion
+
+		/// <summary>
+		/// The 3D face of a push button: raised, sunken while pressed.
+		/// </summary>
+		internal static void DrawButtonFace(Graphics g, Rectangle r, bool pressed)
+		{
+			NBorderRenderer.DrawBorder3D(g, pressed ? BorderStyle3D.Sunken : BorderStyle3D.Raised, r, SystemColors.Control,
+				SystemColors.ControlLight, SystemColors.ControlLightLight, SystemColors.ControlDark, SystemColors.ControlDarkDark);
+		}
 	}
 	#endregion
 
@@ -31,6 +42,12 @@ namespace Nevron.UI
 		{
 		}
 		#endregion
+
+		protected override void PaintBackground(NPaintContext context)
+		{
+			base.PaintBackground(context);
+			DrawButtonFace(context.Graphics, m_PaintRectangle, m_ItemState == ItemState.Pressed);
+		}
 	}
 	#endregion
 
@@ -49,6 +66,44 @@ namespace Nevron.UI
 		{
 		}
 		#endregion
+
+		internal const int GlyphSize = 13;
+
+		/// <summary>
+		/// The text and image go right of the glyph.
+		/// </summary>
+		protected override void InitializeDefault()
+		{
+			base.InitializeDefault();
+			m_Padding.Left = GlyphSize + 4;
+		}
+
+		/// <summary>
+		/// The glyph's square, at the left edge and vertically centred.
+		/// </summary>
+		protected Rectangle GetGlyphBounds()
+		{
+			Rectangle r = m_PaintRectangle;
+			return new Rectangle(r.Left, r.Top + (r.Height - GlyphSize) / 2, GlyphSize, GlyphSize);
+		}
+
+		protected override void PaintBackground(NPaintContext context)
+		{
+			base.PaintBackground(context);
+			PaintGlyph(context.Graphics, GetGlyphBounds());
+		}
+
+		/// <summary>
+		/// A box: window-coloured, control-coloured while pressed or disabled, in a sunken frame.
+		/// </summary>
+		protected virtual void PaintGlyph(Graphics g, Rectangle r)
+		{
+			SolidBrush brush = NGdiCache.SharedBrush;
+			brush.Color = m_ItemState == ItemState.Pressed || m_ItemState == ItemState.Disabled ? SystemColors.Control : SystemColors.Window;
+			g.FillRectangle(brush, r);
+			NBorderRenderer.DrawBorder3D(g, BorderStyle3D.Sunken, r, SystemColors.Control,
+				SystemColors.ControlLight, SystemColors.ControlLightLight, SystemColors.ControlDark, SystemColors.ControlDarkDark);
+		}
 	}
 	#endregion
 
@@ -84,6 +139,20 @@ namespace Nevron.UI
 		{
 		}
 		#endregion
+
+		/// <summary>
+		/// A check button looks like a push button, with no separate glyph.
+		/// </summary>
+		protected override void InitializeDefault()
+		{
+			base.InitializeDefault();
+			m_Padding.Left = 0;
+		}
+
+		protected override void PaintGlyph(Graphics g, Rectangle r)
+		{
+			DrawButtonFace(g, m_PaintRectangle, m_ItemState == ItemState.Pressed);
+		}
 	}
 	#endregion
 
@@ -101,6 +170,11 @@ namespace Nevron.UI
 		{
 		}
 		#endregion
+
+		protected override void PaintGlyph(Graphics g, Rectangle r)
+		{
+			NRadioButtonElement.DrawRadioFace(g, r, m_ItemState);
+		}
 	}
 	#endregion
 	
@@ -118,6 +192,17 @@ namespace Nevron.UI
 		{
 		}
 		#endregion
+
+		internal static void DrawRadioFace(Graphics g, Rectangle r, ItemState state)
+		{
+			Color fill = state == ItemState.Pressed || state == ItemState.Disabled ? SystemColors.Control : SystemColors.Window;
+			NGlyphRenderer.DrawRadioGlyph(g, r, fill, SystemColors.ControlText, SystemColors.ControlDark, false);
+		}
+
+		protected override void PaintGlyph(Graphics g, Rectangle r)
+		{
+			DrawRadioFace(g, r, m_ItemState);
+		}
 	}
 	#endregion
 }

@@ -1365,6 +1365,13 @@ namespace Nevron.UI
 				m_bHandled = value;
 			}
 		}
+		/// <summary>
+		/// The position of the event in the host's client coordinates.
+		/// </summary>
+		public Point ClientMouse
+		{
+			get { return new Point(NativeArgs.X, NativeArgs.Y); }
+		}
 	}
 	#endregion
 	#region NPropertyChangingEventArgs

@@ -66,5 +66,6 @@ namespace Nevron.UI
 
 	public enum ColorHint { }
 
-	public enum ColorScheme { }
+	/// <summary>The colour schemes of the Office 2003 theme.</summary>
+	public enum ColorScheme { Blue, Olive, Silver }
 }

@@ -679,6 +679,22 @@ namespace Nevron.UI
 		}
 		#endregion
 
+		/// <summary>
+		/// Paints the rectangle with each corner pixel cut off (three points a corner); the far
+		/// edges move in by one when a border is stroked.
+		/// </summary>
+		public override void Paint(l11lIlIIll device, NRectangleF rect)
+		{
+			int inset = device.StrokeStyle == null ? 0 : 1;
+			float l = rect.X, t = rect.Y, r = rect.X + rect.Width - inset, b = rect.Y + rect.Height - inset;
+			float[] xy = { l + 1, t, r - 1, t, r - 1, t + 1, r, t + 1, r, b - 1, r - 1, b - 1,
+				r - 1, b, l + 1, b, l + 1, b - 1, l, b - 1, l, t + 1, l + 1, t + 1 };
+			for (int i = 0; i < 12; i++)
+				m_vPoints[i] = new NPointF(xy[2 * i], xy[2 * i + 1]);
+
+			device.Painter.PaintPolygon(m_vPoints);
+		}
+
 		#region LocalFields
 		NPointF[] m_vPoints;
 		#endregion
@@ -1564,6 +1580,60 @@ namespace Nevron.UI.Themes.Office2003
 		}
 	
 		#endregion
+
+		/// <summary>
+		/// A vertical gradient from the scheme's light to its dark face colour, outlined in the
+		/// scheme's border colour; hot and pressed tool buttons take the orange highlight of every
+		/// scheme.
+		/// </summary>
+		public override NUIStyle GetUIStyle(int stateId)
+		{
+			Color[] c = GetSchemeColors();
+			Color light = c[0], dark = c[1];
+			switch ((ToolItemButtonState)stateId)
+			{
+				case ToolItemButtonState.Hot:
+				case ToolItemButtonState.Checked:
+					light = Color.FromArgb(255, 244, 204);
+					dark = Color.FromArgb(255, 208, 145);
+					break;
+				case ToolItemButtonState.Pressed:
+				case ToolItemButtonState.CheckedHot:
+					light = Color.FromArgb(254, 145, 78);
+					dark = Color.FromArgb(255, 211, 142);
+					break;
+			}
+
+			NUIStyle style = new NUIStyle();
+			style.m_Theme = m_Theme;
+			style.FillStyle = new NGradientFillStyle(GradientStyle.Vertical, GradientVariant.Variant1, light, dark);
+			style.StrokeStyle = new NStrokeStyle(1, c[2]);
+			return style;
+		}
+
+		public override void FillColorTable(NColorTable table)
+		{
+			Color[] c = GetSchemeColors();
+			table["Light"] = c[0];
+			table["Dark"] = c[1];
+			table["Border"] = c[2];
+		}
+
+		/// <summary>
+		/// The light face, dark face and border colours of the colour scheme.
+		/// </summary>
+		internal Color[] GetSchemeColors()
+		{
+			switch (m_eColorScheme)
+			{
+				case ColorScheme.Olive:
+					return new Color[] { Color.FromArgb(255, 255, 237), Color.FromArgb(181, 196, 143), Color.FromArgb(63, 93, 56) };
+				case ColorScheme.Silver:
+					return new Color[] { Color.FromArgb(249, 249, 255), Color.FromArgb(147, 145, 176), Color.FromArgb(124, 124, 148) };
+				default:
+					return new Color[] { Color.FromArgb(227, 239, 255), Color.FromArgb(123, 164, 224), Color.FromArgb(0, 45, 150) };
+			}
+		}
 
 		internal ColorScheme m_eColorScheme;
 	}

@@ -44,10 +44,10 @@ namespace Nevron.UI
 	{
 	}
 
-	public interface INUIElementBase : INUINode, INSuspendable, INReferenceProvider, INAttributeContainer, INAttributeObserver, IDisposable
+	public interface INUIElementBase : INUINode, INElement, INSuspendable, INReferenceProvider, INAttributeContainer, INAttributeObserver, IDisposable
 	{
-		int Id { get; set; }
-		Guid UniqueId { get; set; }
+		new int Id { get; set; }
+		new Guid UniqueId { get; set; }
 	}
 
 	public interface INBoundableElement : INUIElementBase

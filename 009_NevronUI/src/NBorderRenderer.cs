@@ -152,6 +152,9 @@ namespace Nevron.UI
 			Color dark, 
 			Color darkDark)
 		{
+			// An etched groove: a sunken outer frame (dark, lightLight) around a raised inner one
+			// (lightLight, dark).
+			DrawSunkenBorder(g, r, dark, lightLight, dark, lightLight);
 		}
 		/// <summary>
 		/// Default and Flat both draw a flat border in baseColor; an unknown style draws nothing.

@@ -4,7 +4,7 @@ namespace Nevron.UI
 {
 	/// <summary>
 	/// A command for buttons that can stay checked: with AutoCheck a click on one of its items
-	/// toggles Checked.
+	/// toggles Checked (through the item).
 	/// </summary>
 	public class NButtonCommand : NCommand
 	{
@@ -28,12 +28,11 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// An item bound to this command was clicked: toggles Checked under AutoCheck and executes.
+		/// An item bound to this command was clicked: executes with the item as parameter. (The
+		/// item itself toggles Checked under AutoCheck before its click.)
 		/// </summary>
 		public virtual void OnItemClick(NToolItem item, EventArgs e)
 		{
-			if (m_bAutoCheck)
-				m_bChecked = !m_bChecked;
 			Execute(item);
 		}
 	}

@@ -149,6 +149,7 @@ namespace Nevron.UI
             int height = 0;
 
             // take into account the margins and the default button size
+            bool first = true;
             for (int i = 0; i < nCount; i++)
             {
                 // Non-button children such as the content are skipped, as are hidden buttons.
@@ -156,9 +157,9 @@ namespace Nevron.UI
 
                 if (item == null || !item.Visible) continue;
 
-                // Spacing is added only for indexes strictly between the first and last child, and
-                // counts hidden or non-button children toward those indexes.
-                int spacing = (i > 0 && i < nCount - 1) ? m_nButtonSpacing : 0;
+                // Spacing goes between visible buttons, the same rule as LayoutButtons.
+                int spacing = first ? 0 : m_nButtonSpacing;
+                first = false;
 
                 switch(m_Orientation)
                 {
@@ -170,9 +171,7 @@ namespace Nevron.UI
                         break;
                     case Orientation.Vertical:
                         width = buttonSize.Width;
-                        // The vertical height grows by the button Width, not its Height, so it
-                        // only matches square buttons such as the default 13x13.
-                        height += buttonSize.Width + spacing;
+                        height += buttonSize.Height + spacing;
                         break;
                 }
 
@@ -368,6 +367,7 @@ namespace Nevron.UI
             // ButtonsAlign.
             int x = rc.Right - m_ButtonsMargins.Right;
             int y = rc.Top + m_ButtonsMargins.Top;
+            bool first = true;
 
             for(int i = 0; i<nCount; i++)
             {
@@ -379,18 +379,20 @@ namespace Nevron.UI
                 {
                     case Orientation.Horizontal:
                         x -= bs.Width;
-                        // Spacing is skipped only when the child index is 0; since the content is
-                        // added first, the first button at index 1 still gets spacing.
-                        if(i != 0)
+                        // Spacing goes between visible buttons only.
+                        if(!first)
                             x -= m_nButtonSpacing;
 
                         break;
                     case Orientation.Vertical:
-                        // In vertical orientation neither coordinate advances, so every visible
-                        // button gets the same bounds.
+                        // Vertical buttons go from the top down, in one column at the right.
+                        x = rc.Right - m_ButtonsMargins.Right - bs.Width;
+                        if(!first)
+                            y += bs.Height + m_nButtonSpacing;
                         break;
                 }
 
+                first = false;
                 item.Bounds = new Rectangle(x, y, bs.Width, bs.Height);
             }
         }

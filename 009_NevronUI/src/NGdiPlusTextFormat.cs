@@ -60,7 +60,8 @@ namespace Nevron.UI
 		#region Apply
 		public void Apply(StringFormat format)
 		{
-					
+			format.Alignment = m_HorizontalAlign;
+			format.LineAlignment = m_VerticalAlign;
 		}
 		#endregion
 		

@@ -155,9 +155,6 @@ namespace Nevron.UI
 			m.Dispose();
 		}
 		/// <summary>
-		/// Two chevrons, the second moved 3 pixels in the pointing direction.
-		/// </summary>
-		/// <summary>
 		/// A triangle pointing in dir, centred in bounds: filled, or the single arrow outline.
 		/// </summary>
 		public static void DrawArrow(Graphics g, Rectangle bounds, Direction dir, Color c, bool filled)
@@ -193,6 +190,9 @@ namespace Nevron.UI
 			brush.Color = c;
 			g.FillPolygon(brush, points);
 		}
+		/// <summary>
+		/// Two chevrons, the second moved 3 pixels in the pointing direction.
+		/// </summary>
 		public static void DrawDoubleArrow(Graphics g, Rectangle bounds,Direction dir, Color c)
 		{
 			int xOffset = 0;

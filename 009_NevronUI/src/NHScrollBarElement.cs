@@ -190,7 +190,7 @@ namespace Nevron.UI
 
 				    float width = rect.Width;
 				    float range = m_Maximum - m_Minimum;
-				    float logicalPos = m_Value;
+				    float logicalPos = m_Value - m_Minimum;
 				    // Unlike the base track, the scale uses the full shaft width, because the
 				    // thumb length stands for m_LargeChange units. Example: width 100, range 100
 				    // gives 1 pixel per unit.
@@ -243,7 +243,7 @@ namespace Nevron.UI
 				    if (this.RightToLeft == RightToLeft.Yes)
 						logicalPos = (range - logicalPos) - m_LargeChange;
 
-				    return logicalPos;
+				    return logicalPos + m_Minimum;
 			    }
 
 				    #endregion

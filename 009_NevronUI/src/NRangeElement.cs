@@ -15,6 +15,8 @@ namespace Nevron.UI
 		internal int m_SmallChange;
 		internal int m_LargeChange;
 		internal int m_Value;
+		[NonSerialized]
+		internal NMouseEventArgs m_LastMouseArgs;
 
 		private static readonly object EventValueChanged = new object();
 
@@ -27,25 +29,25 @@ namespace Nevron.UI
 		public int Minimum
 		{
 			get { return m_Minimum; }
-			set { SetRangeField(ref m_Minimum, value, PropertyNames.PropMinimum, 5006); }
+			set { SetRangeField(ref m_Minimum, value, PropertyNames.PropMinimum, PropertyConstants.Minimum); }
 		}
 
 		public int Maximum
 		{
 			get { return m_Maximum; }
-			set { SetRangeField(ref m_Maximum, value, PropertyNames.PropMaximum, 5007); }
+			set { SetRangeField(ref m_Maximum, value, PropertyNames.PropMaximum, PropertyConstants.Maximum); }
 		}
 
 		public int SmallChange
 		{
 			get { return m_SmallChange; }
-			set { SetRangeField(ref m_SmallChange, value, PropertyNames.PropSmallChange, 5008); }
+			set { SetRangeField(ref m_SmallChange, value, PropertyNames.PropSmallChange, PropertyConstants.SmallChange); }
 		}
 
 		public int LargeChange
 		{
 			get { return m_LargeChange; }
-			set { SetRangeField(ref m_LargeChange, value, PropertyNames.PropLargeChange, 5009); }
+			set { SetRangeField(ref m_LargeChange, value, PropertyNames.PropLargeChange, PropertyConstants.LargeChange); }
 		}
 
 		/// <summary>
@@ -67,16 +69,17 @@ namespace Nevron.UI
 
 				m_Value = (int)e.NewValue;
 				OnValueChanged(EventArgs.Empty);
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropValue, 5010));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropValue, PropertyConstants.Value));
 			}
 		}
 
 		/// <summary>
-		/// The element that reports the live mouse position while the track repeats paging.
+		/// The last mouse press or move the element received (null after the release): shaft paging
+		/// goes on while its position stays beyond the thumb.
 		/// </summary>
-		protected internal NMouseInputElement LastMouseArgs
+		protected internal NMouseEventArgs LastMouseArgs
 		{
-			get { return Host == null ? null : this; }
+			get { return m_LastMouseArgs; }
 		}
 
 		/// <summary>
@@ -94,6 +97,24 @@ namespace Nevron.UI
 			EventHandler handler = Events[EventValueChanged] as EventHandler;
 			if (handler != null)
 				handler(this, e);
+		}
+
+		protected override void ProcessMouseDown(NMouseEventArgs e)
+		{
+			m_LastMouseArgs = e;
+			base.ProcessMouseDown(e);
+		}
+
+		protected override void ProcessMouseMove(NMouseEventArgs e)
+		{
+			m_LastMouseArgs = e;
+			base.ProcessMouseMove(e);
+		}
+
+		protected override void ProcessMouseUp(NMouseEventArgs e)
+		{
+			m_LastMouseArgs = null;
+			base.ProcessMouseUp(e);
 		}
 
 		protected virtual void ClampValue(ref int value)
@@ -135,7 +156,11 @@ namespace Nevron.UI
 			field = (int)e.NewValue;
 			int clamped = m_Value;
 			ClampValue(ref clamped);
-			m_Value = clamped;
+			if (clamped != m_Value)
+			{
+				m_Value = clamped;
+				OnValueChanged(EventArgs.Empty);
+			}
 			OnPropertyChanged(new NPropertyChangedEventArgs(name, id));
 			PerformLayout();
 		}

@@ -144,10 +144,20 @@ namespace Nevron.UI
 					#region LayoutButtons
 
 				    /// <summary>
-				    /// Called to layout the buttons.
+				    /// Called to layout the buttons: the first at the start of the bar, the second at
+				    /// its end, both ButtonSize.
 				    /// </summary>
 				    protected virtual void LayoutButtons()
 				    {
+					    Rectangle bounds = this.Bounds;
+					    Size size = this.ButtonSize;
+					    m_FirstButton.Bounds = new Rectangle(bounds.Location, size);
+					    m_SecondButton.Bounds = new Rectangle(bounds.Right - size.Width, bounds.Bottom - size.Height, size.Width, size.Height);
+				    }
+
+				    Color ArrowColor
+				    {
+					    get { return this.Enabled ? SystemColors.ControlText : SystemColors.GrayText; }
 				    }
 
 					#endregion
@@ -160,28 +170,11 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected virtual void PaintFirstButton(NPaintContext context)
 				    {
-					    Color buttonColor = Color.Yellow;
-
-					    // Any state other than Hot or Pressed keeps the default fill color.
-					    switch (this.m_FirstButton.ItemState)
-					    {
-						    case ItemState.Hot:
-							    buttonColor = Color.Silver;
-							    break;
-						    case ItemState.Pressed:
-							    buttonColor = Color.SkyBlue;
-							    break;
-					    }
-
-					    // The brush is disposed right after use to release the GDI handle; an
-					    // exception thrown by FillRectangle would skip the Dispose call.
-					    SolidBrush brush = new SolidBrush(buttonColor);
-					    context.Graphics.FillRectangle(brush, m_FirstButton.Bounds);
-					    brush.Dispose();
+					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_FirstButton.Bounds, m_FirstButton.ItemState);
 
 				        // Now draw the arrow
 					    NGlyphRenderer.DrawArrow (context.Graphics, m_FirstButton.GetArrowRect (),
-						    m_FirstButton.m_Direction, Color.Black, true);
+						    m_FirstButton.m_Direction, ArrowColor, true);
 				    }
 
 					#endregion
@@ -194,25 +187,11 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected virtual void PaintSecondButton(NPaintContext context)
 				    {
-					    Color buttonColor = Color.Yellow;
-
-					    switch (this.m_SecondButton.ItemState)
-					    {
-						    case ItemState.Hot:
-							    buttonColor = Color.Silver;
-							    break;
-						    case ItemState.Pressed:
-							    buttonColor = Color.SkyBlue;
-							    break;
-					    }
-
-					    SolidBrush brush = new SolidBrush(buttonColor);
-					    context.Graphics.FillRectangle(brush, m_SecondButton.Bounds);
-					    brush.Dispose();
+					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_SecondButton.Bounds, m_SecondButton.ItemState);
 
 				        // Now draw the arrow				        
 					    NGlyphRenderer.DrawArrow (context.Graphics, m_SecondButton.GetArrowRect (), 
-						    m_SecondButton.m_Direction, Color.Black, true);
+						    m_SecondButton.m_Direction, ArrowColor, true);
 				    }
 
 					#endregion
@@ -360,9 +339,9 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected override void PaintShaft(NPaintContext context)
 				    {
-					    SolidBrush brush = new SolidBrush(Color.Red);
-					    context.Graphics.FillRectangle (brush, this.GetShaftBounds());
-					    brush.Dispose();
+					    // While the shaft is held, the part between the thumb and the shaft end
+					    // that pages is painted pressed.
+					    ThemeRenderer.RenderScrollBarShaft(context.Graphics, this.GetShaftBounds(), GetThumbTrackRect());
 				    }
 
 					#endregion
@@ -375,22 +354,7 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected override void PaintThumb(NPaintContext context)
 				    {
-					    // Select thumb color
-					    Color thumbColor = Color.Black;
-					    switch (m_Thumb.ItemState)
-					    {
-						    case ItemState.Hot:
-							    thumbColor = Color.Blue;
-							    break;
-						    case ItemState.Pressed:
-							    thumbColor = Color.BlueViolet;
-							    break;
-					    }
-
-					    // Paint the thumb
-					    SolidBrush brush = new SolidBrush(thumbColor);
-					    context.Graphics.FillRectangle(brush, m_Thumb.Bounds);
-					    brush.Dispose();
+					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_Thumb.Bounds, m_Thumb.ItemState);
 				    }
 
 					#endregion

@@ -6,7 +6,7 @@ namespace Nevron.UI
 {
 	/// <summary>
 	/// Places the visible children one after another along the orientation, each at its preferred
-	/// length and stretched across the layout rectangle.
+	/// length (at least its minimum) and stretched across the layout rectangle.
 	/// </summary>
 	public class NStackLayoutEngine : INLayoutEngine
 	{
@@ -30,12 +30,12 @@ namespace Nevron.UI
 				if (m_Orientation == Orientation.Horizontal)
 				{
 					element.Bounds = new Rectangle(pos, bounds.Top, size.Width, bounds.Height);
-					pos += size.Width;
+					pos += element.Bounds.Width;
 				}
 				else
 				{
 					element.Bounds = new Rectangle(bounds.Left, pos, bounds.Width, size.Height);
-					pos += size.Height;
+					pos += element.Bounds.Height;
 				}
 			}
 		}

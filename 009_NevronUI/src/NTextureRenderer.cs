@@ -18,12 +18,13 @@ namespace Nevron.UI
 
 		#region Draw
 		/// <summary>
-		/// Fills r with the brush using the brush's own transform.
+		/// Fills r with the brush, its texture anchored at r's corner.
 		/// </summary>
 		public static void FillRect(Graphics g, Rectangle r, TextureBrush brush)
 		{
 			Matrix m = new Matrix();
 			m.Translate(r.X, r.Y);
+			brush.Transform = m;
 			g.FillRectangle(brush, r);
 			m.Dispose();
 		}

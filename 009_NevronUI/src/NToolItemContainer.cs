@@ -448,6 +448,80 @@ namespace Nevron.UI
 		}
 		#endregion
 
+		#region Initialization and flow layout
+		protected override void InitializeDefault()
+		{
+			base.InitializeDefault();
+
+			m_ItemPadding = new NPadding();
+			m_ItemLayout = DefaultItemLayout;
+			m_LayoutEngine = GetLayoutEngineFromItemLayout(m_ItemLayout);
+		}
+
+		/// <summary>
+		/// Stack layouts go to their engine. Flow layouts (no engine) place the items at their
+		/// preferred size along the orientation and wrap to a new row (column) when the next item
+		/// would cross the layout rectangle.
+		/// </summary>
+		protected override void PerformLayoutCore()
+		{
+			if (m_LayoutEngine != null)
+			{
+				base.PerformLayoutCore();
+				return;
+			}
+
+			Rectangle r = LayoutRectangle;
+			bool horizontal = Orientation == Orientation.Horizontal;
+			int pos = horizontal ? r.Left : r.Top;
+			int line = horizontal ? r.Top : r.Left;
+			int lineSize = 0;
+			foreach (object child in m_arrChildren)
+			{
+				NUIElement item = child as NUIElement;
+				if (item == null || !item.Visible)
+					continue;
+
+				Size size = GetItemLayoutSize(item);
+				if (lineSize > 0 && pos + (horizontal ? size.Width : size.Height) > (horizontal ? r.Right : r.Bottom))
+				{
+					pos = horizontal ? r.Left : r.Top;
+					line += lineSize;
+					lineSize = 0;
+				}
+				item.Bounds = horizontal ? new Rectangle(pos, line, size.Width, size.Height) : new Rectangle(line, pos, size.Width, size.Height);
+				pos += horizontal ? size.Width : size.Height;
+				lineSize = Math.Max(lineSize, horizontal ? size.Height : size.Width);
+			}
+		}
+
+		/// <summary>
+		/// The visible items in one row (column) and the padding.
+		/// </summary>
+		protected override Size CalcPreferredSize()
+		{
+			bool horizontal = Orientation == Orientation.Horizontal;
+			int along = 0, across = 0;
+			foreach (object child in m_arrChildren)
+			{
+				NUIElement item = child as NUIElement;
+				if (item == null || !item.Visible)
+					continue;
+				Size size = GetItemLayoutSize(item);
+				along += horizontal ? size.Width : size.Height;
+				across = Math.Max(across, horizontal ? size.Height : size.Width);
+			}
+			return NLayoutHelper.DeflateSize(horizontal ? along : across, horizontal ? across : along, m_Padding);
+		}
+
+		static Size GetItemLayoutSize(NUIElement item)
+		{
+			Size size = item.PrefferedSize;
+			Size min = item.MinimumSize;
+			return new Size(Math.Max(size.Width, min.Width), Math.Max(size.Height, min.Height));
+		}
+		#endregion
+
 		#region OnDefaultItemStyleChanged
         /// <summary>
         /// Called when the value of the DefaultItemStyle property has changed.

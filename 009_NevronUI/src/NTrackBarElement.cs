@@ -90,7 +90,7 @@ public class NTrackBarElement : NTrackElement
 		float range = this.m_Maximum - this.m_Minimum;
 
 		// the logical position of the element
-        float logical_pos = this.m_Value;
+        float logical_pos = this.m_Value - this.m_Minimum;
 
 		float track_extent = 0;
 		float ratio = 0;
@@ -179,6 +179,35 @@ public class NTrackBarElement : NTrackElement
 	#region Overridden Methods
 
 	/// <summary>
+	/// The defaults the ShouldSerialize methods assume.
+	/// </summary>
+	protected override void InitializeDefault()
+	{
+		base.InitializeDefault();
+
+		thumbSize = new Size(11, 22);
+		m_TickStyle = TickStyle.BottomRight;
+		m_iTickHeight = 3;
+		m_iTickFrequency = 1;
+		m_ThumbStyle = ThumbStyle.TickDependent;
+		m_ShaftStyle = ShaftStyle.Default;
+		m_Padding.m_Left = m_Padding.m_Top = m_Padding.m_Right = m_Padding.m_Bottom = 4;
+		m_AutoSizeMask = AutoSizeMask.Both;
+		m_Maximum = 10;
+		m_LargeChange = 5;
+	}
+	/// <summary>
+	/// The shaft, and so the preferred size, is measured in the proposed bounds: the bar keeps the
+	/// proposed length and takes its thickness from the thumb, the ticks and the padding.
+	/// </summary>
+	protected override void ClampBounds(ref int left, ref int top, ref int width, ref int height)
+	{
+		m_ContentRect = new Rectangle(left, top, width, height);
+		m_StateFlags[BitIndex.m_iStatePrefferedSizeDirty] = true;
+		base.ClampBounds(ref left, ref top, ref width, ref height);
+	}
+
+	/// <summary>
 	/// This method is implemented by deriving classes in order to
 	/// determine the natural size of the UI element. The return value is in layout pixels.
 	/// </summary>
@@ -210,7 +239,46 @@ public class NTrackBarElement : NTrackElement
 	protected override void PaintShaft(NPaintContext context)
 	{
 		Rectangle shaft = this.GetShaftBounds();
-		context.Graphics.FillRectangle(Brushes.Red,shaft);
+		Rectangle thumb = this.m_Thumb.m_Bounds;
+		// The channel runs the length of the shaft through the thumb's centre line.
+		Rectangle channel = (m_Orientation == Orientation.Horizontal)
+			? new Rectangle(shaft.Left, thumb.Top + thumb.Height / 2 - 2, shaft.Width, 4)
+			: new Rectangle(thumb.Left + thumb.Width / 2 - 2, shaft.Top, 4, shaft.Height);
+		this.ThemeRenderer.RenderTrackBarChannel(context.Graphics, channel);
+		PaintTicks(context);
+	}
+	/// <summary>
+	/// Paints a tick every TickFrequency values from Minimum to Maximum (and at Maximum), level with
+	/// the thumb's centre at that value, in the bands beside the thumb that TickStyle names.
+	/// </summary>
+	protected virtual void PaintTicks(NPaintContext context)
+	{
+		if (m_TickStyle == TickStyle.None || m_Maximum <= m_Minimum)
+			return;
+
+		bool horizontal = m_Orientation == Orientation.Horizontal;
+		Rectangle shaft = this.GetShaftBounds();
+		Rectangle thumb = this.m_Thumb.m_Bounds;
+		float range = this.m_Maximum - this.m_Minimum;
+		float ratio = ((horizontal ? shaft.Width : shaft.Height) - thumbSize.Width) / range;
+		int before = (horizontal ? thumb.Top : thumb.Left) - m_iMargin - m_iTickHeight;
+		int after = (horizontal ? thumb.Bottom : thumb.Right) + m_iMargin;
+
+		for (int value = m_Minimum; ; value = System.Math.Min(value + m_iTickFrequency, m_Maximum))
+		{
+			// as in GetThumbLocation: mirrored in right-to-left layout, from the bottom when vertical
+			float logical_pos = value - m_Minimum;
+			if (!horizontal || this.RightToLeft == RightToLeft.Yes)
+				logical_pos = range - logical_pos;
+			int pos = (int)NMathUtility.Round((horizontal ? shaft.Left : shaft.Top) + logical_pos * ratio + thumbSize.Width / 2f);
+
+			if (m_TickStyle != TickStyle.BottomRight)
+				this.ThemeRenderer.RenderTick(context.Graphics, horizontal ? new Rectangle(pos, before, 1, m_iTickHeight) : new Rectangle(before, pos, m_iTickHeight, 1));
+			if (m_TickStyle != TickStyle.TopLeft)
+				this.ThemeRenderer.RenderTick(context.Graphics, horizontal ? new Rectangle(pos, after, 1, m_iTickHeight) : new Rectangle(after, pos, m_iTickHeight, 1));
+			if (value == m_Maximum)
+				break;
+		}
 	}
 	/// <summary>
 	/// Overriden in order to paint the element's thumb.
@@ -219,7 +287,7 @@ public class NTrackBarElement : NTrackElement
 	protected override void PaintThumb(NPaintContext context)
 	{
 		Rectangle thumb = this.m_Thumb.m_Bounds;
-		context.Graphics.FillRectangle(Brushes.Black ,thumb);
+		this.ThemeRenderer.RenderRaisedPart(context.Graphics, thumb, this.m_Thumb.ItemState);
 	}
 	/// <summary>
 	/// Clamps the thumb size within the graphical limits of the element's shaft.
@@ -262,7 +330,7 @@ public class NTrackBarElement : NTrackElement
 	/// <param name="context"></param>
 	protected override void PaintBackground(NPaintContext context)
 	{
-		context.Graphics.FillRectangle(Brushes.SlateBlue, this.m_Bounds);
+		base.PaintBackground(context);
 	}
 
 	/// <summary>
@@ -322,8 +390,8 @@ public class NTrackBarElement : NTrackElement
 	/// <param name="e">Keyboard information.</param>
 	protected override void ProcessKeyDown(KeyEventArgs e)
 	{
-		// Keys other than the arrows leave the code as None and the value unchanged, but the
-		// update request is still raised.
+		// Keys other than the arrows and page keys leave the code as None and the value
+		// unchanged, but the update request is still raised.
 		ValueUpdateCode code = ValueUpdateCode.None;
 		int newPos = this.m_Value;
 
@@ -364,6 +432,13 @@ public class NTrackBarElement : NTrackElement
 						}
 						break;
 
+					case Keys.PageUp:
+					case Keys.PageDown:
+						// The page keys move like Up and Down, by LargeChange.
+						code = ((e.KeyCode == Keys.PageDown) != bRTL) ? ValueUpdateCode.LargeChangeIncrement : ValueUpdateCode.LargeChangeDecrement;
+						newPos += (code == ValueUpdateCode.LargeChangeIncrement) ? m_LargeChange : -m_LargeChange;
+						break;
+
 					default :
 						// pass message for default processing
 						break;
@@ -384,6 +459,12 @@ public class NTrackBarElement : NTrackElement
 					case Keys.Down:
 						code = ValueUpdateCode.SmallChangeDecrement;
 						newPos -= m_SmallChange;	
+						break;
+
+					case Keys.PageUp:
+					case Keys.PageDown:
+						code = (e.KeyCode == Keys.PageUp) ? ValueUpdateCode.LargeChangeIncrement : ValueUpdateCode.LargeChangeDecrement;
+						newPos += (code == ValueUpdateCode.LargeChangeIncrement) ? m_LargeChange : -m_LargeChange;
 						break;
                     default :
 						// pass message for default processing

@@ -206,6 +206,19 @@ namespace Nevron.UI
 
 				#endregion
 
+				#region ThemeRenderer
+
+		    /// <summary>
+		    /// The theme renderer the shaft, thumb and buttons are painted with: the element's own,
+		    /// or the default one.
+		    /// </summary>
+		    internal NThemeRenderer ThemeRenderer
+		    {
+			    get { return (this.Renderer as NThemeRenderer) ?? (NThemeRenderer)NTheme.DefaultRenderer; }
+		    }
+
+				#endregion
+
 				#region GetThumbTrackRect
 
 		    /// <summary>
@@ -405,7 +418,7 @@ namespace Nevron.UI
 					    logicalPos = range - devicePos / devicePerLogical - 0;
 					    break;
 			    }
-			    return logicalPos;
+			    return logicalPos + m_Minimum;
 		    }
 
 					#endregion
@@ -856,6 +869,41 @@ namespace Nevron.UI
 				    // Draw the thumb
 				    if (m_Thumb.Visible)
 					    PaintThumb (context);
+			    }
+
+					#endregion
+
+					#region ProcessMouseDown
+
+			    /// <summary>
+			    /// The press goes on to the child under it (thumb, buttons) first; then a press on the
+			    /// thumb records the drag offset and a press on the shaft starts paging.
+			    /// </summary>
+			    protected override void ProcessMouseDown(NMouseEventArgs e)
+			    {
+				    base.ProcessMouseDown(e);
+
+				    if (e.NativeArgs.Button != this.ActionButton)
+					    return;
+
+				    m_MouseHitCode = GetMouseHitTestCode(e);
+				    Point pos = new Point(e.NativeArgs.X, e.NativeArgs.Y);
+
+				    switch (m_MouseHitCode)
+				    {
+					    case TrackElementMouseHitCode.Thumb:
+						    m_MouseCurrentPos = pos;
+						    m_MouseClickOffset = new Point(pos.X - m_Thumb.Left, pos.Y - m_Thumb.Top);
+						    break;
+					    case TrackElementMouseHitCode.ShaftBeforeThumb:
+						    OnShaftBeforeThumbMouseDown(e);
+						    Invalidate(GetShaftBounds());
+						    break;
+					    case TrackElementMouseHitCode.ShaftAfterThumb:
+						    OnShaftAfterThumbMouseDown(e);
+						    Invalidate(GetShaftBounds());
+						    break;
+				    }
 			    }
 
 					#endregion

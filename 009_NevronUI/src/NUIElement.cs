@@ -156,7 +156,7 @@ namespace Nevron.UI
 		public virtual void RequestLayout()
 		{
 			// Do not do anything if we are suspended, or some of our parents is suspended
-			if (this.LayoutSuspendCount > 0)
+			if (this.LayoutSuspendCount > 0 || this.IsSuspended)
 				return;
 			// A suspended ancestor also blocks the request, so layout changes made under a
 			// suspended container are not forwarded one by one.

@@ -96,7 +96,7 @@ public class NVScrollBarElement : NScrollBarElement
 	}
 	/// <summary>
 	/// The current value is scaled by shaft height over range. For example, a 66 px shaft, a range
-	/// of 0..100 and a value of 50 give Top + 33. The value is not offset by the minimum, and a
+	/// of 0..100 and a value of 50 give Top + 33. The value is measured from the minimum, and a
 	/// zero range divides by zero.
 	/// </summary>
 	protected override Point GetThumbLocation()
@@ -105,7 +105,7 @@ public class NVScrollBarElement : NScrollBarElement
 
 		float track_extent = track_rect.Height;
 		float range = this.m_Maximum - this.m_Minimum;
-		float logical_pos = this.m_Value;
+		float logical_pos = this.m_Value - this.m_Minimum;
 
 		float ratio = track_extent / range;
 
@@ -128,7 +128,7 @@ public class NVScrollBarElement : NScrollBarElement
 		float ratio = r.Height / range;
 
 		// get logical position
-		return devicePos / ratio;
+		return devicePos / ratio + this.m_Minimum;
 	}
 	/// <summary>
 	/// The thumb extent is the visible share of the range. For example, a 66 px shaft, a range of
@@ -221,9 +221,9 @@ public class NVScrollBarElement : NScrollBarElement
 		}
 	}
 
-	protected virtual bool ShouldSerializeButtonWidth()
+	protected virtual bool ShouldSerializeButtonHeight()
 	{
-		return m_Properties.Contains (KeyButtonWidth);
+		return m_Properties.Contains (KeyButtonHeight);
 	}
 	#endregion
 

@@ -560,6 +560,18 @@ namespace Nevron.UI
 
 		#region INodeBase Members2
 		/// <summary>
+		/// The element's attributes, with its style when it has one.
+		/// </summary>
+		public override NAttributeList Attributes
+		{
+			get
+			{
+				NAttributeList list = base.Attributes;
+				list.AddNoNull(m_Style);
+				return list;
+			}
+		}
+		/// <summary>
 		/// Gets the localized name of an attribute
 		/// </summary>
 		/// <param name="attribute">Attribute whos localized name to get</param>
@@ -744,18 +756,20 @@ namespace Nevron.UI
 		/// <param name="g">Graphics to compare to the cached Graphics.</param>
 		protected virtual void UpdateCache(Graphics g)
 		{
-			// The validity flags are only cleared in ResetCache, so once they are set the cached
-			// theme and renderer are kept instead of being resolved again on each paint.
-			if (!m_StateFlags[BitIndex.m_iStateCachedThemeValid])
+			// Once set, the validity flags keep the cached theme and renderer instead of resolving
+			// them again on each paint; ResetCache clears them, and a nulled cache is resolved again.
+			if (!m_StateFlags[BitIndex.m_iStateCachedThemeValid] || m_CachedTheme == null)
 			{
 				// Update the cached theme
 				m_CachedTheme = CacheCurrentTheme();
+				m_StateFlags[BitIndex.m_iStateCachedThemeValid] = true;
 			}
 
-			if (!m_StateFlags[BitIndex.m_iStateCachedRendererValid])
+			if (!m_StateFlags[BitIndex.m_iStateCachedRendererValid] || m_CachedRenderer == null)
 			{
 				// Update the cached renderer
 				m_CachedRenderer = CacheCurrentRenderer();
+				m_StateFlags[BitIndex.m_iStateCachedRendererValid] = true;
 			}
 
 			// Update the cached style
@@ -802,10 +816,15 @@ namespace Nevron.UI
 				shape = PredefinedShapes.GetShape((int)PredefinedShapes.Shapes.Rectangle);
 
 			// The shape is painted through the shared NGdiCache device, attached to the context's
-			// graphics for the call.
-			NGdiCache.Device.Attach(context.Graphics);
-			shape.Paint(NGdiCache.Device, new NRectangleF(m_PaintRectangle));
-			NGdiCache.Device.Detach();
+			// graphics and given the style's fill and stroke for the call.
+			l11lIlIIll device = NGdiCache.Device;
+			device.Attach(context.Graphics);
+			device.FillStyle = m_CachedStyle.FillStyle;
+			device.StrokeStyle = m_CachedStyle.StrokeStyle;
+			shape.Paint(device, new NRectangleF(m_PaintRectangle));
+			device.FillStyle = null;
+			device.StrokeStyle = null;
+			device.Detach();
 		}
 		/// <summary>
 		/// Handler for painting the element's content.

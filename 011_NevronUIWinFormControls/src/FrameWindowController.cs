@@ -509,8 +509,8 @@ internal class FrameWindowController
 		{
 			Rectangle bounds = ((NBoundableElement)nFrameCaptionButton).Bounds;
 			// While pressed, the button shows Pressed only when the cursor is inside it. It shows
-			// MouseOver when the cursor has been dragged off.
-			ItemState itemState = (bounds.Contains(point) ? ItemState.Pressed : ItemState.MouseOver);
+			// Hot when the cursor has been dragged off.
+			ItemState itemState = (bounds.Contains(point) ? ItemState.Pressed : ItemState.Hot);
 			if (itemState != ((NUIItemBase)nFrameCaptionButton).ItemState)
 			{
 				((NUIItemBase)nFrameCaptionButton).ItemState = itemState;
@@ -518,7 +518,7 @@ internal class FrameWindowController
 			}
 			return;
 		}
-		NFrameCaptionButton nFrameCaptionButton2 = ((NToolItemContainer)CaptionBar).FindItem(ItemState.MouseOver) as NFrameCaptionButton;
+		NFrameCaptionButton nFrameCaptionButton2 = ((NToolItemContainer)CaptionBar).FindItem(ItemState.Hot) as NFrameCaptionButton;
 		NFrameCaptionButton nFrameCaptionButton3 = ((NToolItemContainer)CaptionBar).ItemFromPoint(point) as NFrameCaptionButton;
 		if (nFrameCaptionButton2 != null)
 		{
@@ -535,7 +535,7 @@ internal class FrameWindowController
 		}
 		if (nFrameCaptionButton3 != null && ((NInputElement)nFrameCaptionButton3).Enabled)
 		{
-			((NUIItemBase)nFrameCaptionButton3).ItemState = ItemState.MouseOver;
+			((NUIItemBase)nFrameCaptionButton3).ItemState = ItemState.Hot;
 			Frame.InvalidateFrame();
 		}
 	}
@@ -572,7 +572,7 @@ internal class FrameWindowController
 		{
 			((NMouseInputElement)nFrameCaptionButton).ReleaseCapture();
 		}
-		if (!(((NToolItemContainer)CaptionBar).FindItem(ItemState.MouseOver) is NFrameCaptionButton nFrameCaptionButton2))
+		if (!(((NToolItemContainer)CaptionBar).FindItem(ItemState.Hot) is NFrameCaptionButton nFrameCaptionButton2))
 		{
 			if (nFrameCaptionButton != null)
 			{

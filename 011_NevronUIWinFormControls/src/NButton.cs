@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+
+namespace Nevron.UI.WinForm.Controls;
+
+public class NButton : Button
+{
+}

@@ -1,0 +1,77 @@
+using System;
+using System.ComponentModel;
+
+namespace Nevron.UI.WinForm.Controls;
+
+// A command of the toolbars and popup menus of this namespace (not 009's element command): an id,
+// text, image index and tooltip in Properties, and an enabled flag that its toolbar follows.
+public class NCommand : Component
+{
+	internal NCommandProperties m_Properties = new NCommandProperties();
+	internal NCommandState m_State = new NCommandState();
+	internal bool l1l1lI1lII = true;
+	[NonSerialized]
+	internal EventHandler m_EnabledChanged;
+
+	public NCommand()
+	{
+	}
+
+	internal NCommand(int id, string text)
+	{
+		m_Properties.lII11l1ll = id;
+		m_Properties.Text = text;
+	}
+
+	[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+	public NCommandProperties Properties => m_Properties;
+
+	public bool Enabled
+	{
+		get { return l1l1lI1lII; }
+		set
+		{
+			if (l1l1lI1lII == value)
+				return;
+			l1l1lI1lII = value;
+			m_EnabledChanged?.Invoke(this, EventArgs.Empty);
+		}
+	}
+}
+
+[TypeConverter(typeof(ExpandableObjectConverter))]
+public class NCommandProperties
+{
+	// The command id; the system menu uses the WM_SYSCOMMAND values.
+	internal int lII11l1ll;
+
+	public string Text { get; set; } = string.Empty;
+	public int ImageIndex { get; set; } = -1;
+	public string TooltipText { get; set; } = string.Empty;
+}
+
+internal class NCommandState
+{
+	internal CommandState m_State;
+}
+
+internal enum CommandState
+{
+	Default = 0,
+}
+
+public delegate void CommandEventHandler(object sender, CommandEventArgs e);
+
+public class CommandEventArgs : EventArgs
+{
+	// Set by a handler that has handled the command, so no default action runs.
+	internal bool lIl1lllIl;
+	internal NCommand l1ll1Il1ll;
+
+	public CommandEventArgs(NCommand command)
+	{
+		l1ll1Il1ll = command;
+	}
+
+	public NCommand Command => l1ll1Il1ll;
+}
