@@ -14,7 +14,6 @@ namespace Nevron.Examples.Diagram.Webform
 	using Nevron.Diagram.WebForm;
 	using Nevron.Dom;
 	using Nevron.GraphicsCore;
-	using Nevron.UI.WebForm.Controls;
 
 	/// <summary>
 	///	Example that demonstrates a hierarchy of all diagram element's classes.
@@ -221,11 +220,11 @@ namespace Nevron.Examples.Diagram.Webform
 				treeLayout.LevelAlignment = TreeLayoutAlign.Center;
 				if (this.ShowAsLeftToRightTreeCheckBox.Checked)
 				{
-					treeLayout.Expand = TreeLayoutExpand.RightBottom;
+					treeLayout.Expand = TreeLayoutExpand.LeftToRight;
 				}
 				else
 				{
-					treeLayout.Expand = TreeLayoutExpand.CenterBottom;
+					treeLayout.Expand = TreeLayoutExpand.TopToBottom;
 				}
 
 				treeLayout.Layout(new NNodeList(new NDiagramElement[] { rootShape }));
@@ -639,6 +638,8 @@ namespace Nevron.Examples.Diagram.Webform
 		/// </summary>
 		private void InitializeComponent()
 		{
+			this.ShowCompleteHierarchyCheckBox.CheckedChanged += new System.EventHandler(this.completeHierarchyCheckBox_CheckedChanged);
+			this.ShowAsLeftToRightTreeCheckBox.CheckedChanged += new System.EventHandler(this.completeHierarchyCheckBox_CheckedChanged);
 		}
 		#endregion
 

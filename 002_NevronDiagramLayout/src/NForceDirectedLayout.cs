@@ -143,6 +143,7 @@ namespace Nevron.Diagram.Layout
 			// Create the items
 			//-----------------------------------------------------------------------------------------------------------
 			m_Items = new NLayoutItemCollection();
+			nodes = nodes.Filter(GetLayoutFilter());
 
 			// One item is created per graph, so disconnected groups of shapes are laid out
 			// independently.
@@ -346,18 +347,18 @@ namespace Nevron.Diagram.Layout
 
 		#region Fields
 
- 		internal float								m_SpringLength;					// the length that spring connecting two nodes has
-		internal float								m_SpringStiffness;				// the spring stiffness
-		internal float								m_ElectricalRepulsion;			// the electrical repulsion
-		internal float								m_MinDelta;						// the minimal allowed distance between vertices
-		internal float								m_ForceMagnitudeFactor;			// the factor between the computed force and the moving distance
+ 		internal float								m_SpringLength = 100;					// the length that spring connecting two nodes has
+		internal float								m_SpringStiffness = 1;				// the spring stiffness
+		internal float								m_ElectricalRepulsion = 100000;			// the electrical repulsion
+		internal float								m_MinDelta = 1;						// the minimal allowed distance between vertices
+		internal float								m_ForceMagnitudeFactor = 0.05f;			// the factor between the computed force and the moving distance
  		internal bool								m_LogarithmicSprings;			// specifies if the spring force increases logarithmically
- 		internal NPointF							m_MaxForce;						// the max force that can be generated between two nodes
- 		internal NPointF							m_StopForce;					// when the total force is smaller the algorithm stops
-		internal int								m_MaxIterations;				// the maximum iterations that the algorithm can run
+ 		internal NPointF							m_MaxForce = new NPointF(50, 50);						// the max force that can be generated between two nodes
+ 		internal NPointF							m_StopForce = new NPointF(0.5f, 0.5f);					// when the total force is smaller the algorithm stops
+		internal int								m_MaxIterations = 500;				// the maximum iterations that the algorithm can run
 		internal bool								m_RandomizePositions;			// specifies if the positions of the nodes must be randomized before layout
 		internal bool								m_PreserveNodesPositions;		// specifies whether the nodes passed to the layout must remain on their current positions
-		internal float								m_RandomArea;					// the area where the nodes must be randomly located
+		internal float								m_RandomArea = 200;					// the area where the nodes must be randomly located
 
 		#endregion
 	}

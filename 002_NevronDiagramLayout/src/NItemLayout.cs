@@ -18,6 +18,14 @@ namespace Nevron.Diagram.Layout
 	[Editor(typeof(NPositionEditor), typeof(UITypeEditor))]
 	public class NItemLayout:ICloneable, INMeasurements
 	{
+		// Starts with the defaults the properties declare
+		public NItemLayout()
+		{
+			m_MaxColumnCount = 4;
+			m_nMaxRowCount = 4;
+			m_ItemContentAlignment = ContentAlignment.MiddleCenter;
+		}
+
 		#region Public Methods
 		// Creates a copy of this object
 		public object Clone()

@@ -196,7 +196,7 @@ namespace Nevron.Diagram.Layout
 		//-----------------------------------------------------------------------------------------------------------
 		public virtual bool ShowDialog(NNodeList nodes)
 		{
-			NLayoutDialog dialog = new NLayoutDialog(this, nodes);
+			NLayoutForm dialog = new NLayoutForm(this, nodes);
 			dialog.Text = m_Name;
 			dialog.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;			
 			

@@ -146,6 +146,7 @@ namespace Nevron.Diagram.Layout
 		}
 		private void OKBtn_Click(object sender, System.EventArgs e)
 		{
+			ApplyButton_Click(sender, e);
 		}		
 		#endregion
 	}

@@ -18,14 +18,14 @@ namespace Nevron.Diagram.Layout
 		// Dummy constructor
 		public NTableLayout()
 		{
-			this.m_strLayoutName = "Table layout";
+			this.m_Name = "Table layout";
 			this.m_bApplyToShapes2DOnly = true;
 		}
 
 		// Constructor
 		public NTableLayout(NDocument document):base(document)
 		{
-			this.m_strLayoutName = "Table layout";
+			this.m_Name = "Table layout";
 			this.m_bApplyToShapes2DOnly = true;
 		}					
 		#endregion
@@ -52,18 +52,18 @@ namespace Nevron.Diagram.Layout
 				
 				// Save center
 				if (m_bPreserveCenter)
-					bounds = m_LayoutItems.ContentBounds.Center;
+					bounds = m_Items.ContentBounds.Center;
 
 				// Do layout
-				m_ItemLayout.Layout(this.m_LayoutItems);
+				m_ItemLayout.Layout(this.m_Items);
 
 				// Moves the arranged items back so their joint center matches the center saved
 				// before the layout. Example: saved center (100,100) and new center (40,60) give a
 				// shift of (60,40).
 				if (m_bPreserveCenter)
 				{
-					Nevron.GraphicsCore.NPointF currentBounds = m_LayoutItems.ContentBounds.Center;
-					m_LayoutItems.Translate(bounds.X - currentBounds.X, bounds.Y - currentBounds.Y);
+					Nevron.GraphicsCore.NPointF currentBounds = m_Items.ContentBounds.Center;
+					m_Items.Translate(bounds.X - currentBounds.X, bounds.Y - currentBounds.Y);
 				}
 				
 				// Update the DOM

@@ -19,7 +19,7 @@ namespace Nevron.Diagram.Layout
 		// Dummy constructor
 		public NTreeLayout() 
 		{
-            m_strLayoutName = "Tree layout";
+            m_Name = "Tree layout";
 			m_Target = TreeLayoutTarget.EntireTree;
 			m_ChildrenAlignOrigin = TreeLayoutAlign.Center;
 			m_fSpanSpacing = 20;
@@ -33,7 +33,7 @@ namespace Nevron.Diagram.Layout
 		// Constructor
 		public NTreeLayout(NDocument document):base(document)
 		{
-			m_strLayoutName = "Tree layout";
+			m_Name = "Tree layout";
 			m_Target = TreeLayoutTarget.EntireTree;
 			m_ChildrenAlignOrigin = TreeLayoutAlign.Center;
 			m_fSpanSpacing = 20;
@@ -79,9 +79,9 @@ namespace Nevron.Diagram.Layout
 					this.SaveTreeRootPositions();
 
 				// Layout each item
-				for (int i = 0; i < this.m_LayoutItems.Count; i++)
+				for (int i = 0; i < this.m_Items.Count; i++)
 				{
-					(this.m_LayoutItems[i] as NTreeLayoutItem).Layout(this);
+					(this.m_Items[i] as NTreeLayoutItem).Layout(this);
 				}
 				// With root positions kept, each tree is moved back so its root returns to its
 				// saved center, and the item layout does not place the trees. Otherwise the trees
@@ -89,7 +89,7 @@ namespace Nevron.Diagram.Layout
 				if (m_bPreserveRootsPosition)
 					this.RestoreTreeRootPositions();
 				else
-					m_ItemLayout.Layout(this.m_LayoutItems);
+					m_ItemLayout.Layout(this.m_Items);
 
 				// Update the DOM
 				this.UpdateDOM();
@@ -321,7 +321,7 @@ namespace Nevron.Diagram.Layout
 		protected override void CreateItems(NNodeList nodes)
 		{
 			// Create the layout item collection
-			this.m_LayoutItems = new NLayoutItemCollection();
+			this.m_Items = new NLayoutItemCollection();
 
 			// Create graphs or trees from the shapes
 			nodes = nodes.Filter(this.GetLayoutFilter());
@@ -338,7 +338,7 @@ namespace Nevron.Diagram.Layout
 						// Check if the shape is already added to a subtree
 						bool bAdded = false;
 
-						foreach(NTreeLayoutItem currItem in this.m_LayoutItems)
+						foreach(NTreeLayoutItem currItem in this.m_Items)
 						{
 							if (currItem.Tree.ContainsShape(shape))
 							{
@@ -358,7 +358,7 @@ namespace Nevron.Diagram.Layout
 						if (tree != null)
 						{
 							// Add the graph to the collection
-							this.m_LayoutItems.Add(new NTreeLayoutItem(tree));
+							this.m_Items.Add(new NTreeLayoutItem(tree));
 						}
 					}
 					
@@ -378,7 +378,7 @@ namespace Nevron.Diagram.Layout
 						if (tree != null)
 						{
 							// Add the graph to the collection
-							this.m_LayoutItems.Add(new NTreeLayoutItem(tree));
+							this.m_Items.Add(new NTreeLayoutItem(tree));
 						}
 					}
 
@@ -387,7 +387,7 @@ namespace Nevron.Diagram.Layout
 			}
 
 			// Update all items
-			this.m_LayoutItems.UpdateFromDOM();
+			this.m_Items.UpdateFromDOM();
 		}
 		#endregion
 
@@ -400,7 +400,7 @@ namespace Nevron.Diagram.Layout
 		internal bool m_bPreserveRootsPosition;		
 		internal TreeLayoutAlign m_ParentAlignOrigin;
 		internal TreeLayoutAlign m_ChildrenAlignOrigin;	
-		internal TreeLayoutAlign m_LevelAlignment;	
+		internal TreeLayoutAlign m_LevelAlignment = TreeLayoutAlign.Center;	
 		internal float m_fExpandSpacing;
 		internal float m_fSpanSpacing;
 		/// <summary>
@@ -409,13 +409,13 @@ namespace Nevron.Diagram.Layout
 		/// </summary>
 		internal void SaveTreeRootPositions()
 		{
-			int nCount = m_LayoutItems.Count;
+			int nCount = m_Items.Count;
 						
 			this.m_RootPositions = new NPointF[nCount];
 			
 			for (int i = 0; i < nCount; i ++)
 			{
-				NTreeLayoutItem item = this.m_LayoutItems[i] as NTreeLayoutItem;
+				NTreeLayoutItem item = this.m_Items[i] as NTreeLayoutItem;
 				
 				NTreeVertexData data = item.Tree.Root.Tag as NTreeVertexData;
 				
@@ -424,11 +424,11 @@ namespace Nevron.Diagram.Layout
 		}
 		internal void RestoreTreeRootPositions()
 		{
-			int nCount = m_LayoutItems.Count;
+			int nCount = m_Items.Count;
 						
 			for (int i = 0; i < nCount; i ++)
 			{
-				NTreeLayoutItem item = this.m_LayoutItems[i] as NTreeLayoutItem;
+				NTreeLayoutItem item = this.m_Items[i] as NTreeLayoutItem;
 				
 				NTreeVertexData data = item.Tree.Root.Tag as NTreeVertexData;
 				

@@ -6,6 +6,35 @@ namespace Nevron.Editors
 	using Nevron.Dom;
 	using Nevron.UI.WinForm.Controls;
 
+	#region class DomEditorCommand
+
+	///////////////////////////////////////////////////////////////////////////
+	// Class DomEditorCommand
+	///////////////////////////////////////////////////////////////////////////
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public abstract class DomEditorCommand
+	{
+		public DomEditorCommand(string tooltipText)
+		{
+			m_TooltipText = tooltipText;
+		}
+
+		/// <summary>
+		/// Text of the command's toolbar button tooltip.
+		/// </summary>
+		public string TooltipText
+		{
+			get
+			{
+				return m_TooltipText;
+			}
+		}
+
+		string m_TooltipText;
+	}
+
+	#endregion
+
 	#region class DomTreeCommandInfo
 
 	///////////////////////////////////////////////////////////////////////////
@@ -247,8 +276,8 @@ namespace Nevron.Editors
 			parentDN.RemoveChild(domNode);
 
 
-			// Remove from parent tree node			
-			parentTN.Nodes.Remove(treeNode);
+			// Remove from parent tree node (the tree's root node has none)
+			(parentTN != null ? parentTN.Nodes : info.TreeView.Nodes).Remove(treeNode);
 
 			// Focus tree view
 			info.TreeView.Focus();

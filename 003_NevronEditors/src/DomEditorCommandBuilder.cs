@@ -9,7 +9,7 @@ namespace Nevron.Editors
 	// Class DomEditorCommandBuilder
 	///////////////////////////////////////////////////////////////////////////
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public abstract class DomEditorCommandBuilder : DomEditorImages
+	public abstract class DomEditorCommandBuilder : NTypeImageList
 	{
 		#region Constructors and Destructor
 

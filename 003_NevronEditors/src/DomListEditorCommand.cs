@@ -7,6 +7,49 @@ namespace Nevron.Editors
 	using Nevron.Dom;
 	using Nevron.UI.WinForm.Controls;
 
+	#region class DomListEditorCommand
+
+	///////////////////////////////////////////////////////////////////////////
+	// Class DomListEditorCommand
+	///////////////////////////////////////////////////////////////////////////
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	[NIcon("Framework.New.ico")]
+	public abstract class DomListEditorCommand : NListBoxCommand
+	{
+		public DomListEditorCommand(string tooltipText) : base(tooltipText)
+		{}
+
+		public override bool CanExecute(ref DomListCommandInfo info)
+		{
+			// A new child needs a composite to go into.
+			return info.Node != null;
+		}
+
+		public override void Execute(ref DomListCommandInfo info)
+		{
+			INNode node = CreateNewNode();
+
+			if(node != null)
+			{
+				// Appended to the composite and to the list, so list and child indices stay equal.
+				info.Node.InsertChild(info.Node.ChildrenCount(null), node);
+
+				NListBoxItem item = info.ListBoxItemBuilder.BuildListBoxItem(node);
+				info.ListBox.Items.Add(item);
+				info.ListBox.SelectedItem = item;
+			}
+
+			info.ListBox.Focus();
+		}
+
+		/// <summary>
+		/// Creates the node to add, or returns null to add nothing.
+		/// </summary>
+		public abstract INNode CreateNewNode();
+	}
+
+	#endregion
+
 	#region class DomListInsertCommand
 
 	///////////////////////////////////////////////////////////////////////////
@@ -28,7 +71,7 @@ namespace Nevron.Editors
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		public DomListInsertCommand(string tooltipText, DomListEditor collection) : base(tooltipText)
+		public DomListInsertCommand(string tooltipText, NTypeInstanceInfoCollection collection) : base(tooltipText)
 		{
 			// Save collection
 			m_Collection = collection;
@@ -65,7 +108,7 @@ namespace Nevron.Editors
 		/// <summary>
 		/// Collection for which new objects are created.
 		/// </summary>
-		protected DomListEditor m_Collection;
+		protected NTypeInstanceInfoCollection m_Collection;
 
 		#endregion
 	}

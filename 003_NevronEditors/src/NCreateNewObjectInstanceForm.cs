@@ -46,7 +46,8 @@ namespace Nevron.Editors
 
 			// The list is filled after InitializeComponent, so it is created before being
 			// populated; the first entry is preselected when there is one.
-			typeInstanceInfoCollection.FillListBox(AvailableTypesListBox);
+			if (typeInstanceInfoCollection != null)
+				typeInstanceInfoCollection.FillListBox(AvailableTypesListBox);
 		}
 		#endregion
 

@@ -45,6 +45,7 @@ namespace Nevron.Editors
 				IDOMBrowser existing = BrowserHostPanel.Controls[0] as IDOMBrowser;
 
 				existing.SelectedObjectDoubleClicked -= new EventHandler(OnDomTreeDoubleClicked);
+				existing.SelectedObjectChanged -= new EventHandler(OnBrowserSelectedObjectChanged);
 
 				BrowserHostPanel.Controls.Clear();
 			}
@@ -54,6 +55,8 @@ namespace Nevron.Editors
 			Control control = browser as Control;
 
 			browser.SelectedObjectDoubleClicked += new EventHandler(OnDomTreeDoubleClicked);
+			browser.SelectedObjectChanged += new EventHandler(OnBrowserSelectedObjectChanged);
+			OnBrowserSelectedObjectChanged(browser, EventArgs.Empty);
 
 			control.Dock = DockStyle.Fill;
 

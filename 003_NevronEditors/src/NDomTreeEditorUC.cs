@@ -15,7 +15,7 @@ namespace Nevron.Editors
 	/// </summary>
 	[NIcon("Framework.DownArrow.ico")]
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-	public class NMoveDownCommand : NDomTreeNodeCommand
+	public class NMoveDownCommand : DomTreeEditorCommand
 	{
 		#region Constructor
 		public NMoveDownCommand() : base(NWDTEditorStrings.MoveDown)
@@ -30,7 +30,7 @@ namespace Nevron.Editors
 		/// <returns>
 		/// 	<c>true</c> if this instance can execute the specified info; otherwise, <c>false</c>.
 		/// </returns>
-		public override bool CanExecute(ref NNodeCommandExecutionInfo info)
+		public override bool CanExecute(ref DomTreeCommandInfo info)
 		{
 			// The toolbar is refreshed with no selection, so a null selection has to disable the
 			// command rather than throw.
@@ -53,7 +53,7 @@ namespace Nevron.Editors
 		/// Executes the command by using the specified info object.
 		/// </summary>
 		/// <param name="info">Info object, hosting all information needed to execute the command.</param>
-		public override void Execute(ref NNodeCommandExecutionInfo info)
+		public override void Execute(ref DomTreeCommandInfo info)
 		{
 			TreeNode selectedNode = info.TreeView.SelectedNode;
 			// Relies on CanExecute having passed and on every tree node carrying its DOM node in
@@ -96,7 +96,7 @@ namespace Nevron.Editors
 	/// </summary>
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
 	[NIcon("Framework.UpArrow.ico")]
-	public class NMoveUpCommand : NDomTreeNodeCommand
+	public class NMoveUpCommand : DomTreeEditorCommand
 	{
 		#region Constructor
 		public NMoveUpCommand() : base(NWDTEditorStrings.MoveUp)
@@ -111,7 +111,7 @@ namespace Nevron.Editors
 		/// <returns>
 		/// 	<c>true</c> if this instance can execute the specified info; otherwise, <c>false</c>.
 		/// </returns>
-		public override bool CanExecute(ref NNodeCommandExecutionInfo info)
+		public override bool CanExecute(ref DomTreeCommandInfo info)
 		{
 			// A null selection disables the command while the toolbar refreshes.
 			TreeNode selectedNode = info.TreeView.SelectedNode;
@@ -131,7 +131,7 @@ namespace Nevron.Editors
 		/// Executes the command by using the specified info object.
 		/// </summary>
 		/// <param name="info">Info object, hosting all information needed to execute the command.</param>
-		public override void Execute(ref NNodeCommandExecutionInfo info)
+		public override void Execute(ref DomTreeCommandInfo info)
 		{
 			TreeNode selectedNode = info.TreeView.SelectedNode;
 			INNode selectedDomNode = (INNode)selectedNode.Tag;
@@ -167,7 +167,7 @@ namespace Nevron.Editors
 	/// Base class for all new instance commands.
 	/// </summary>
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-	public abstract class NWDTNodeNewCommand : NDomTreeNodeAddCommand
+	public abstract class NWDTNodeNewCommand : DomTreeInsertCommand
 	{
 		#region Fields
 		protected NTypeInstanceInfoCollection m_Collection;
@@ -207,7 +207,7 @@ namespace Nevron.Editors
 	/// <summary>
 	/// A general DOM tree browser with lots of features for editing the DOM tree.
 	/// </summary>
-	public class NDomTreeEditorUC : NDomEditorBaseUC
+	public class NDomTreeEditorUC : NBrowserEditorUC
 	{
 		#region Fields
 		public NDomTreeBrowserUC DomTreeBrowserUC;
@@ -321,12 +321,12 @@ namespace Nevron.Editors
 		{
 			// One execution info, built from the browser's current tree, is shared by all commands
 			// so each sees the same selection.
-			NNodeCommandExecutionInfo executionInfo = new NNodeCommandExecutionInfo(this.DomTreeBrowserUC.DomTreeNodeBuilder, this.DomTreeBrowserUC.DomTreeView);
+			DomTreeCommandInfo executionInfo = new DomTreeCommandInfo(this.DomTreeBrowserUC.DomTreeNodeBuilder, this.DomTreeBrowserUC.DomTreeView);
 
 			// Update tool-bar commands
 			for (int i = 0; i < m_Commands.Count; i++)
 			{
-				NDomTreeNodeCommand command = (NDomTreeNodeCommand)m_Commands[i];
+				DomTreeEditorCommand command = (DomTreeEditorCommand)m_Commands[i];
 
 				// Assumes m_ToolbarCommands holds one button per command in the same order as
 				// m_Commands.
@@ -335,7 +335,7 @@ namespace Nevron.Editors
 		}
 		private void OnToolbarCommandClick(object sender, CommandEventArgs e)
 		{
-			NNodeCommandExecutionInfo executionInfo = new NNodeCommandExecutionInfo(this.DomTreeBrowserUC.DomTreeNodeBuilder, this.DomTreeBrowserUC.DomTreeView);
+			DomTreeCommandInfo executionInfo = new DomTreeCommandInfo(this.DomTreeBrowserUC.DomTreeNodeBuilder, this.DomTreeBrowserUC.DomTreeView);
 			
 			int index;
 			for (index = 0; index < m_Commands.Count; index++)
@@ -343,7 +343,7 @@ namespace Nevron.Editors
 				// Buttons are matched by reference to find the command at the same index.
 				if (m_ToolbarCommands[index] == e.Command)
 				{
-					NDomTreeNodeCommand command = (NDomTreeNodeCommand)m_Commands[index];
+					DomTreeEditorCommand command = (DomTreeEditorCommand)m_Commands[index];
 					
 					// CanExecute is checked again because the selection may have changed since the
 					// buttons were last enabled.
@@ -383,14 +383,14 @@ namespace Nevron.Editors
 	/// Builds the commands for the NDomTreeEditor class.
 	/// </summary>
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-	public class NDefaultNodeEditorCommandBuilder : NNodeEditorCommandBuilder
+	public class NDefaultNodeEditorCommandBuilder : DomEditorCommandBuilder
 	{
 		#region Constructor
 		public NDefaultNodeEditorCommandBuilder()
 		{
 			// The order added here sets the order of the toolbar buttons and their matching
 			// commands.
-			this.AddCommand(new NDomTreeNodeDeleteCommand());
+			this.AddCommand(new DomTreeDeleteCommand());
 			this.AddCommand(new NMoveUpCommand());
 			this.AddCommand(new NMoveDownCommand());
 		}

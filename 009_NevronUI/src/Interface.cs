@@ -228,8 +228,10 @@ namespace Nevron.UI
 								// get the source rectangle
 								Rectangle rcFrom = oSegment.SourceRect;
 
-								// draw the image part based on the src and destination rectangle				
-								g.DrawImage(m_Image, rcTo, rcFrom, GraphicsUnit.Pixel);
+								// draw the image part based on the src and destination rectangle (the
+								// three-point form: libgdiplus ignores the scale of the rectangle form
+								// when one side keeps its size)
+								g.DrawImage(m_Image, new Point[] { rcTo.Location, new Point(rcTo.Right, rcTo.Top), new Point(rcTo.Left, rcTo.Bottom) }, rcFrom, GraphicsUnit.Pixel);
 							}			
 						}						
 						break;
@@ -685,8 +687,11 @@ namespace Nevron.UI
 		/// </summary>
 		public override void Paint(l11lIlIIll device, NRectangleF rect)
 		{
+			// A fill alone is shifted a quarter pixel up and left and its far edges half a pixel in,
+			// so no pixel centre falls on a corner step and all four corners lose their pixel alike.
 			int inset = device.StrokeStyle == null ? 0 : 1;
-			float l = rect.X, t = rect.Y, r = rect.X + rect.Width - inset, b = rect.Y + rect.Height - inset;
+			float o = inset == 0 ? 0.25f : 0;
+			float l = rect.X - o, t = rect.Y - o, r = rect.X + rect.Width - inset - 2 * o, b = rect.Y + rect.Height - inset - 2 * o;
 			float[] xy = { l + 1, t, r - 1, t, r - 1, t + 1, r, t + 1, r, b - 1, r - 1, b - 1,
 				r - 1, b, l + 1, b, l + 1, b - 1, l, b - 1, l, t + 1, l + 1, t + 1 };
 			for (int i = 0; i < 12; i++)

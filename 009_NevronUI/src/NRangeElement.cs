@@ -83,7 +83,8 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// A part asks for a new value; unless a handler marked the request handled, the value is set.
+		/// A part asks for a new value; unless an override marked the request handled, the value is set
+		/// (clamped, raising ValueChanged and laying the thumb out again).
 		/// </summary>
 		protected virtual void OnValueUpdateRequested(NValueUpdateEventArgs e)
 		{

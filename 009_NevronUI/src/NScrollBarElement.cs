@@ -173,8 +173,7 @@ namespace Nevron.UI
 					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_FirstButton.Bounds, m_FirstButton.ItemState);
 
 				        // Now draw the arrow
-					    NGlyphRenderer.DrawArrow (context.Graphics, m_FirstButton.GetArrowRect (),
-						    m_FirstButton.m_Direction, ArrowColor, true);
+					    ThemeRenderer.RenderArrow(context.Graphics, m_FirstButton.GetArrowRect(), m_FirstButton.m_Direction, ArrowColor);
 				    }
 
 					#endregion
@@ -190,8 +189,7 @@ namespace Nevron.UI
 					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_SecondButton.Bounds, m_SecondButton.ItemState);
 
 				        // Now draw the arrow				        
-					    NGlyphRenderer.DrawArrow (context.Graphics, m_SecondButton.GetArrowRect (), 
-						    m_SecondButton.m_Direction, ArrowColor, true);
+					    ThemeRenderer.RenderArrow(context.Graphics, m_SecondButton.GetArrowRect(), m_SecondButton.m_Direction, ArrowColor);
 				    }
 
 					#endregion

@@ -62,6 +62,22 @@ namespace Nevron.Diagram
 				return service;
 			return base.ProvideReference(referenceType);
 		}
+		/// <summary>
+		/// After deserialization: makes the index, the services and the view list again, then
+		/// attaches and indexes the children.
+		/// </summary>
+		public override void CreateNonSerializedObjects()
+		{
+			m_Index = new NElementIndex();
+			m_Services = new NServiceManager();
+			m_Services.AddService(new NDocumentHistoryService(this));
+			m_Services.AddService(new NDocumentEventSinkService());
+			m_Views = new ArrayList();
+			base.CreateNonSerializedObjects();
+			m_Children.UpdateReferences(this);
+			for(int i = 0; i < ChildrenCount(null); i++)
+				RegisterElement((INElement)GetChildAt(i));
+		}
 		#endregion
 
 		#region Properties

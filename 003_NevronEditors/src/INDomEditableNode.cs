@@ -1,0 +1,10 @@
+namespace Nevron.Editors
+{
+	/// <summary>
+	/// A node that provides its own editor.
+	/// </summary>
+	public interface INDomEditableNode
+	{
+		INDomNodeEditor DomNodeEditor { get; }
+	}
+}
