@@ -477,6 +477,20 @@ namespace Nevron.Examples.Chart.WinForm
 			// Fill the series with random data
 			m_Point.Values.FillRandomRange(Nevron.Examples.Framework.WinForm.NExampleUserControl.Random, 10, -100, 100);
 			m_Point.XValues.FillRandomRange(Nevron.Examples.Framework.WinForm.NExampleUserControl.Random, 10, -100, 100);
+
+			LPageMode.SelectedIndex = 0;
+			LCurPageMode.SelectedIndex = 0;
+			LPageCount.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.PageCount);
+			LPageSize.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.PageSize));
+			LCurPageIndex.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.CurrentPageIndex);
+			LCurPageValue.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.CurrentPageBeginValue)) + 100;
+
+			BPageMode.SelectedIndex = 0;
+			BCurPageMode.SelectedIndex = 0;
+			BPageCount.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.PageCount);
+			BPageSize.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.PageSize));
+			BCurPageIndex.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.CurrentPageIndex);
+			BCurPageValue.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.CurrentPageBeginValue)) + 100;
 		}
         
 		#endregion
@@ -584,20 +598,6 @@ namespace Nevron.Examples.Chart.WinForm
 				// Shows the begin value on the -100..100 data range by removing the slider's 100
 				// offset.
 				BCurPageValueLabel.Text = (BCurPageValue.Value - 100).ToString();
-
-				LPageMode.SelectedIndex = 0;
-				LCurPageMode.SelectedIndex = 0;
-				LPageCount.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.PageCount);
-				LPageSize.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.PageSize));
-				LCurPageIndex.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.CurrentPageIndex);
-				LCurPageValue.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryY).Ruler.CurrentPageBeginValue)) + 100;
-
-				BPageMode.SelectedIndex = 0;
-				BCurPageMode.SelectedIndex = 0;
-				BPageCount.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.PageCount);
-				BPageSize.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.PageSize));
-				BCurPageIndex.Value = Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.CurrentPageIndex);
-				BCurPageValue.Value = (int)Math.Round(Conversion.Fix(m_Chart.Axis(StandardAxis.PrimaryX).Ruler.CurrentPageBeginValue)) + 100;
 
 				m_ChartControl.Refresh();
 			}
