@@ -114,6 +114,15 @@ namespace Nevron.UI
 	/// </summary>
 	public class NCheckBoxElement : NCheckButtonBaseElement
 	{
+		/// <summary>
+		/// The text starts right after the glyph.
+		/// </summary>
+		protected override void InitializeDefault()
+		{
+			base.InitializeDefault();
+			m_Properties.SetValue(PropertyConstants.TextAlign, System.Drawing.ContentAlignment.MiddleLeft);
+		}
+
 		#region Constructors and Initializers
 		/// <summary>
 		/// Constructor
@@ -184,6 +193,15 @@ namespace Nevron.UI
 	/// </summary>
 	public class NRadioButtonElement : NCheckButtonBaseElement
 	{
+		/// <summary>
+		/// The text starts right after the glyph.
+		/// </summary>
+		protected override void InitializeDefault()
+		{
+			base.InitializeDefault();
+			m_Properties.SetValue(PropertyConstants.TextAlign, System.Drawing.ContentAlignment.MiddleLeft);
+		}
+
 		#region Constructors and Initializers
 		/// <summary>
 		/// Constructor
