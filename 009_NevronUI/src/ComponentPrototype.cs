@@ -881,9 +881,9 @@ namespace Nevron.UI
 		/// </summary>
 		public static readonly string PropCursor = "Cursor";
 		/// <summary>
-		/// "GlyphStyle"
+		/// "ItemStyle"
 		/// </summary>
-		public static readonly string PropItemStyle = "GlyphStyle";		
+		public static readonly string PropItemStyle = "ItemStyle";		
 		/// <summary>
 		/// "ImageAlign"
 		/// </summary>

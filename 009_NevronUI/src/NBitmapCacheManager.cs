@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Drawing;
 
 namespace Nevron.UI
 {
@@ -11,24 +9,16 @@ namespace Nevron.UI
 	{
 		public static readonly NBitmapCacheManager Instance = new NBitmapCacheManager();
 
-		readonly Hashtable m_Entries = new Hashtable();
-
 		private NBitmapCacheManager()
 		{
 		}
 
 		/// <summary>
-		/// Disposes and forgets the cached bitmaps of the element.
+		/// Drops the cached bitmaps of the element. No file caches element bitmaps here, so there is
+		/// nothing to drop.
 		/// </summary>
 		public void ClearAllEntries(NUIElement element)
 		{
-			ArrayList bitmaps = m_Entries[element] as ArrayList;
-			if (bitmaps == null)
-				return;
-
-			m_Entries.Remove(element);
-			foreach (Bitmap bitmap in bitmaps)
-				bitmap.Dispose();
 		}
 	}
 }

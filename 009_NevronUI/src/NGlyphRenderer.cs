@@ -155,37 +155,36 @@ namespace Nevron.UI
 			m.Dispose();
 		}
 		/// <summary>
-		/// A triangle pointing in dir, centred in bounds: filled, or the single arrow outline.
+		/// A triangle spanning bounds, its tip on the side dir names (filled), or the single arrow
+		/// outline.
 		/// </summary>
-		public static void DrawArrow(Graphics g, Rectangle bounds, Direction dir, Color c, bool filled)
+		public static void DrawArrow(Graphics g, Rectangle r, Direction dir, Color c, bool filled)
 		{
 			if (!filled)
 			{
-				DrawSingleArrow(g, bounds, dir, c);
+				DrawSingleArrow(g, r, dir, c);
 				return;
 			}
 
-			int size = Math.Max(1, Math.Min(bounds.Width, bounds.Height) / 2);
-			float cx = bounds.Left + bounds.Width / 2f;
-			float cy = bounds.Top + bounds.Height / 2f;
-			float h = size / 2f;
+			float cx = r.Left + r.Width / 2f, cy = r.Top + r.Height / 2f;
 			PointF[] points;
 			switch (dir)
 			{
 				case Direction.Left:
-					points = new PointF[] { new PointF(cx - h, cy), new PointF(cx + h, cy - size), new PointF(cx + h, cy + size) };
+					points = new PointF[] { new PointF(r.Left, cy), new PointF(r.Right, r.Top), new PointF(r.Right, r.Bottom) };
+					break;
+				case Direction.Right:
+					points = new PointF[] { new PointF(r.Right, cy), new PointF(r.Left, r.Top), new PointF(r.Left, r.Bottom) };
 					break;
 				case Direction.Top:
-					points = new PointF[] { new PointF(cx, cy - h), new PointF(cx + size, cy + h), new PointF(cx - size, cy + h) };
+					points = new PointF[] { new PointF(cx, r.Top), new PointF(r.Left, r.Bottom), new PointF(r.Right, r.Bottom) };
 					break;
 				case Direction.Bottom:
-					points = new PointF[] { new PointF(cx, cy + h), new PointF(cx - size, cy - h), new PointF(cx + size, cy - h) };
+					points = new PointF[] { new PointF(cx, r.Bottom), new PointF(r.Left, r.Top), new PointF(r.Right, r.Top) };
 					break;
 				default:
-					points = new PointF[] { new PointF(cx + h, cy), new PointF(cx - h, cy + size), new PointF(cx - h, cy - size) };
-					break;
+					return;
 			}
-
 			SolidBrush brush = NGdiCache.SharedBrush;
 			brush.Color = c;
 			g.FillPolygon(brush, points);

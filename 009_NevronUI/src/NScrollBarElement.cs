@@ -155,11 +155,6 @@ namespace Nevron.UI
 					    m_SecondButton.Bounds = new Rectangle(bounds.Right - size.Width, bounds.Bottom - size.Height, size.Width, size.Height);
 				    }
 
-				    Color ArrowColor
-				    {
-					    get { return this.Enabled ? SystemColors.ControlText : SystemColors.GrayText; }
-				    }
-
 					#endregion
 
 					#region PaintFirstButton
@@ -173,7 +168,8 @@ namespace Nevron.UI
 					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_FirstButton.Bounds, m_FirstButton.ItemState);
 
 				        // Now draw the arrow
-					    ThemeRenderer.RenderArrow(context.Graphics, m_FirstButton.GetArrowRect(), m_FirstButton.m_Direction, ArrowColor);
+					    NGlyphRenderer.DrawArrow (context.Graphics, m_FirstButton.GetArrowRect (),
+						    m_FirstButton.m_Direction, Color.Black, true);
 				    }
 
 					#endregion
@@ -189,7 +185,8 @@ namespace Nevron.UI
 					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_SecondButton.Bounds, m_SecondButton.ItemState);
 
 				        // Now draw the arrow				        
-					    ThemeRenderer.RenderArrow(context.Graphics, m_SecondButton.GetArrowRect(), m_SecondButton.m_Direction, ArrowColor);
+					    NGlyphRenderer.DrawArrow (context.Graphics, m_SecondButton.GetArrowRect (),
+						    m_SecondButton.m_Direction, Color.Black, true);
 				    }
 
 					#endregion

@@ -99,35 +99,6 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// A filled arrow spanning r: its tip on the side dir names, its base along the opposite side.
-		/// </summary>
-		public virtual void RenderArrow(Graphics g, Rectangle r, Direction dir, Color c)
-		{
-			float cx = r.Left + r.Width / 2f, cy = r.Top + r.Height / 2f;
-			PointF[] points;
-			switch (dir)
-			{
-				case Direction.Left:
-					points = new PointF[] { new PointF(r.Left, cy), new PointF(r.Right, r.Top), new PointF(r.Right, r.Bottom) };
-					break;
-				case Direction.Right:
-					points = new PointF[] { new PointF(r.Right, cy), new PointF(r.Left, r.Top), new PointF(r.Left, r.Bottom) };
-					break;
-				case Direction.Top:
-					points = new PointF[] { new PointF(cx, r.Top), new PointF(r.Left, r.Bottom), new PointF(r.Right, r.Bottom) };
-					break;
-				case Direction.Bottom:
-					points = new PointF[] { new PointF(cx, r.Bottom), new PointF(r.Left, r.Top), new PointF(r.Right, r.Top) };
-					break;
-				default:
-					return;
-			}
-			SolidBrush brush = NGdiCache.SharedBrush;
-			brush.Color = c;
-			g.FillPolygon(brush, points);
-		}
-
-		/// <summary>
 		/// A scroll bar shaft; the part held down for paging (may be empty) darker.
 		/// </summary>
 		public virtual void RenderScrollBarShaft(Graphics g, Rectangle shaft, Rectangle pressed)

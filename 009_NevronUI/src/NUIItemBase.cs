@@ -79,5 +79,14 @@ namespace Nevron.UI
 			SetItemState(Enabled ? ItemState.Normal : ItemState.Disabled);
 			base.OnEnabledChanged(e);
 		}
+
+		/// <summary>
+		/// An ancestor's Enabled changes the effective Enabled of the item too.
+		/// </summary>
+		protected override void OnParentEnabledChanged(Nevron.Dom.INNode sender)
+		{
+			base.OnParentEnabledChanged(sender);
+			SetItemState(Enabled ? ItemState.Normal : ItemState.Disabled);
+		}
 	}
 }

@@ -352,9 +352,7 @@ namespace Nevron.UI
         {
             if(this.m_EventSinkService != null)
             {
-                // The event is reported against this container's parent, not against this
-                // container itself.
-                this.m_EventSinkService.FireNodeInserted(this.m_Parent, node);
+                this.m_EventSinkService.FireNodeInserted(this, node);
             }
 
             NUINode uiNode = node as NUINode;
@@ -370,7 +368,7 @@ namespace Nevron.UI
         {
             if(this.m_EventSinkService != null)
             {
-                this.m_EventSinkService.FireNodeRemoved(this.m_Parent, node);
+                this.m_EventSinkService.FireNodeRemoved(this, node);
             }
 
             NUINode uiNode = node as NUINode;
@@ -396,7 +394,7 @@ namespace Nevron.UI
         {
             if(this.m_EventSinkService != null)
             {
-                this.m_EventSinkService.FireNodeIndexChanged(this.m_Parent, node);
+                this.m_EventSinkService.FireNodeIndexChanged(this, node);
             }
         }
 

@@ -21,7 +21,6 @@ namespace Nevron.Utility
 		public const int DT_SINGLELINE = 0x20;
 		public const int DT_EXPANDTABS = 0x40;
 		public const int DT_TABSTOP = 0x80;
-		public const int DT_NOCLIP = 0x100;
 		public const int DT_EXTERNALLEADING = 0x200;
 		public const int DT_CALCRECT = 0x400;
 		public const int DT_NOPREFIX = 0x800;

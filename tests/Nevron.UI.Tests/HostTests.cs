@@ -25,7 +25,6 @@ namespace Nevron.UI.Tests
 			}
 			public void Key(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
 			public void Send(ref Message m) { WndProc(ref m); }
-			public void PaintBehind(Graphics g, Rectangle clip) { PaintTransparentBackground(g, clip); }
 			public bool? ContextMenuHandled;
 			protected override bool OnWMContextMenu(ref Message m)
 			{
@@ -242,6 +241,7 @@ namespace Nevron.UI.Tests
 			m_Caption.Enabled = false;
 			Assert.Equal(PropertyNames.PropEnabled, m_Close.ParentProperty);
 			Assert.False(m_Close.Enabled);
+			Assert.Equal(ItemState.Disabled, m_Close.ItemState);
 
 			m_Caption.ChildProperty = null;
 			m_Close.ShouldBubblePropertyChanged = false;

@@ -215,12 +215,13 @@ namespace Nevron.UI.Tests
 			Assert.Equal(buttons.Left, minimize.Left);
 			Assert.Equal(Rectangle.FromLTRB(layout.Left, layout.Top, buttons.Left, layout.Bottom), caption.Content.Bounds);
 
-			// a hidden button takes no room and no spacing
-			maximize.Visible = false;
+			// a hidden button takes no room and no spacing, the last one too
+			minimize.Visible = false;
 			caption.PerformLayout();
 			Assert.Equal(2 * 13 + 1, caption.GetButtonsSize().Width);
-			Assert.Equal(caption.GetButtonsRect().Left, minimize.Left);
-			Assert.Equal(close.Left - 1, minimize.Right);
+			Assert.Equal(caption.GetButtonsRect().Left, maximize.Left);
+			Assert.Equal(close.Left - 1, maximize.Right);
+			minimize.Visible = true;
 
 			// right to left mirrors the alignment: buttons at the left, content after them
 			caption.RightToLeft = RightToLeft.Yes;
