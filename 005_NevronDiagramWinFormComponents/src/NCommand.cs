@@ -4,12 +4,9 @@ using System.Windows.Forms;
 
 using Nevron.Diagram;
 using Nevron.Diagram.WinForm;
-using Nevron.Diagram.WinForm.Docking;
 using Nevron.Diagram.Layout;
-using Nevron.Diagram.WinForm.Shapes;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.Docking;
 using Nevron.Utility;
 
 

@@ -11,8 +11,6 @@ using Nevron.Diagram;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 using Nevron.Diagram.Shapes;
-using Nevron.Diagram.WinForm.Shapes;
-using Nevron.Diagram.WinForm.Docking;
 using Nevron.Diagram.Layout;
 using Nevron.Diagram.Templates;
 

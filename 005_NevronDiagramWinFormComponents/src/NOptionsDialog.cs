@@ -165,7 +165,7 @@ namespace Nevron.Diagram.WinForm.Components
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "NOptionsDialog";
 			this.ShowInTaskbar = false;
-			this.Text = "Optoins";
+			this.Text = "Options";
 			this.Load += new System.EventHandler(this.OnOptionsDialogLoad);
 			this.m_Panel.ResumeLayout(false);
 			this.ResumeLayout(false);
