@@ -90,14 +90,7 @@ namespace Nevron.Diagram.WebForm
 		/// </summary>
 		internal NShape[] GetShapes()
 		{
-			ArrayList shapes = new ArrayList();
-			for(int i = 0; i < m_Document.ChildrenCount(null); i++)
-			{
-				NLayer layer = m_Document.GetChildAt(i) as NLayer;
-				if(layer != null)
-					shapes.AddRange(layer.Children(null));
-			}
-			return (NShape[])shapes.ToArray(typeof(NShape));
+			return NShapePainter.GetShapes(m_Document);
 		}
 		/// <summary>
 		/// The topmost 2D shape whose bounds hold the point, or null.
@@ -184,61 +177,12 @@ namespace Nevron.Diagram.WebForm
 					g.SmoothingMode = SmoothingMode.AntiAlias;
 					g.TranslateTransform(dx, dy);
 					g.ScaleTransform(scale, scale);
-					Paint(g);
+					NShapePainter.Paint(g, GetShapes());
 				}
 				MemoryStream stream = new MemoryStream();
 				bitmap.Save(stream, ImageFormat.Png);
 				return stream.ToArray();
 			}
-		}
-		/// <summary>
-		/// Paints the lines and connectors, then the 2D shapes over their ends: each shape's bounds
-		/// filled with its fill style (white by default), outlined with its stroke style (black)
-		/// and its default label centred in them.
-		/// </summary>
-		private void Paint(Graphics g)
-		{
-			NShape[] shapes = GetShapes();
-			foreach(NShape shape in shapes)
-			{
-				NLineShape line = shape as NLineShape;
-				if(line == null)
-					continue;
-				NPointF[] points = line.Points;
-				PointF[] gdiPoints = new PointF[points.Length];
-				for(int i = 0; i < points.Length; i++)
-					gdiPoints[i] = new PointF(points[i].X, points[i].Y);
-				using(Pen pen = CreatePen(shape.Style))
-					g.DrawLines(pen, gdiPoints);
-			}
-			foreach(NShape shape in shapes)
-			{
-				if(shape.Is1D)
-					continue;
-				RectangleF r = shape.Bounds.ToRectangleF();
-				NStyle style = shape.Style;
-				(style.FillStyle != null ? style.FillStyle : new NColorFillStyle(Color.White)).Fill(g, r);
-				using(Pen pen = CreatePen(style))
-					g.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
-
-				NLabel label = shape.Labels == null ? null : shape.Labels.DefaultLabel;
-				if(label == null || string.IsNullOrEmpty(label.Text))
-					continue;
-				NTextStyle textStyle = style.TextStyle != null ? style.TextStyle : new NTextStyle();
-				using(Font font = textStyle.FontStyle.CreateFont())
-				using(Brush brush = textStyle.FillStyle.CreateBrush(r))
-				using(StringFormat format = new StringFormat())
-				{
-					format.Alignment = StringAlignment.Center;
-					format.LineAlignment = StringAlignment.Center;
-					g.DrawString(label.Text, font, brush, r, format);
-				}
-			}
-		}
-		private static Pen CreatePen(NStyle style)
-		{
-			NStrokeStyle stroke = style.StrokeStyle != null ? style.StrokeStyle : new NStrokeStyle();
-			return stroke.CreatePen(stroke.Width.Value);
 		}
 		#endregion
 

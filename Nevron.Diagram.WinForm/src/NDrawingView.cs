@@ -53,15 +53,7 @@ namespace Nevron.Diagram.WinForm
 		/// </summary>
 		internal NShape[] GetShapes()
 		{
-			ArrayList shapes = new ArrayList();
-			NDocument document = this.Document;
-			for(int i = 0; document != null && i < document.ChildrenCount(null); i++)
-			{
-				NLayer layer = document.GetChildAt(i) as NLayer;
-				if(layer != null)
-					shapes.AddRange(layer.Children(null));
-			}
-			return (NShape[])shapes.ToArray(typeof(NShape));
+			return NShapePainter.GetShapes(this.Document);
 		}
 		/// <summary>
 		/// The topmost shape at the scene point: a 2D shape whose bounds hold it, or a line

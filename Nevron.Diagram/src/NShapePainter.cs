@@ -4,16 +4,17 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Nevron.GraphicsCore;
 
-namespace Nevron.Diagram.WinForm
+namespace Nevron.Diagram
 {
 	/// <summary>
 	/// Paints shapes with System.Drawing, in scene coordinates: lines and connectors first, then
 	/// the 2D shapes over their ends, each filled with its fill style (white by default), outlined
-	/// with its stroke style (black) and with its default label centred in it.
+	/// with its stroke style (black) and with its default label centred in it. The WinForm and the
+	/// web drawing views paint through it.
 	/// </summary>
-	internal static class NShapePainter
+	public static class NShapePainter
 	{
-		internal static void Paint(Graphics g, ICollection shapes)
+		public static void Paint(Graphics g, ICollection shapes)
 		{
 			foreach(NShape shape in shapes)
 			{
@@ -52,9 +53,23 @@ namespace Nevron.Diagram.WinForm
 			}
 		}
 		/// <summary>
+		/// The shapes of all the document's layers, bottom first.
+		/// </summary>
+		public static NShape[] GetShapes(NDocument document)
+		{
+			ArrayList shapes = new ArrayList();
+			for(int i = 0; document != null && i < document.ChildrenCount(null); i++)
+			{
+				NLayer layer = document.GetChildAt(i) as NLayer;
+				if(layer != null)
+					shapes.AddRange(layer.Children(null));
+			}
+			return (NShape[])shapes.ToArray(typeof(NShape));
+		}
+		/// <summary>
 		/// The shape's default label text, or null.
 		/// </summary>
-		internal static string GetText(NShape shape)
+		public static string GetText(NShape shape)
 		{
 			NLabel label = shape.Labels == null ? null : shape.Labels.DefaultLabel;
 			return label == null || string.IsNullOrEmpty(label.Text) ? null : label.Text;
@@ -62,7 +77,7 @@ namespace Nevron.Diagram.WinForm
 		/// <summary>
 		/// A square picture of the shape, scaled to fit with a one pixel margin.
 		/// </summary>
-		internal static Bitmap CreateThumbnail(NShape shape, int size)
+		public static Bitmap CreateThumbnail(NShape shape, int size)
 		{
 			Bitmap bitmap = new Bitmap(size, size);
 			using(Graphics g = Graphics.FromImage(bitmap))
