@@ -19,6 +19,8 @@ namespace Nevron.Diagram.Layout
 
 		public NLayout m_Layout;
 		public NNodeList m_Elements;
+		// Whether the nodes have been laid out with the current settings (by Apply), so OK need not repeat it
+		bool m_bApplied;
 
 		public NLayoutForm(NLayout layout, NNodeList elements)
 		{		
@@ -134,19 +136,22 @@ namespace Nevron.Diagram.Layout
 			// The filter can change with the edited settings, such as ApplyToShapes2DOnly, so the
 			// count is taken again after every change.
 			ApplyButton.Enabled = !(m_Elements.FilterCount(m_Layout.GetLayoutFilter()) == 0);
+			m_bApplied = false;
 		}
 		private void ApplyButton_Click(object sender, System.EventArgs e)
 		{	
 			// The result of Layout is ignored; the views are refreshed even when the layout was
 			// declined or rolled back.
 			m_Layout.Layout(m_Elements);
+			m_bApplied = true;
 
 			if (m_Layout.m_Document != null)
 				m_Layout.m_Document.SmartRefreshAllViews();
 		}
 		private void OKBtn_Click(object sender, System.EventArgs e)
 		{
-			ApplyButton_Click(sender, e);
+			if (!m_bApplied)
+				ApplyButton_Click(sender, e);
 		}		
 		#endregion
 	}

@@ -17,11 +17,6 @@ public class NCommandCollection : CollectionBase
 		OnChanged();
 	}
 
-	internal int IndexOf(NCommand command)
-	{
-		return InnerList.IndexOf(command);
-	}
-
 	internal void DisposeChildren()
 	{
 		foreach (NCommand command in InnerList)

@@ -64,7 +64,7 @@ namespace Nevron.Diagram.Layout.Tests
 		public void TreeLayoutPlacesLevelsAndCentresTheRootInEachDirection(TreeLayoutExpand expand)
 		{
 			NShape root = Shape(300, 300, 60, 40);
-			NShape[] children = { Shape(10, 200, 40, 30), Shape(400, 10, 40, 30), Shape(120, 90, 40, 30) };
+			NShape[] children = { Shape(10, 200, 40, 30), Shape(400, 10, 40, 30), Shape(120, 90, 30, 20) };
 			NShape grandChild = Shape(250, 20, 30, 20);
 			foreach (NShape child in children)
 				Connect(root, child);
@@ -80,7 +80,8 @@ namespace Nevron.Diagram.Layout.Tests
 			float[] g = TreeTerms(grandChild.Bounds, expand);
 			for (int i = 0; i < 3; i++)
 			{
-				Assert.Equal(r[1] + r[3] + layout.ExpandSpacing, c[i][1], 3);
+				// the level is as thick as its thickest shape; the others are centred in it
+				Assert.Equal(r[1] + r[3] + layout.ExpandSpacing + c[0][3] / 2, c[i][1] + c[i][3] / 2, 3);
 				if (i > 0)
 					Assert.Equal(c[i - 1][0] + c[i - 1][2] + layout.SpanSpacing, c[i][0], 3);
 			}
@@ -334,12 +335,24 @@ namespace Nevron.Diagram.Layout.Tests
 			((IButtonControl)form.Controls[name]).PerformClick();
 		}
 
+		class CountingLayout : NTableLayout
+		{
+			public int Runs;
+			public CountingLayout(NDocument document) : base(document) { }
+			public override bool Layout(NNodeList nodes)
+			{
+				Runs++;
+				return base.Layout(nodes);
+			}
+		}
+
 		[Fact]
 		public void DialogShowsTheSettingsAndAppliesOnApplyOrOk()
 		{
 			NShape shape = Shape(200, 100, 40, 20);
-			NTableLayout layout = new NTableLayout(m_Document);
+			CountingLayout layout = new CountingLayout(m_Document);
 
+			// Apply lays out; OK after it does not lay out again
 			object selected = null;
 			NRectangleF afterApply = NRectangleF.Empty;
 			OnDialog(form =>
@@ -347,11 +360,12 @@ namespace Nevron.Diagram.Layout.Tests
 				selected = ((PropertyGrid)form.Controls["PropertyGrid"]).SelectedObject;
 				Click(form, "ApplyButton");
 				afterApply = shape.Bounds;
-				Click(form, "CancelBtn");
+				Click(form, "OKBtn");
 			});
-			Assert.False(layout.ShowDialog(List(shape)));
+			Assert.True(layout.ShowDialog(List(shape)));
 			Assert.Same(layout, selected);
 			Assert.Equal(new NRectangleF(0, 0, 40, 20), afterApply);
+			Assert.Equal(1, layout.Runs);
 
 			// Cancel alone leaves the shape; OK lays it out
 			shape.Bounds = new NRectangleF(200, 100, 40, 20);
@@ -362,6 +376,7 @@ namespace Nevron.Diagram.Layout.Tests
 			OnDialog(form => Click(form, "OKBtn"));
 			Assert.True(layout.ShowDialog(List(shape)));
 			Assert.Equal(new NRectangleF(0, 0, 40, 20), shape.Bounds);
+			Assert.Equal(2, layout.Runs);
 		}
 	}
 }
