@@ -170,10 +170,6 @@ namespace Nevron.Diagram
 		{
 			return m_Children.GetEnumerator(filter);
 		}
-		public INElement GetChildFromId(int id)
-		{
-			return m_Children.GetChildFromId(id);
-		}
 		public INElement GetChildFromUniqueId(Guid uid)
 		{
 			return m_Children.GetChildFromUniqueId(uid);

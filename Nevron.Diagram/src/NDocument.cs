@@ -82,11 +82,6 @@ namespace Nevron.Diagram
 
 		#region Properties
 		[Browsable(false)]
-		public NElementIndex ElementIndex
-		{
-			get { return m_Index; }
-		}
-		[Browsable(false)]
 		public NDocumentHistoryService HistoryService
 		{
 			get { return (NDocumentHistoryService)m_Services.GetServiceOfType(typeof(NDocumentHistoryService)); }

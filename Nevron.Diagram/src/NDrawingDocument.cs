@@ -48,22 +48,6 @@ namespace Nevron.Diagram
 			}
 		}
 		/// <summary>
-		/// The smallest size SizeToContent() gives the document.
-		/// </summary>
-		public NSizeF AutoBoundsMinSize
-		{
-			get { return m_AutoBoundsMinSize; }
-			set { m_AutoBoundsMinSize = value; }
-		}
-		/// <summary>
-		/// The space SizeToContent() leaves between the content and the document's edges.
-		/// </summary>
-		public NMargins AutoBoundsPadding
-		{
-			get { return m_AutoBoundsPadding; }
-			set { m_AutoBoundsPadding = value; }
-		}
-		/// <summary>
 		/// The union of the bounds of the shapes in the layers (Empty when there are none).
 		/// </summary>
 		[Browsable(false)]

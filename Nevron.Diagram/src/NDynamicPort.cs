@@ -19,20 +19,6 @@ namespace Nevron.Diagram
 			m_GlueMode = glueMode;
 		}
 
-		public Guid AnchorUniqueId
-		{
-			get { return m_AnchorUniqueId; }
-		}
-		public ContentAlignment Alignment
-		{
-			get { return m_Alignment; }
-			set { m_Alignment = value; }
-		}
-		public DynamicPortGlueMode GlueMode
-		{
-			get { return m_GlueMode; }
-			set { m_GlueMode = value; }
-		}
 		/// <summary>
 		/// The anchor is looked up among the port's ancestors.
 		/// </summary>

@@ -9,13 +9,6 @@ namespace Nevron.Diagram
 	[Serializable]
 	public class NLabel : NDiagramElement
 	{
-		public NLabel()
-		{
-		}
-		public NLabel(string text)
-		{
-			m_Text = text;
-		}
 		public string Text
 		{
 			get { return m_Text; }

@@ -3,8 +3,7 @@ using System;
 namespace Nevron.GraphicsCore
 {
 	/// <summary>
-	/// Turns lengths into device pixels at the device resolution. A relative length is taken of the
-	/// parent length given (none: 0).
+	/// Turns lengths into device pixels at the device resolution.
 	/// </summary>
 	public class NLengthConverter
 	{
@@ -15,15 +14,6 @@ namespace Nevron.GraphicsCore
 
 		public float ConvertNLengthToPixels(NLength length)
 		{
-			return ConvertNLengthToPixels(length, 0);
-		}
-
-		public float ConvertNLengthToPixels(NLength length, float parentPixels)
-		{
-			NRelativeUnit relative = length.MeasurementUnit as NRelativeUnit;
-			if (relative != null)
-				return relative.ToParentFraction(length.Value) * parentPixels;
-
 			return m_Converter.ConvertX(length.MeasurementUnit, NGraphicsUnit.Pixel, length.Value);
 		}
 

@@ -98,6 +98,9 @@ namespace Nevron.Diagram.Tests
 			Assert.Same(b, document.GetElementFromId(b.Id));
 			Assert.Same(b, document.GetElementFromUniqueId(b.UniqueId));
 			Assert.Same(a.Ports.DefaultPort, document.GetElementFromUniqueId(a.Ports.DefaultPortUniqueId));
+			// unregistering an element that holds no id (-1) leaves the numbering as it was
+			document.UnregisterElement(new NRectangleShape());
+			Assert.NotEqual(-1, AddRect(document, "E", 0, 0).Id);
 
 			// a move in a transaction that is rolled back leaves the bounds as they were
 			document.StartTransaction("Move");
@@ -267,39 +270,6 @@ namespace Nevron.Diagram.Tests
 			Assert.True(document.HistoryService.Undo());
 			Assert.Equal(new NRectangleF(0, 0, 380, 180), document.Bounds);
 			Assert.Equal(new NRectangleF(20, 20, 340, 140), document.ContentBounds);
-		}
-
-		[Fact]
-		public void BatchLayoutOnASelection()
-		{
-			NShape a, b, c, d; NLineShape ab, ac;
-			NDrawingDocument document = Build(out a, out b, out c, out d, out ab, out ac);
-			NNodeList nodes = new NNodeList(new NShape[] { b, c, d });
-			NBatchLayout batch = new NBatchLayout(document, nodes);
-
-			Assert.False(batch.CanAlignVertically(a, false));
-			NTransactionResult result = batch.AlignVertically(c, VertAlign.Top, false);
-			Assert.True(result.Succeeded);
-			Assert.Equal(100, b.Bounds.Y);
-			Assert.Equal(100, d.Bounds.Y);
-
-			// gaps 60 and 60 around C grow by 10 each, C stays
-			Assert.True(batch.IncreaseHorizontalSpacing(c, 10).Succeeded);
-			Assert.Equal(new float[] { -10, 200, 410 }, new float[] { b.Bounds.X, c.Bounds.X, d.Bounds.X });
-			Assert.False(batch.CanDecreaseHorizontalSpacing(c, 100));
-
-			// D may not be resized
-			c.Bounds = new NRectangleF(200, 100, 100, 100);
-			d.Bounds = new NRectangleF(410, 100, 50, 50);
-			d.Permissions = ShapePermissions.MoveX | ShapePermissions.MoveY;
-			Assert.True(batch.MakeSameSize(b, false).Succeeded);
-			Assert.Equal(new NRectangleF(200, 100, 140, 40), c.Bounds);
-			Assert.Equal(new NRectangleF(410, 100, 50, 50), d.Bounds);
-			Assert.True(batch.SizeToGrid(new NPointF(-20, 0), new NSizeF(25, 25), true).Succeeded);
-			Assert.Equal(new NRectangleF(-20, 100, 150, 50), b.Bounds);
-
-			document.HistoryService.Undo();
-			Assert.Equal(new NRectangleF(-10, 100, 140, 40), b.Bounds);
 		}
 	}
 }

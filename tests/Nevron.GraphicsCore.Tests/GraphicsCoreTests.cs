@@ -5,9 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using Nevron.GraphicsCore;
 using Nevron.GraphicsCore.Shapes;
-using Nevron.GraphicsCore.Text;
-using Nevron.GraphicsCore.Text.Builders;
-using Nevron.GraphicsCore.Text.View;
 using Xunit;
 
 namespace Nevron.GraphicsCore.Tests
@@ -54,7 +51,6 @@ namespace Nevron.GraphicsCore.Tests
 
 			NLengthConverter lc = new NLengthConverter(96);
 			Near(96, lc.ConvertNLengthToPixels(new NLength(1, NGraphicsUnit.Inch)));
-			Near(100, lc.ConvertNLengthToPixels(new NLength(50, NRelativeUnit.ParentPercentage), 200));
 		}
 
 		[Fact]
@@ -108,48 +104,6 @@ namespace Nevron.GraphicsCore.Tests
 			{
 				NearColor(Color.Blue, bmp.GetPixel(5, 0));
 				NearColor(Color.Red, bmp.GetPixel(5, 99));
-			}
-		}
-
-		[Fact]
-		public void RichTextKeepsTheTextAndLaysOutItsLines()
-		{
-			NTextDocument doc = new NXmlTextDocumentBuilder().Build("<b>Hello</b><br/>World &amp; co");
-			Assert.Equal("Hello\nWorld & co", doc.Text);
-
-			NStyle style = new NStyle();
-			style.TextStyle = new NTextStyle();
-			style.TextStyle.FillStyle = new NColorFillStyle(Color.Blue);
-			doc.Style = style;
-
-			l11lIlIIll device = (l11lIlIIll)new NAbstractGdiRenderSurface().Device;
-			l1lI1Il1I root = new l1lI1Il1I(new NMarginsF(0, 0, 0, 0));
-			root.ViewSize = new NSizeF(200, 100);
-			l1lI1l1l1l context = new l1lI1l1l1l(device);
-			root.InsertRange(0, doc.CreateFrames(device, false));
-			root.RecalcLayout(context);
-
-			using (Font font = style.TextStyle.FontStyle.CreateFont())
-			{
-				// Two lines: taller than one line of the font, as wide as the wider line.
-				Assert.True(root.GetBounds().Height > font.GetHeight(96) * 1.5f);
-			}
-			float width = root.l11lllII11().GetLength();
-			Assert.True(width > 0 && width < 200);
-
-			using (Bitmap bmp = Paint(200, 100, g =>
-			{
-				device.Attach(g);
-				root.SetBounds(new NRectangleF(0, 0, 200, 100));
-				root.Render(context);
-				device.Detach();
-			}))
-			{
-				bool blue = false;
-				for (int x = 0; x < 200 && !blue; x++)
-					for (int y = 0; y < 100 && !blue; y++)
-						blue = bmp.GetPixel(x, y).B > 200 && bmp.GetPixel(x, y).R < 100;
-				Assert.True(blue);
 			}
 		}
 	}

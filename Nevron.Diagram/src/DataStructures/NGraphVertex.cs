@@ -13,14 +13,6 @@ namespace Nevron.Diagram.DataStructures
 			m_IncomingEdges = new ArrayList();
 			m_OutgoingEdges = new ArrayList();
 		}
-		public NGraphEdge[] IncomingEdges
-		{
-			get { return (NGraphEdge[])m_IncomingEdges.ToArray(typeof(NGraphEdge)); }
-		}
-		public NGraphEdge[] OutgoingEdges
-		{
-			get { return (NGraphEdge[])m_OutgoingEdges.ToArray(typeof(NGraphEdge)); }
-		}
 		/// <summary>
 		/// The vertices at the other ends of the edges, each once.
 		/// </summary>

@@ -22,13 +22,5 @@ namespace Nevron.Diagram.DataStructures
 			if(!m_Data.Contains(vertex))
 				m_Data.Add(vertex);
 		}
-		public bool Contains(NGraphVertex vertex)
-		{
-			return m_Data.Contains(vertex);
-		}
-		public int IndexOf(NGraphVertex vertex)
-		{
-			return m_Data.IndexOf(vertex);
-		}
 	}
 }

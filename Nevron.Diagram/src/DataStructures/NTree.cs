@@ -31,7 +31,7 @@ namespace Nevron.Diagram.DataStructures
 
 		internal NTreeVertex Attach(NShape shape, NTreeVertex parent, NShape edgeShape)
 		{
-			NTreeVertex vertex = new NTreeVertex(shape, parent);
+			NTreeVertex vertex = new NTreeVertex(shape);
 			AddVertex(vertex);
 			if(parent != null)
 			{

@@ -10,17 +10,9 @@ namespace Nevron.Diagram.Shapes
 	[Serializable]
 	public class NStep3Connector : NLineShape
 	{
-		public NStep3Connector() : this(true)
-		{
-		}
 		public NStep3Connector(bool verticalFirst)
 		{
 			m_VerticalFirst = verticalFirst;
-		}
-		public bool VerticalFirst
-		{
-			get { return m_VerticalFirst; }
-			set { m_VerticalFirst = value; }
 		}
 		public override NPointF[] Points
 		{

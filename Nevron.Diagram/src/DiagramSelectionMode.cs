@@ -1,0 +1,8 @@
+namespace Nevron.Diagram
+{
+	public enum DiagramSelectionMode
+	{
+		Single,
+		Multiple
+	}
+}

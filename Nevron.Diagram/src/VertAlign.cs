@@ -1,0 +1,9 @@
+namespace Nevron.Diagram
+{
+	public enum VertAlign
+	{
+		Top,
+		Center,
+		Bottom
+	}
+}
