@@ -30,12 +30,6 @@ namespace Nevron.Diagram.WebForm
 		public NDrawingDocument Document
 		{
 			get { return m_Document; }
-			set
-			{
-				if(value == null)
-					throw new ArgumentNullException("value");
-				m_Document = value;
-			}
 		}
 		public ViewLayout ViewLayout
 		{
