@@ -21,7 +21,7 @@ mkdir -p "$ART/test-results"
 status=0
 for n in "${names[@]}"; do
   rm -f "$ART/test-results/$n.xml"
-  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$ART/bin/$n/debug/$n.dll" \
+  timeout 900 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$ART/bin/$n/debug/$n.dll" \
     -noshadow -parallel none -xml "$ART/test-results/$n.xml" || status=1
 done
 python3 - "$ART/test-results" "${names[@]}" <<'PY' || status=1

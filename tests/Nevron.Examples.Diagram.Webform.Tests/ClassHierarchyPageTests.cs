@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -12,27 +13,39 @@ using Xunit;
 
 namespace Nevron.Examples.Diagram.Webform.Tests
 {
-	// Serves the site that the 001 build lays out (its output folder: page, user control,
-	// web.config, bin/) with the web server stand-in on a free port, as the README start does.
+	// Serves a copy of the site that the 001 build lays out (its output folder: page, user
+	// control, web.config, bin/) by starting the web server stand-in as the README does, with its
+	// Port setting pointed at a free port.
 	public class SiteFixture : IDisposable
 	{
 		public readonly string BaseUrl;
-		readonly HttpListener m_Listener;
+		readonly Process m_Server;
 
 		public SiteFixture()
 		{
 			string site = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Nevron.Examples.Diagram.Webform/debug"));
 			Assert.True(File.Exists(Path.Combine(site, "bin/WebHost.exe")), "no site at " + site);
+			string copy = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid());
+			foreach (string file in Directory.GetFiles(site, "*", SearchOption.AllDirectories))
+			{
+				string target = Path.Combine(copy, file.Substring(site.Length + 1));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target);
+			}
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
-			m_Listener = WebHost.NWebHost.Start(site, port);
+			string config = Path.Combine(copy, "bin/WebHost.exe.config");
+			File.WriteAllText(config, File.ReadAllText(config).Replace("\"Port\" value=\"8080\"", "\"Port\" value=\"" + port + "\""));
+			m_Server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(copy, "bin/WebHost.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			m_Server.StandardOutput.ReadLine();
 			BaseUrl = "http://127.0.0.1:" + port + "/";
 		}
 		public void Dispose()
 		{
-			m_Listener.Close();
+			m_Server.Kill();
+			m_Server.WaitForExit();
 		}
 	}
 
