@@ -165,7 +165,24 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected virtual void PaintFirstButton(NPaintContext context)
 				    {
-					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_FirstButton.Bounds, m_FirstButton.ItemState);
+					    Color buttonColor = Color.Yellow;
+
+					    // Any state other than Hot or Pressed keeps the default fill color.
+					    switch (this.m_FirstButton.ItemState)
+					    {
+						    case ItemState.Hot:
+							    buttonColor = Color.Silver;
+							    break;
+						    case ItemState.Pressed:
+							    buttonColor = Color.SkyBlue;
+							    break;
+					    }
+
+					    // The brush is disposed right after use to release the GDI handle; an
+					    // exception thrown by FillRectangle would skip the Dispose call.
+					    SolidBrush brush = new SolidBrush(buttonColor);
+					    context.Graphics.FillRectangle(brush, m_FirstButton.Bounds);
+					    brush.Dispose();
 
 				        // Now draw the arrow
 					    NGlyphRenderer.DrawArrow (context.Graphics, m_FirstButton.GetArrowRect (),
@@ -182,10 +199,24 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected virtual void PaintSecondButton(NPaintContext context)
 				    {
-					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_SecondButton.Bounds, m_SecondButton.ItemState);
+					    Color buttonColor = Color.Yellow;
+
+					    switch (this.m_SecondButton.ItemState)
+					    {
+						    case ItemState.Hot:
+							    buttonColor = Color.Silver;
+							    break;
+						    case ItemState.Pressed:
+							    buttonColor = Color.SkyBlue;
+							    break;
+					    }
+
+					    SolidBrush brush = new SolidBrush(buttonColor);
+					    context.Graphics.FillRectangle(brush, m_SecondButton.Bounds);
+					    brush.Dispose();
 
 				        // Now draw the arrow				        
-					    NGlyphRenderer.DrawArrow (context.Graphics, m_SecondButton.GetArrowRect (),
+					    NGlyphRenderer.DrawArrow (context.Graphics, m_SecondButton.GetArrowRect (), 
 						    m_SecondButton.m_Direction, Color.Black, true);
 				    }
 
@@ -334,9 +365,9 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected override void PaintShaft(NPaintContext context)
 				    {
-					    // While the shaft is held, the part between the thumb and the shaft end
-					    // that pages is painted pressed.
-					    ThemeRenderer.RenderScrollBarShaft(context.Graphics, this.GetShaftBounds(), GetThumbTrackRect());
+					    SolidBrush brush = new SolidBrush(Color.Red);
+					    context.Graphics.FillRectangle (brush, this.GetShaftBounds());
+					    brush.Dispose();
 				    }
 
 					#endregion
@@ -349,7 +380,22 @@ namespace Nevron.UI
 				    /// <param name="context"></param>
 				    protected override void PaintThumb(NPaintContext context)
 				    {
-					    ThemeRenderer.RenderRaisedPart(context.Graphics, m_Thumb.Bounds, m_Thumb.ItemState);
+					    // Select thumb color
+					    Color thumbColor = Color.Black;
+					    switch (m_Thumb.ItemState)
+					    {
+						    case ItemState.Hot:
+							    thumbColor = Color.Blue;
+							    break;
+						    case ItemState.Pressed:
+							    thumbColor = Color.BlueViolet;
+							    break;
+					    }
+
+					    // Paint the thumb
+					    SolidBrush brush = new SolidBrush(thumbColor);
+					    context.Graphics.FillRectangle(brush, m_Thumb.Bounds);
+					    brush.Dispose();
 				    }
 
 					#endregion

@@ -79,50 +79,6 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// A scroll bar button or a thumb: a control-coloured face, raised, or flat when pressed.
-		/// </summary>
-		public virtual void RenderRaisedPart(Graphics g, Rectangle r, ItemState state)
-		{
-			if (r.Width <= 0 || r.Height <= 0)
-				return;
-			SolidBrush brush = NGdiCache.SharedBrush;
-			brush.Color = SystemColors.Control;
-			g.FillRectangle(brush, r);
-			if (state != ItemState.Pressed)
-			{
-				NBorderRenderer.DrawRaisedBorder(g, r, SystemColors.Control, SystemColors.ControlLightLight, SystemColors.ControlDark, SystemColors.ControlDarkDark);
-				return;
-			}
-			Pen pen = NGdiCache.SharedPen;
-			pen.Color = SystemColors.ControlDark;
-			g.DrawRectangle(pen, r.Left, r.Top, r.Width - 1, r.Height - 1);
-		}
-
-		/// <summary>
-		/// A scroll bar shaft; the part held down for paging (may be empty) darker.
-		/// </summary>
-		public virtual void RenderScrollBarShaft(Graphics g, Rectangle shaft, Rectangle pressed)
-		{
-			SolidBrush brush = NGdiCache.SharedBrush;
-			brush.Color = SystemColors.ScrollBar;
-			g.FillRectangle(brush, shaft);
-			if (pressed.Width <= 0 || pressed.Height <= 0)
-				return;
-			brush.Color = SystemColors.ControlDark;
-			g.FillRectangle(brush, pressed);
-		}
-
-		/// <summary>
-		/// The sunken channel a track bar's thumb slides along.
-		/// </summary>
-		public virtual void RenderTrackBarChannel(Graphics g, Rectangle channel)
-		{
-			if (channel.Width < 4 || channel.Height < 4)
-				return;
-			NBorderRenderer.DrawSunkenBorder(g, channel, SystemColors.Control, SystemColors.ControlLightLight, SystemColors.ControlDark, SystemColors.ControlDarkDark);
-		}
-
-		/// <summary>
 		/// One tick mark of a track bar.
 		/// </summary>
 		public virtual void RenderTick(Graphics g, Rectangle tick)

@@ -239,18 +239,9 @@ public class NTrackBarElement : NTrackElement
 	protected override void PaintShaft(NPaintContext context)
 	{
 		Rectangle shaft = this.GetShaftBounds();
-		Rectangle thumb = this.m_Thumb.m_Bounds;
-		// The channel runs the length of the shaft through the thumb's centre line.
-		Rectangle channel = (m_Orientation == Orientation.Horizontal)
-			? new Rectangle(shaft.Left, thumb.Top + thumb.Height / 2 - 2, shaft.Width, 4)
-			: new Rectangle(thumb.Left + thumb.Width / 2 - 2, shaft.Top, 4, shaft.Height);
-		this.ThemeRenderer.RenderTrackBarChannel(context.Graphics, channel);
+		context.Graphics.FillRectangle(Brushes.Red,shaft);
 		PaintTicks(context);
 	}
-	/// <summary>
-	/// Paints a tick every TickFrequency values from Minimum to Maximum (and at Maximum), level with
-	/// the thumb's centre at that value, in the bands beside the thumb that TickStyle names.
-	/// </summary>
 	protected virtual void PaintTicks(NPaintContext context)
 	{
 		if (m_TickStyle == TickStyle.None || m_Maximum <= m_Minimum)
@@ -287,7 +278,7 @@ public class NTrackBarElement : NTrackElement
 	protected override void PaintThumb(NPaintContext context)
 	{
 		Rectangle thumb = this.m_Thumb.m_Bounds;
-		this.ThemeRenderer.RenderRaisedPart(context.Graphics, thumb, this.m_Thumb.ItemState);
+		context.Graphics.FillRectangle(Brushes.Black ,thumb);
 	}
 	/// <summary>
 	/// Clamps the thumb size within the graphical limits of the element's shaft.
@@ -330,7 +321,7 @@ public class NTrackBarElement : NTrackElement
 	/// <param name="context"></param>
 	protected override void PaintBackground(NPaintContext context)
 	{
-		base.PaintBackground(context);
+		context.Graphics.FillRectangle(Brushes.SlateBlue, this.m_Bounds);
 	}
 
 	/// <summary>

@@ -203,8 +203,10 @@ namespace Nevron.UI.Tests
 			{
 				m_Host.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
 				Rectangle t = bar.Thumb.Bounds;
-				Assert.Equal(SystemColors.ControlLightLight.ToArgb(), b.GetPixel(t.Left, t.Top + 5).ToArgb());
-				Assert.Equal(SystemColors.ControlDarkDark.ToArgb(), b.GetPixel(t.Right - 1, t.Top + 5).ToArgb());
+				Assert.Equal(new Size(11, 22), t.Size);
+				Assert.Equal(Color.Black.ToArgb(), b.GetPixel(t.Left, t.Top).ToArgb());
+				Assert.Equal(Color.Black.ToArgb(), b.GetPixel(t.Right - 1, t.Bottom - 1).ToArgb());
+				Assert.NotEqual(Color.Black.ToArgb(), b.GetPixel(t.Right, t.Top + 5).ToArgb());
 
 				// one tick per value, TickHeight rows below the thumb
 				int text = SystemColors.ControlText.ToArgb(), ticks = 0, first = -1;
