@@ -26,10 +26,6 @@ namespace Nevron.Diagram.WinForm.Components
 			m_Shortcut = shortcut;
 		}
 
-		public int RangeId
-		{
-			get { return m_RangeId; }
-		}
 		public int Id
 		{
 			get { return m_Id; }

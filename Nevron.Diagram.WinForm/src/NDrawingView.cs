@@ -18,7 +18,7 @@ namespace Nevron.Diagram.WinForm
 	{
 		public NDrawingView()
 		{
-			m_Grid = new NGrid(this);
+			m_Grid = new NGrid();
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
 			BackColor = Color.White;
 			AutoScroll = true;

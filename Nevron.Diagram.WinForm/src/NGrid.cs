@@ -9,39 +9,24 @@ namespace Nevron.Diagram.WinForm
 	/// </summary>
 	public class NGrid
 	{
-		public NGrid(NDrawingView view)
+		public NGrid()
 		{
-			m_View = view;
 			m_CellSize = new NSizeF(20, 20);
 		}
 		public NPointF Origin
 		{
 			get { return m_Origin; }
-			set { m_Origin = value; m_View.Invalidate(); }
-		}
-		public NSizeF CellSize
-		{
-			get { return m_CellSize; }
-			set { m_CellSize = value; m_View.Invalidate(); }
 		}
 		/// <summary>
-		/// The cell size the grid is drawn and sized to: CellSize, doubled until a cell is at
-		/// least MinCellSize wide and high, so that a dense grid is drawn with larger cells.
+		/// The cell size the grid is drawn and sized to.
 		/// </summary>
 		public NSizeF GetUsedCellSize()
 		{
-			float w = m_CellSize.Width, h = m_CellSize.Height;
-			while(w > 0 && w < MinCellSize)
-				w *= 2;
-			while(h > 0 && h < MinCellSize)
-				h *= 2;
-			return new NSizeF(w, h);
+			return m_CellSize;
 		}
 		internal void Paint(Graphics g, RectangleF area)
 		{
 			NSizeF cell = GetUsedCellSize();
-			if(cell.Width <= 0 || cell.Height <= 0)
-				return;
 			using(Pen pen = new Pen(Color.Gainsboro))
 			{
 				for(float x = m_Origin.X + (float)Math.Floor((area.Left - m_Origin.X) / cell.Width) * cell.Width; x <= area.Right; x += cell.Width)
@@ -51,8 +36,6 @@ namespace Nevron.Diagram.WinForm
 			}
 		}
 
-		public const float MinCellSize = 4;
-		internal NDrawingView m_View;
 		internal NPointF m_Origin;
 		internal NSizeF m_CellSize;
 	}

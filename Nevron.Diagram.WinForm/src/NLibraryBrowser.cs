@@ -43,8 +43,6 @@ namespace Nevron.Diagram.WinForm
 			get { return m_ExpandedGroup; }
 			set
 			{
-				if(value != null && value.m_Browser != this)
-					throw new ArgumentException("The library is not in this browser");
 				NLibraryGroup old = m_ExpandedGroup;
 				m_ExpandedGroup = value;
 				if(old != null)

@@ -24,21 +24,6 @@ namespace Nevron.Diagram.WinForm
 		}
 
 		/// <summary>
-		/// The document whose active layer holds the library's shapes.
-		/// </summary>
-		public NDrawingDocument Document
-		{
-			get { return m_Document; }
-		}
-		/// <summary>
-		/// The file the library was opened from or last saved to (empty: not saved yet).
-		/// </summary>
-		public string FileName
-		{
-			get { return m_FileName; }
-			set { m_FileName = value == null ? string.Empty : value; }
-		}
-		/// <summary>
 		/// Whether this is the expanded library of its browser; setting it expands it.
 		/// </summary>
 		public bool Active
@@ -101,11 +86,6 @@ namespace Nevron.Diagram.WinForm
 			ControlPaint.DrawButton(e.Graphics, r, ButtonState.Normal);
 			using(Font font = new Font(Font, this.Active ? FontStyle.Bold : FontStyle.Regular))
 				TextRenderer.DrawText(e.Graphics, Text, font, r, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
-		}
-		protected override void OnTextChanged(EventArgs e)
-		{
-			base.OnTextChanged(e);
-			Invalidate();
 		}
 		protected override void OnMouseUp(MouseEventArgs e)
 		{

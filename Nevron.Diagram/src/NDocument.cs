@@ -110,14 +110,6 @@ namespace Nevron.Diagram
 				m_MeasurementUnit = value;
 			}
 		}
-		/// <summary>
-		/// The views that show this document (a view adds itself when its Document is set).
-		/// </summary>
-		[Browsable(false)]
-		public NView[] Views
-		{
-			get { return (NView[])m_Views.ToArray(typeof(NView)); }
-		}
 		[Browsable(false)]
 		public bool IsUpdating
 		{

@@ -16,10 +16,6 @@ namespace Nevron.Diagram
 			m_AnchorMode = SelectionAnchorMode.FirstSelected;
 		}
 
-		public NView View
-		{
-			get { return m_View; }
-		}
 		public DiagramSelectionMode Mode
 		{
 			get { return m_Mode; }

@@ -79,6 +79,12 @@ namespace Nevron.Diagram.WinForm.Components.Tests
 			timer.Start();
 		}
 
+		static void FileDialog(Form form, string file, string button)
+		{
+			form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
+			form.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+		}
+
 		static Control Find(Control parent, string name)
 		{
 			return parent.Controls.Find(name, true)[0];
@@ -144,16 +150,10 @@ namespace Nevron.Diagram.WinForm.Components.Tests
 			Assert.True(Run(DiagramCommandIds.MakeSameSize));
 			Assert.Equal("250,30,40,20", Bounds(C));
 
-			// cells of 25 from (5, 5): edges go to the nearest grid line, at least one cell
-			m_View.Grid.Origin = new NPointF(5, 5);
-			m_View.Grid.CellSize = new NSizeF(25, 25);
+			// cells of 20: edges go to the nearest grid line (a half to the even one), at least one cell
+			C.Bounds = new NRectangleF(255, 33, 40, 5);
 			Assert.True(Run(DiagramCommandIds.SizeToGrid));
-			Assert.Equal("5,5,50,25 105,55,25,25 255,30,25,25", Bounds(A, B, C));
-
-			// a grid too dense to draw is used with doubled cells
-			m_View.Grid.CellSize = new NSizeF(1.5f, 3);
-			Assert.Equal(6f, m_View.Grid.GetUsedCellSize().Width);
-			Assert.Equal(6f, m_View.Grid.GetUsedCellSize().Height);
+			Assert.Equal("0,0,40,40 100,40,40,40 260,40,40,20", Bounds(A, B, C));
 		}
 
 		[Fact]
@@ -236,7 +236,8 @@ namespace Nevron.Diagram.WinForm.Components.Tests
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".library");
 			try
 			{
-				group.FileName = file;
+				// Mono's file dialogs: the file name box is their second plain combo box
+				OnDialog("DialogForm", form => FileDialog(form, file, "Save"));
 				Assert.True(Run(DiagramCommandIds.SaveLibrary));
 				Assert.True(File.Exists(file));
 				Assert.True(Run(DiagramCommandIds.CloseLibrary));
@@ -244,18 +245,12 @@ namespace Nevron.Diagram.WinForm.Components.Tests
 				Assert.Empty(items.Items);
 				Assert.False(m_Controller.GetCommand(DiagramCommandIds.CloseLibrary).Enabled);
 
-				// Mono's open dialog: the file name box is its second plain combo box
-				OnDialog("DialogForm", form =>
-				{
-					form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = file;
-					form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-				});
+				OnDialog("DialogForm", form => FileDialog(form, file, "Open"));
 				Assert.True(Run(DiagramCommandIds.OpenLibrary));
 				NLibraryGroup opened = m_Browser.ExpandedGroup;
 				Assert.True(opened.Active);
 				Assert.Equal(Path.GetFileNameWithoutExtension(file), opened.Text);
-				Assert.Equal(new[] { "0,0,30,20", "0,0,40,40" }, opened.Document.ActiveLayer.Children(null).Cast<NShape>().Select(s => Bounds(s)));
-				Assert.Equal("Box", items.Items[1].Text);
+				Assert.Equal(new[] { "NRectangleShape 30 x 20", "Box 40 x 40" }, items.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
 			}
 			finally
 			{
@@ -320,23 +315,21 @@ namespace Nevron.Diagram.WinForm.Components.Tests
 		public void OptionsDialogShowsTheViewsSelectionModesAndOkStoresThemCancelDoesNot()
 		{
 			m_View.Selection.AnchorMode = SelectionAnchorMode.LastSelected;
+			Assert.Same(C, m_View.Selection.AnchorNode);
 			foreach (bool ok in new[] { false, true })
 			{
 				NOptionsDialog dialog = new NOptionsDialog();
 				dialog.Categories.Add(new NDrawingViewOptionsCategory(m_View));
-				NDrawingViewOptionsCategory shown = null;
-				string listed = null;
+				string shown = null;
 				OnDialog("NOptionsDialog", form =>
 				{
-					listed = ((ListView)Find(form, "CategoriesListView")).Items[0].Text;
-					shown = (NDrawingViewOptionsCategory)((PropertyGrid)Find(form, "PropertyGrid")).SelectedObject;
-					Assert.Equal(DiagramSelectionMode.Multiple, shown.SelectionMode);
-					Assert.Equal(SelectionAnchorMode.LastSelected, shown.AnchorMode);
-					shown.SelectionMode = DiagramSelectionMode.Single;
+					NDrawingViewOptionsCategory category = (NDrawingViewOptionsCategory)((PropertyGrid)Find(form, "PropertyGrid")).SelectedObject;
+					shown = ((ListView)Find(form, "CategoriesListView")).Items[0].Text + " " + category.SelectionMode + " " + category.AnchorMode;
+					category.SelectionMode = DiagramSelectionMode.Single;
 					((IButtonControl)Find(form, ok ? "OKBtn" : "CancelBtn")).PerformClick();
 				});
 				Assert.Equal(ok ? DialogResult.OK : DialogResult.Cancel, dialog.ShowDialog());
-				Assert.Equal("View", listed);
+				Assert.Equal("View Multiple LastSelected", shown);
 				Assert.Equal(ok ? DiagramSelectionMode.Single : DiagramSelectionMode.Multiple, m_View.Selection.Mode);
 				dialog.Dispose();
 			}
