@@ -1,15 +1,8 @@
-using System.ComponentModel;
-
 namespace Nevron.Dom
 {
 	// Preserves the document object model localized resources
 	public sealed class NFR
 	{
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public NFR()
-		{
-		}
-
 		// Service names
 		static public string ServiceElementHistory = "Element history";
 		static public string ServiceNodeEventSink = "Node event sink";

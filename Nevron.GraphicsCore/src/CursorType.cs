@@ -2,7 +2,6 @@ namespace Nevron.GraphicsCore
 {
 	public enum CursorType
 	{
-		Default,
 		Hand
 	}
 }

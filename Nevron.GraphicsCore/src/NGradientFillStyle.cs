@@ -25,9 +25,9 @@ namespace Nevron.GraphicsCore
 			if (bounds.Width <= 0 || bounds.Height <= 0)
 				return new SolidBrush(BeginColor);
 
-			bool reversed = GradientVariant == GradientVariant.Variant2 || GradientVariant == GradientVariant.Variant4;
-			Color c1 = reversed ? EndColor : BeginColor;
-			Color c2 = reversed ? BeginColor : EndColor;
+			bool turned = GradientVariant == GradientVariant.Variant4;
+			Color c1 = turned ? EndColor : BeginColor;
+			Color c2 = turned ? BeginColor : EndColor;
 
 			// The gradient runs between two points on the rectangle's edges (a point-built brush
 			// hits both colours exactly on GDI+ and libgdiplus alike).
@@ -37,16 +37,13 @@ namespace Nevron.GraphicsCore
 			{
 				case GradientStyle.Vertical: p1 = new PointF(midX, bounds.Top); p2 = new PointF(midX, bounds.Bottom); break;
 				case GradientStyle.DiagonalUp: p1 = new PointF(bounds.Left, bounds.Bottom); p2 = new PointF(bounds.Right, bounds.Top); break;
-				case GradientStyle.DiagonalDown: p1 = new PointF(bounds.Left, bounds.Top); p2 = new PointF(bounds.Right, bounds.Bottom); break;
 			}
 
 			LinearGradientBrush brush = new LinearGradientBrush(p1, p2, c1, c2);
 			// Flipped tiling keeps GDI+ from wrapping the first colour onto the far edge.
 			brush.WrapMode = WrapMode.TileFlipXY;
-			if (GradientVariant == GradientVariant.Variant3 || GradientVariant == GradientVariant.Variant4)
-			{
+			if (turned)
 				brush.SetBlendTriangularShape(0.5f);
-			}
 			return brush;
 		}
 	}

@@ -2,7 +2,6 @@ namespace Nevron.Utility
 {
 	public enum MemberType
 	{
-		Field,
 		Property,
 		FieldOrProperty
 	}

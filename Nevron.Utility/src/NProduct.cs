@@ -14,10 +14,6 @@ namespace Nevron.Utility
 			m_Including = including;
 		}
 
-		public string Name
-		{
-			get { return m_Name; }
-		}
 		public bool LicensedMode
 		{
 			get { return m_LicensedMode; }

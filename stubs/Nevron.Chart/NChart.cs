@@ -10,15 +10,15 @@ using Nevron.GraphicsCore;
 
 namespace Nevron.Chart
 {
-	public enum RenderDevice { GDI, OpenGL }
+	public enum RenderDevice { OpenGL }
 	public enum StandardAxis { PrimaryY, PrimaryX, Depth }
-	public enum AxisScaleMode { Ordinal, Full }
+	public enum AxisScaleMode { Full }
 	public enum RulerPagingMode { None, PageCount, PageSize }
 	public enum RulerCurrentPageMode { PageIndex, PageBeginValue }
 	public enum SeriesType { Point, Bubble }
-	public enum SeriesLegendMode { Series, DataPoints }
-	public enum PointShape { Ellipse, Sphere }
-	public enum PredefinedProjection { Orthogonal, OrthogonalElevated }
+	public enum SeriesLegendMode { DataPoints }
+	public enum PointShape { Sphere }
+	public enum PredefinedProjection { OrthogonalElevated }
 
 	public struct NRange1DD
 	{

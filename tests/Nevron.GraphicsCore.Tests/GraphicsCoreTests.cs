@@ -98,12 +98,13 @@ namespace Nevron.GraphicsCore.Tests
 				NearColor(Color.Blue, bmp.GetPixel(99, 5));
 			}
 
-			// Variant2 runs the other way, here top to bottom.
-			fill = new NGradientFillStyle(GradientStyle.Vertical, GradientVariant.Variant2, Color.Red, Color.Blue);
+			// Variant4 runs end-begin-end, here top to bottom.
+			fill = new NGradientFillStyle(GradientStyle.Vertical, GradientVariant.Variant4, Color.Red, Color.Blue);
 			using (Bitmap bmp = Paint(10, 100, g => fill.Fill(g, new RectangleF(0, 0, 10, 100))))
 			{
 				NearColor(Color.Blue, bmp.GetPixel(5, 0));
-				NearColor(Color.Red, bmp.GetPixel(5, 99));
+				NearColor(Color.Red, bmp.GetPixel(5, 50));
+				NearColor(Color.Blue, bmp.GetPixel(5, 99));
 			}
 		}
 	}
