@@ -23,7 +23,7 @@ namespace Nevron.Editors
 
 			Panel buttonPanel = new Panel();
 			buttonPanel.Dock = DockStyle.Bottom;
-			buttonPanel.Height = 40;
+			buttonPanel.Size = new System.Drawing.Size(312, 40);
 
 			OKButton = new NButton();
 			OKButton.Text = "OK";

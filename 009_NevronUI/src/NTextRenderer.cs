@@ -253,8 +253,9 @@ namespace Nevron.UI
 			}
 				
 			Matrix holdMatrix = g.Transform;
-			// This replaces any existing transform rather than combining with it; the old
-			// transform is restored right after drawing.
+			// The turn is applied first and the existing transform after it; the old transform is
+			// restored right after drawing.
+			m.Multiply(holdMatrix, MatrixOrder.Append);
 			g.Transform = m;
 
 			g.DrawString(text, f, brush, r1, format);
@@ -297,9 +298,8 @@ namespace Nevron.UI
 			Matrix holdMatrix = g.Transform;
 			if (!holdMatrix.IsIdentity)
 			{
-				// Multiply defaults to prepend, so the rotation is applied first and the caller's
-				// transform after it.
-				rotateMatrix.Multiply(holdMatrix);
+				// The rotation is applied first and the caller's transform after it.
+				rotateMatrix.Multiply(holdMatrix, MatrixOrder.Append);
 			}
 
 			g.Transform = rotateMatrix;

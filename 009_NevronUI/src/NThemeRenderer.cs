@@ -48,7 +48,8 @@ namespace Nevron.UI
 		protected virtual void RenderButton(Graphics g, Rectangle r, NUIItemBase item)
 		{
 			Color back = Color.Empty;
-			switch (item.ItemState)
+			// a checked item (the Checked and CheckedHot state ids) looks pressed
+			switch (item.m_PartStateInfo.StateId >= (int)ToolItemButtonState.Checked ? ItemState.Pressed : item.ItemState)
 			{
 				case ItemState.Hot:
 					back = SystemColors.ControlLightLight;
@@ -73,6 +74,8 @@ namespace Nevron.UI
 			{
 				Rectangle glyph = r;
 				glyph.Inflate(-2, -2);
+				if (!button.GlyphSize.IsEmpty)
+					glyph = new Rectangle(r.Left + (r.Width - button.GlyphSize.Width) / 2, r.Top + (r.Height - button.GlyphSize.Height) / 2, button.GlyphSize.Width, button.GlyphSize.Height);
 				Color fore = item.ItemState == ItemState.Disabled ? SystemColors.GrayText : SystemColors.ControlText;
 				NGlyphRenderer.DrawGlyph(g, glyph, button.Glyph, fore, true);
 			}

@@ -473,6 +473,23 @@ public class NTrackBarElement : NTrackElement
 		base.ProcessKeyDown(e);
 	}
 
+	/// <summary>
+	/// Overriden in order to keep the arrow keys, which the host would use to move the focus.
+	/// </summary>
+	protected override bool PreviewKeysCore(Keys keys, ref Message m)
+	{
+		return keys == Keys.Left || keys == Keys.Right || keys == Keys.Up || keys == Keys.Down
+			|| base.PreviewKeysCore(keys, ref m);
+	}
+
+	/// <summary>
+	/// Overriden because the track bar takes keys, so it keeps the focus while allowed.
+	/// </summary>
+	protected override bool GetCanFocus()
+	{
+		return AllowFocus && CanInterceptKeyboardInput();
+	}
+
 	protected virtual Size CalcShaftSize()
 	{
 		int width = 0;

@@ -795,8 +795,9 @@ namespace Nevron.UI
 		/// <param name="context">NPaintContext.</param>
 		protected virtual void PaintBackground(NPaintContext context)
 		{
-			// If there is a renderer - use it to draw the background
-			if (m_CachedRenderer != null)
+			// If there is a renderer - use it to draw the background; the default renderer gives
+			// way to a style
+			if (m_CachedRenderer != null && (m_CachedRenderer != NTheme.DefaultRenderer || m_CachedStyle == null))
 			{
 				// A renderer takes over background painting completely, and the style shape is
 				// then ignored.

@@ -9,6 +9,10 @@ element){return true;}[Browsable(false)][DesignerSerializationVisibility(Designe
 )]public virtual Rectangle ElementBounds{get{return ClientRectangle;}}[DesignerSerializationVisibility(
 DesignerSerializationVisibility.Hidden)][Browsable(false)]public virtual Point ClientMouse{get{return
 PointToClient((Control.MousePosition));}}bool INUIElementHost.DisplayFocusCues{get{return ShowFocusCues;}}
+// A key that the element with the focus previews as its own (the track bar's arrows) is input to the
+// host, not a key that moves the focus.
+protected override bool IsInputKey(Keys keyData){Message m=new Message();return(m_Impl.m_Element!=null&&
+m_Impl.m_Element.PreviewKeys(keyData,ref m))||base.IsInputKey(keyData);}
 /// <summary>
 /// Focus requests are dropped when the host cannot take focus, so the element never becomes pending
 /// focus for a control that will not receive it.

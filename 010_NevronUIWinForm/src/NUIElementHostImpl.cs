@@ -52,10 +52,11 @@ MouseButtons==MouseButtons.None)return;if(ContainsElement(NElementManager.Captur
 =true;}protected internal virtual void OnGotFocus(EventArgs e){if(m_Element==null)return;bool focus=
 PendingFocusElement!=null&&PendingFocusElement.CanFocus&&(!(m_Element is INUIElementContainer)||((INUIElementContainer)
 m_Element).IsDescendant(PendingFocusElement,-1));if(focus)PendingFocusElement.Focus();else m_Element.Focus();}/// <summary>
-/// The host lost the focus: the focused element of this host loses it too.
+/// The host lost the focus: the focused element of this host loses it too, and is kept as the one
+/// that gets it back when the host is focused again.
 /// </summary>
 protected internal virtual void OnLostFocus(EventArgs e){INKeyboardInputElement focused=NElementManager.FocusedElement;if(
-focused!=null&&ContainsElement(focused))focused.KillFocus();}protected
+focused!=null&&ContainsElement(focused)){PendingFocusElement=focused;focused.KillFocus();}}protected
 internal virtual void OnPaint(PaintEventArgs e){if(m_Element==null||!m_Element.Visible)return;Rectangle
 client_rectangle=Host.ClientRectangle;Graphics g=e.Graphics;PaintContext.PaintBackground=true;
 // Both background and content are painted on every pass, limited to the clip rectangle of this

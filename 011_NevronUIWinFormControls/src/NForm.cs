@@ -7,7 +7,7 @@ namespace Nevron.UI.WinForm.Controls;
 
 // A form with the suite's skinned frame. On Windows a FrameWindowController paints and drives the
 // non-client area; elsewhere (Mono has no user32) the form keeps the standard frame. Sizable
-// chooses a sizable or a fixed dialog border.
+// chooses a sizable or a fixed border: of a tool window for tool windows, else a dialog border.
 public class NForm : Form, INFrameControl, INPaletteProvider
 {
 	internal static readonly bool s_SkinnedFrame = Environment.OSVersion.Platform == PlatformID.Win32NT;
@@ -48,7 +48,13 @@ public class NForm : Form, INFrameControl, INPaletteProvider
 	public bool Sizable
 	{
 		get { return FormBorderStyle == FormBorderStyle.Sizable || FormBorderStyle == FormBorderStyle.SizableToolWindow; }
-		set { FormBorderStyle = value ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog; }
+		set
+		{
+			if (((INFrameControl)this).ToolWindow)
+				FormBorderStyle = value ? FormBorderStyle.SizableToolWindow : FormBorderStyle.FixedToolWindow;
+			else
+				FormBorderStyle = value ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
+		}
 	}
 
 	[Browsable(false)]
@@ -104,6 +110,12 @@ public class NForm : Form, INFrameControl, INPaletteProvider
 		}
 		switch (m.Msg)
 		{
+		case 0x000C: // WM_SETTEXT
+		case 0x0080: // WM_SETICON: the caption caches the text and the icon
+			base.WndProc(ref m);
+			c.UpdateCache();
+			InvalidateFrame();
+			return;
 		case 0x0005: // WM_SIZE
 			base.WndProc(ref m);
 			c.OnWmSize(ref m);

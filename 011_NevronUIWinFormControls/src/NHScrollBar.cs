@@ -23,6 +23,7 @@ public class NHScrollBar : NUIElementHost
 		m_ScrollBar = new NHScrollBarElement();
 		m_ScrollBar.ValueChanged += OnElementValueChanged;
 		Element = m_ScrollBar;
+		Maximum = 100;
 	}
 
 	[DefaultValue(0)]
@@ -32,11 +33,13 @@ public class NHScrollBar : NUIElementHost
 		set { m_ScrollBar.Minimum = value; }
 	}
 
+	// As in a WinForms scroll bar, the user reaches Maximum - LargeChange + 1; the element stops at
+	// its own Maximum - LargeChange, so it is given Maximum + 1.
 	[DefaultValue(100)]
 	public int Maximum
 	{
-		get { return m_ScrollBar.Maximum; }
-		set { m_ScrollBar.Maximum = value; }
+		get { return m_ScrollBar.Maximum - 1; }
+		set { m_ScrollBar.Maximum = value + 1; }
 	}
 
 	[DefaultValue(0)]

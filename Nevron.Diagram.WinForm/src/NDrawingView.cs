@@ -47,6 +47,7 @@ namespace Nevron.Diagram.WinForm
 			if(document != null)
 				AutoScrollMinSize = new Size((int)Math.Ceiling(document.Bounds.Right), (int)Math.Ceiling(document.Bounds.Bottom));
 			base.SmartRefresh();
+			Update();
 		}
 		/// <summary>
 		/// The shapes of all layers, bottom first.

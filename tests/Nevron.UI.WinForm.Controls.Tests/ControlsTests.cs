@@ -78,7 +78,7 @@ namespace Nevron.UI.WinForm.Controls.Tests
 				Assert.Equal(1, bar.Value);
 				Assert.Equal(1, changes);
 				bar.Value = 1000;
-				Assert.Equal(40, bar.Value);
+				Assert.Equal(41, bar.Value);
 				bar.Value = -5;
 				Assert.Equal(0, bar.Value);
 			}
