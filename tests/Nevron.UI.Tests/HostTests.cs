@@ -249,13 +249,9 @@ namespace Nevron.UI.Tests
 			Assert.Null(m_Caption.ChildProperty);
 		}
 
-		static bool HasPixel(Bitmap b, Rectangle r, Func<Color, bool> test)
+		internal static bool HasPixel(Bitmap b, Rectangle r, Func<Color, bool> test)
 		{
-			for (int y = Math.Max(0, r.Top); y < Math.Min(b.Height, r.Bottom); y++)
-				for (int x = Math.Max(0, r.Left); x < Math.Min(b.Width, r.Right); x++)
-					if (test(b.GetPixel(x, y)))
-						return true;
-			return false;
+			return !RenderTests.Ink(b, r, test).IsEmpty;
 		}
 	}
 }

@@ -69,15 +69,6 @@ namespace Nevron.UI.Tests
 			return bitmap;
 		}
 
-		static bool HasPixel(Bitmap b, Rectangle r, Func<Color, bool> test)
-		{
-			for (int y = Math.Max(0, r.Top); y < Math.Min(b.Height, r.Bottom); y++)
-				for (int x = Math.Max(0, r.Left); x < Math.Min(b.Width, r.Right); x++)
-					if (test(b.GetPixel(x, y)))
-						return true;
-			return false;
-		}
-
 		void Click(NBoundableElement e)
 		{
 			Point p = Center(e);
@@ -103,7 +94,7 @@ namespace Nevron.UI.Tests
 					Assert.Equal(new Size(8, 8), image.Size);
 					Assert.Equal(Color.Red.ToArgb(), b.GetPixel(image.Left + 4, image.Top + 4).ToArgb());
 					Rectangle text = Rectangle.FromLTRB(image.Right, 0, button.Bounds.Right - 3, button.Bounds.Bottom);
-					Assert.True(HasPixel(b, text, c => c.GetBrightness() < 0.2f));
+					Assert.True(HostTests.HasPixel(b, text, c => c.GetBrightness() < 0.2f));
 				}
 
 				Point p = Center(button);

@@ -35,19 +35,6 @@ namespace Nevron.UI.Tests
 			return bitmap;
 		}
 
-		// The bounding box of the pixels inside r that match.
-		static Rectangle Ink(Bitmap b, Rectangle r, Func<Color, bool> match)
-		{
-			int l = int.MaxValue, t = int.MaxValue, right = -1, bottom = -1;
-			for (int y = Math.Max(0, r.Top); y < Math.Min(b.Height, r.Bottom); y++)
-				for (int x = Math.Max(0, r.Left); x < Math.Min(b.Width, r.Right); x++)
-					if (match(b.GetPixel(x, y)))
-					{
-						l = Math.Min(l, x); t = Math.Min(t, y); right = Math.Max(right, x); bottom = Math.Max(bottom, y);
-					}
-			return right < 0 ? Rectangle.Empty : Rectangle.FromLTRB(l, t, right + 1, bottom + 1);
-		}
-
 		[Fact]
 		public void StyleOfAContainerPaintsItsFillStrokeAndShape()
 		{
@@ -112,7 +99,7 @@ namespace Nevron.UI.Tests
 
 			using (Bitmap b = Snapshot())
 			{
-				Rectangle ink = Ink(b, close.Bounds, c => c.ToArgb() == SystemColors.ControlText.ToArgb());
+				Rectangle ink = RenderTests.Ink(b, close.Bounds, c => c.ToArgb() == SystemColors.ControlText.ToArgb());
 				Assert.InRange(ink.Width, 5, 6); // the close glyph's lines are a pixel long
 				Assert.InRange(ink.Height, 5, 6);
 			}
@@ -137,10 +124,10 @@ namespace Nevron.UI.Tests
 			using (Graphics g = m_Host.CreateGraphics())
 			{
 				Bitmap cache = (Bitmap)two.GetRenderCache(g);
-				Assert.False(Ink(cache, new Rectangle(Point.Empty, cache.Size), dark).IsEmpty);
+				Assert.False(RenderTests.Ink(cache, new Rectangle(Point.Empty, cache.Size), dark).IsEmpty);
 			}
 			using (Bitmap b = two.GetBitmap())
-				Assert.False(Ink(b, new Rectangle(Point.Empty, b.Size), dark).IsEmpty);
+				Assert.False(RenderTests.Ink(b, new Rectangle(Point.Empty, b.Size), dark).IsEmpty);
 
 			// turned rich text through a Graphics moved up by 50 pixels
 			NStyle style = new NStyle();
@@ -152,7 +139,7 @@ namespace Nevron.UI.Tests
 					g.TranslateTransform(0, -50);
 					NTextRenderer.DrawRichText(g, new Rectangle(5, 55, 40, 150), "Hello", style, TextOrientation.Vertical90);
 				}
-				Rectangle ink = Ink(b, new Rectangle(Point.Empty, b.Size), dark);
+				Rectangle ink = RenderTests.Ink(b, new Rectangle(Point.Empty, b.Size), dark);
 				Assert.True(!ink.IsEmpty && new Rectangle(5, 5, 40, 150).Contains(ink), ink.ToString());
 			}
 		}

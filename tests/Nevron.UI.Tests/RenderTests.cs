@@ -36,11 +36,7 @@ namespace Nevron.UI.Tests
 
 		static bool Any(Bitmap b, Func<Color, bool> match)
 		{
-			for (int y = 0; y < b.Height; y++)
-				for (int x = 0; x < b.Width; x++)
-					if (match(b.GetPixel(x, y)))
-						return true;
-			return false;
+			return !Ink(b, new Rectangle(Point.Empty, b.Size), match).IsEmpty;
 		}
 
 		static bool Reddish(Color c)
@@ -51,14 +47,20 @@ namespace Nevron.UI.Tests
 		// The bounding box of the pixels that are not white.
 		static Rectangle Ink(Bitmap b)
 		{
-			int l = int.MaxValue, t = int.MaxValue, r = -1, btm = -1;
-			for (int y = 0; y < b.Height; y++)
-				for (int x = 0; x < b.Width; x++)
-					if (b.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+			return Ink(b, new Rectangle(Point.Empty, b.Size), c => c.ToArgb() != Color.White.ToArgb());
+		}
+
+		// The bounding box of the pixels inside r that match.
+		internal static Rectangle Ink(Bitmap b, Rectangle r, Func<Color, bool> match)
+		{
+			int l = int.MaxValue, t = int.MaxValue, right = -1, bottom = -1;
+			for (int y = Math.Max(0, r.Top); y < Math.Min(b.Height, r.Bottom); y++)
+				for (int x = Math.Max(0, r.Left); x < Math.Min(b.Width, r.Right); x++)
+					if (match(b.GetPixel(x, y)))
 					{
-						l = Math.Min(l, x); t = Math.Min(t, y); r = Math.Max(r, x); btm = Math.Max(btm, y);
+						l = Math.Min(l, x); t = Math.Min(t, y); right = Math.Max(right, x); bottom = Math.Max(bottom, y);
 					}
-			return r < 0 ? Rectangle.Empty : Rectangle.FromLTRB(l, t, r + 1, btm + 1);
+			return right < 0 ? Rectangle.Empty : Rectangle.FromLTRB(l, t, right + 1, bottom + 1);
 		}
 
 		[Fact]
