@@ -13,17 +13,17 @@ namespace Nevron.Dom
 		#endregion
 		#region Public Methods
 		/// <summary>
-		/// The text must start with an integer type code followed by ';'. Without a ';' the result
-		/// is null, and an unknown code also gives null. A prefix that is not a number makes
-		/// int.Parse throw. The full string, prefix included, is passed to the matching identifier
-		/// constructor.
+		/// The text must start with an integer type code, followed by ';' unless nothing follows
+		/// (the hierarchical identifier of the document). An unknown code gives null. A prefix
+		/// that is not a number makes int.Parse throw. The full string, prefix included, is passed
+		/// to the matching identifier constructor.
 		/// </summary>
 		public static NIdentifier FromString(string s)
 		{
 			// first find the Delimiter
 			int index = s.IndexOf(Delimiter);
 			if(index == -1)
-				return null;
+				index = s.Length;
 
 			// read the type
 			string s1 = s.Substring(0, index);

@@ -253,10 +253,10 @@ namespace Nevron.Dom
 			}
 			catch (Exception)
 			{
-				// A failure mid-way rolls the transaction back through the hook and is swallowed;
-				// children already removed stay removed.
+				// A failure mid-way rolls the transaction back through the hook and is passed on to
+				// the caller.
 				this.OnAbortRemoveAll();
-				return;
+				throw;
 			}
 			
 			this.OnEndRemoveAll();

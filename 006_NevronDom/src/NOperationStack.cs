@@ -28,7 +28,7 @@ namespace Nevron.Dom
 				return;
 
 			// calculate how many operations we must remove
-			int removeCount = this.Count - depth;
+			int removeCount = this.Count - (depth < 0 ? 0 : depth);
 
 			// and remove them
 			for(int i = 0; i < removeCount; i++)

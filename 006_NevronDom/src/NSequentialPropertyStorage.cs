@@ -288,9 +288,15 @@ namespace Nevron.Dom
 		/// <returns>The hash code.</returns>
 		public override int GetHashCode()
 		{
-			// The hash is per reference, while Equals compares contents, so equal storages can
-			// hash differently.
-			return base.GetHashCode ();
+			// Built from the bucket signatures and masks that Equals compares, so equal storages
+			// hash alike.
+			int hash = 0;
+			if(m_Buckets != null)
+			{
+				for(int i = 0; i < m_Buckets.Length; i++)
+					hash = hash * 31 + ((m_Buckets[i].key << 4) | m_Buckets[i].valueMask);
+			}
+			return hash;
 		}
 		#endregion
 

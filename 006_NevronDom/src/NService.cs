@@ -106,11 +106,10 @@ namespace Nevron.Dom
 		/// </summary>
 		public virtual void Resume()
 		{	
-            if(!this.m_bIsRunning)
+            // A Resume without a matching Pause is ignored, so the count never drops below zero.
+            if(!this.m_bIsRunning || this.m_PauseCount == 0)
 				return;
 
-			// Nothing stops the count from dropping below zero; a Resume without a matching Pause
-			// leaves it at -1, and Status reports Paused until a Pause brings it back to zero.
 			--this.m_PauseCount;
 			this.OnResume ();
 		}
@@ -138,7 +137,7 @@ namespace Nevron.Dom
 				if (!this.m_bIsRunning) 
 					return ServiceStatus.Stopped;
 				
-				// Any non-zero count, negative included, counts as paused.
+				// Any non-zero count counts as paused.
 				if (this.m_PauseCount != 0)
 					return ServiceStatus.Paused;
 					

@@ -6,6 +6,14 @@ namespace Nevron.Dom.Tests
 {
 	public class IdentifierTests
 	{
+		class Document : INDocument
+		{
+			public INNode ParentNode { get { return null; } }
+			public INElement GetElementFromId(int id) { return null; }
+			public void RegisterElement(INElement element) { }
+			public void UnregisterElement(INElement element) { }
+		}
+
 		[Fact]
 		public void FromStringAndToStringRoundTripForEveryKind()
 		{
@@ -26,6 +34,16 @@ namespace Nevron.Dom.Tests
 				Assert.Equal(texts[i], parsed.ToString());
 			}
 			Assert.Null(NIdentifier.FromString("12"));
+		}
+
+		[Fact]
+		public void HierarchicalIdentifierOfTheDocumentRoundTrips()
+		{
+			Document document = new Document();
+			string path = new NHierarchicalIdentifier(document).ToString();
+
+			Assert.Equal("3", path);
+			Assert.Same(document, NIdentifier.FromString(path).FindInDocument(document));
 		}
 
 		[Fact]

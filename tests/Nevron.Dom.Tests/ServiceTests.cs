@@ -50,6 +50,19 @@ namespace Nevron.Dom.Tests
 		}
 
 		[Fact]
+		public void ResumeAllServicesLeavesAnUnpausedServiceStarted()
+		{
+			NServiceManager manager = new NServiceManager();
+			TestService service = new TestService("test", true);
+			manager.AddService(service);
+
+			manager.ResumeAllServices();
+			Assert.Equal(ServiceStatus.Started, service.Status);
+			manager.PauseAllServices();
+			Assert.Equal(ServiceStatus.Paused, service.Status);
+		}
+
+		[Fact]
 		public void ServiceManagerAddsFindsProvidesAndRemovesServices()
 		{
 			NServiceManager manager = new NServiceManager();
