@@ -737,9 +737,9 @@ namespace Nevron.UI
 			float x1 = x + w;
 			float y1 = y + h;
 
-			// The radius is capped at half the width. Example: a 20x10 rect gives w=19,
-			// Math.Round(9.5)=10, so the radius stays 4 and the diameter is 8.
-			float radius = Math.Min(m_iRadius, (float)Math.Round(w/2));
+			// The radius is capped at half the smaller side. Example: a 20x6 rect gives h=5,
+			// Math.Round(2.5)=2, so the radius is 2 and the diameter is 4.
+			float radius = Math.Min(m_iRadius, (float)Math.Round(Math.Min(w, h)/2));
 			float diam = 2*radius;
 
 

@@ -122,6 +122,7 @@ namespace Nevron.UI
 			}
 
 			IntPtr hBitmap = bmp.GetHbitmap();
+			bmp.Dispose();
 
 			NGdi32.LOGBRUSH brushInfo = new NGdi32.LOGBRUSH();
 			brushInfo.lbStyle = NGdi32.BS_PATTERN;

@@ -115,13 +115,13 @@ namespace Nevron.UI
 		}
 		/// <summary>
 		/// DT_TOP and DT_LEFT are the zero flags, so a bit test could not detect them. The getters
-		/// here return true.
+		/// here return true when no other vertical (horizontal) alignment flag is set.
 		/// </summary>
 		public bool Top 
 		{
 			get
 			{
-				return true;
+				return (this.m_FormatMask & (NUser32.DT_VCENTER | NUser32.DT_BOTTOM)) == 0;
 			}
 			set
 			{
@@ -135,7 +135,7 @@ namespace Nevron.UI
 		{
 			get
 			{
-				return true;
+				return (this.m_FormatMask & (NUser32.DT_CENTER | NUser32.DT_RIGHT)) == 0;
 			}
 			set
 			{

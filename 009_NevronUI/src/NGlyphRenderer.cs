@@ -153,6 +153,7 @@ namespace Nevron.UI
 			}
 
 			m.Dispose();
+			ct.Dispose();
 		}
 		/// <summary>
 		/// A triangle spanning bounds, its tip on the side dir names (filled), or the single arrow

@@ -207,9 +207,7 @@ namespace Nevron.UI
 
             // obtain all important information
             ItemStyle style = item.ItemStyle;
-            // Orientation is fixed to horizontal here, so only the Right padding is ever widened;
-            // the Vertical case is never reached.
-            Orientation orientation = Orientation.Horizontal;
+            Orientation orientation = Orientation;
 
             // reset
             m_ItemPadding.Reset();

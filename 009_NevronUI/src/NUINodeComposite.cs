@@ -114,10 +114,10 @@ namespace Nevron.UI
             }
             catch(Exception)
             {
-                // On failure, the children already removed stay removed and the exception is not
+                // On failure, the children already removed stay removed and the exception is
                 // rethrown.
                 this.OnAbortRemoveAll();
-                return;
+                throw;
             }
 
             this.OnEndRemoveAll();

@@ -919,7 +919,7 @@ internal class FrameWindowController
 		}
 		Rectangle rectangle2 = HostControl.ClientRectangle;
 		rectangle2 = new Rectangle(Appearance.l1lIIIll11, Appearance.l11ll1llI1 + Appearance.lI1I1IlI1, rectangle2.Width, rectangle2.Height);
-		return rectangle2.Contains(mousePosition);
+		return rectangle2.Contains(mousePosition.X - rectangle.X, mousePosition.Y - rectangle.Y);
 	}
 
 	internal virtual void OnMaximized()
