@@ -186,10 +186,9 @@ namespace Nevron.UI
 			for(int i = 0; i < len; i++)
 			{
 				c = textChars[i];
-				// Only the space character is kept, so the result holds just the spaces from the
-				// text, in order. Tabs and newlines are dropped. An empty string gives an empty
-				// string, and a null text throws.
-				if(c == ' ')
+				// The space characters are dropped and every other character is kept, in order. An
+				// empty string gives an empty string, and a null text throws.
+				if(c != ' ')
 					sb.Append(c);
 			}
 			

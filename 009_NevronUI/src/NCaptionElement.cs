@@ -108,14 +108,14 @@ namespace Nevron.UI
         {
             get
             {
-                // The buttons and the content share the same area, so the minimum is the larger of
-                // each dimension plus padding, not their sum.
+                // The buttons and the content sit side by side, so the widths add up and the
+                // height is the larger of the two, plus padding.
                 Size buttonSize = GetButtonsSize();
                 Size size = MinimumContentSize;
 
-                // For example, buttons 40x13 and content 20x16 with padding 4 give 28+... namely
-                // width 40+8=48 and height 16+8=24.
-                int width = Math.Max(buttonSize.Width, size.Width);
+                // For example, buttons 40x13 and content 20x16 with padding 4 give width
+                // 40+20+8=68 and height 16+8=24.
+                int width = buttonSize.Width + size.Width;
                 int height = Math.Max(buttonSize.Height, size.Height);
 
                 width += m_Padding.Left + m_Padding.Right;

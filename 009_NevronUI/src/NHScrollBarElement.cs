@@ -193,8 +193,8 @@ namespace Nevron.UI
 				    float logicalPos = m_Value - m_Minimum;
 				    // Unlike the base track, the scale uses the full shaft width, because the
 				    // thumb length stands for m_LargeChange units. Example: width 100, range 100
-				    // gives 1 pixel per unit.
-				    float devicePerLogical = width / range;
+				    // gives 1 pixel per unit. A zero range puts the thumb at the left.
+				    float devicePerLogical = range == 0 ? 0 : width / range;
 
 				    // If the scale is right to left we need to calculate carefully.
 				    if (this.RightToLeft == RightToLeft.Yes)

@@ -61,9 +61,11 @@ namespace Nevron.UI
 			}
 			set
 			{
-				// The comparison uses the effective value, so enabling a child whose parent is
-				// disabled passes this check but still reads false afterward.
-				if (this.Enabled == value)
+				// The comparison uses the local value, so a child disabled under a disabled parent
+				// keeps its own false when the parent is enabled again.
+				bool hasValue = false;
+				object val = m_Properties.GetValue(3, out hasValue);
+				if ((!hasValue || (bool)val) == value)
 					return;
 
 				NPropertyChangingEventArgs ea = new NPropertyChangingEventArgs(PropertyNames.PropEnabled, value);
@@ -298,9 +300,11 @@ namespace Nevron.UI
 		/// <returns>true when the Enabled should be serialized.</returns>
 		protected virtual bool ShouldSerializeEnabled()
 		{
-			// True is the default, so only a disabled value is serialized; a value inherited from
-			// a disabled parent also counts.
-			return !this.Enabled;
+			// True is the default, so only a local disabled value is serialized; a value inherited
+			// from a disabled parent does not count.
+			bool hasValue = false;
+			object val = m_Properties.GetValue(3, out hasValue);
+			return hasValue && !(bool)val;
 		}
 		#endregion
 

@@ -81,10 +81,11 @@ namespace Nevron.UI
 			if (!CanInterceptMouseInput())
 				return;
 
-			// Capture is taken before the focus request and before ProcessMouseDown runs, so a
-			// derived handler already sees IsMouseCaptured as true and later moves and the release
-			// reach this element.
-			SetCaptureCore();
+			// Capture is taken, when AllowCapture permits it, before the focus request and before
+			// ProcessMouseDown runs, so a derived handler already sees IsMouseCaptured as true and
+			// later moves and the release reach this element.
+			if (this.AllowCapture)
+				SetCaptureCore();
 
 			if (this.m_FocusOnMouseDown)
 				this.Focus();
@@ -274,9 +275,10 @@ namespace Nevron.UI
 
 				MouseButtons button = (MouseButtons)ea.m_NewValue;
 
-				// Assigning Left removes the local value, so the element goes back to inheriting
-				// from its parent instead of fixing Left.
-				if (button == MouseButtons.Left)
+				// Assigning the inherited value (Left without a mouse-input parent) removes the local
+				// value, so the element goes back to inheriting from its parent.
+				INMouseInputElement mie = m_Parent as INMouseInputElement;
+				if (button == (mie != null ? mie.ActionButton : MouseButtons.Left))
 					m_Properties.Remove(29);
 				else
 					m_Properties.SetValue(29, button); 
@@ -345,9 +347,11 @@ namespace Nevron.UI
 			}
 			set
 			{
-				// Unlike the other setters, this raises no changing or changed events and does not
-				// release an existing capture.
+				// Unlike the other setters, this raises no changing or changed events. Disabling
+				// releases an existing capture, since the release would no longer reach the element.
 				m_StateFlags[BitIndex.m_iStateMouseInputEnabled] = value;
+				if (!value && this.IsMouseCaptured)
+					this.ReleaseCapture();
 			}
 		}
 
@@ -562,9 +566,8 @@ namespace Nevron.UI
 		/// <returns>true when the ActionButton should be serialized.</returns>
 		protected virtual bool ShouldSerializeActionButton()
 		{
-			// This compares the effective value, so a button inherited from the parent is
-			// serialized as if set locally.
-			return (this.ActionButton != MouseButtons.Left);
+			// Only a local value is serialized; a button inherited from the parent is not.
+			return ContainsPropEntry(29);
 		}
 
 		/// <summary>

@@ -357,7 +357,7 @@ public class NTrackBarElement : NTrackElement
 	}
 
 	/// <summary>
-	/// Overridden in order to update the layout when the tick style or tick height changes.
+	/// Overridden in order to update the layout when the thumb size, tick style or tick height changes.
 	/// </summary>
 	protected override void OnPropertyChanged(NPropertyChangedEventArgs e)
 	{
@@ -368,6 +368,7 @@ public class NTrackBarElement : NTrackElement
 		{
 			case KeyThumbStyle:
 				break;
+			case KeyThumbSize:
 			case KeyTickStyle:
             case KeyTickHeight:
 				PerformLayout();
@@ -382,7 +383,7 @@ public class NTrackBarElement : NTrackElement
 	protected override void ProcessKeyDown(KeyEventArgs e)
 	{
 		// Keys other than the arrows and page keys leave the code as None and the value
-		// unchanged, but the update request is still raised.
+		// unchanged, and raise no update request.
 		ValueUpdateCode code = ValueUpdateCode.None;
 		int newPos = this.m_Value;
 
@@ -467,7 +468,8 @@ public class NTrackBarElement : NTrackElement
 		// Only a request is raised, and newPos is not clamped here. Handlers may change or reject
 		// NewValue.
 		NValueUpdateEventArgs valUpdArgs = new NValueUpdateEventArgs(code, newPos);
-		OnValueUpdateRequested(valUpdArgs);
+		if (code != ValueUpdateCode.None)
+			OnValueUpdateRequested(valUpdArgs);
 
 		// Always give the base class a chance
 		base.ProcessKeyDown(e);

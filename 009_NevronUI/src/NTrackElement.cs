@@ -399,9 +399,9 @@ namespace Nevron.UI
 					    devicePerLogical = logicalValue / range;
 
 					    // Worked example: shaft 100 wide, thumb 20, range 50 gives 80/50 = 1.6
-					    // device pixels per unit, so a 40-pixel offset maps to 25. A zero range or
-					    // a thumb as wide as the shaft gives a zero scale, and the division then
-					    // yields infinity or NaN.
+					    // device pixels per unit, so a 40-pixel offset maps to 25. Where a thumb as
+					    // wide as the shaft, or a zero range, makes the division yield infinity or
+					    // NaN, the value stays as it is (below).
 					    logicalPos = devicePos / devicePerLogical + 0;
 
 					    if (this.RightToLeft == RightToLeft.Yes)
@@ -418,6 +418,8 @@ namespace Nevron.UI
 					    logicalPos = range - devicePos / devicePerLogical - 0;
 					    break;
 			    }
+			    if (float.IsNaN(logicalPos) || float.IsInfinity(logicalPos))
+				    return m_Value;
 			    return logicalPos + m_Minimum;
 		    }
 

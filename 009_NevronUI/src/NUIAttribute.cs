@@ -16,8 +16,13 @@ namespace Nevron.UI
 
         public NUIAttribute()
         {
-            // Events are set up in the constructor only; since the field is not serialized, it is
-            // null after deserialization.
+            // The field is not serialized, so OnDeserialized sets it up again.
+            this.m_Events = new EventHandlerList();
+        }
+
+        [System.Runtime.Serialization.OnDeserialized]
+        private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+        {
             this.m_Events = new EventHandlerList();
         }
 

@@ -288,6 +288,9 @@ namespace Nevron.UI
 			if (attribute == m_Margins)
 				return "Margins";
 
+			if (attribute == m_Padding)
+				return "Padding";
+
 			return base.GetAttributeName (attribute);
 		}
 		/// <summary>
@@ -335,11 +338,13 @@ namespace Nevron.UI
 		{
 			get
 			{
-				// Without a host the base position is used
-				if (m_Host == null)
+				// Without a host (cached or from the parent chain) the base position is used
+				INUIElementHost host = this.Host;
+
+				if (host == null)
 					return base.ClientMouse;
 
-				return m_Host.ClientMouse;
+				return host.ClientMouse;
 			}
 		}
 
@@ -523,12 +528,14 @@ namespace Nevron.UI
 		/// </summary>
 		protected override bool GetContainsMouse()
 		{
-			// If the host is null there is no mouse
-			if (m_Host == null)
+			// If the host (cached or from the parent chain) is null there is no mouse
+			INUIElementHost host = this.Host;
+
+			if (host == null)
 				return false;
 
 			// Otherwise ask the hit test of the element
-			return HitTest(m_Host.ClientMouse, NHitTestContext.Default);
+			return HitTest(host.ClientMouse, NHitTestContext.Default);
 		}
 
 		/// <summary>

@@ -97,7 +97,7 @@ public class NVScrollBarElement : NScrollBarElement
 	/// <summary>
 	/// The current value is scaled by shaft height over range. For example, a 66 px shaft, a range
 	/// of 0..100 and a value of 50 give Top + 33. The value is measured from the minimum, and a
-	/// zero range divides by zero.
+	/// zero range puts the thumb at the top.
 	/// </summary>
 	protected override Point GetThumbLocation()
 	{
@@ -107,7 +107,7 @@ public class NVScrollBarElement : NScrollBarElement
 		float range = this.m_Maximum - this.m_Minimum;
 		float logical_pos = this.m_Value - this.m_Minimum;
 
-		float ratio = track_extent / range;
+		float ratio = range == 0 ? 0 : track_extent / range;
 
 		int device_pos = (int)System.Math.Round((double)(track_rect.Top + logical_pos * ratio));
 

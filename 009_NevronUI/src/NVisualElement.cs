@@ -406,12 +406,14 @@ namespace Nevron.UI
 			}
 			set 
 			{
-				// Turning composition on or off changes where CacheCurrentTheme looks, but the
-				// cached theme and renderer are not reset here.
+				// Turning composition on or off changes where CacheCurrentTheme looks, so the
+				// cached theme and renderer are reset here.
 				if (m_StateFlags[BitIndex.m_iStateComposeTheme] == value)
 					return;
 
 				m_StateFlags[BitIndex.m_iStateComposeTheme] = value;
+				m_CachedTheme		= null;
+				m_CachedRenderer	= null;
 
 				Invalidate();
 			}
@@ -956,9 +958,9 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeVisible()
 		{
 			bool defValue = true;
-			// Uses effective visibility, so a visible element under a hidden parent is serialized
-			// as hidden.
-			return (Visible != defValue);
+			// Uses the element's own flag, so a visible element under a hidden parent is not
+			// serialized as hidden.
+			return m_StateFlags[BitIndex.m_iStateVisible] != defValue;
 		}
 		/// <summary>
 		/// Determines whether to serialize the compose theme flag

@@ -76,6 +76,34 @@ namespace Nevron.UI.Tests
 		}
 
 		[Fact]
+		public void ExtractWhiteSpacesDropsTheSpaces()
+		{
+			Assert.Equal("Closethewindow", NUISystem.ExtractWhiteSpaces("Close the  window"));
+		}
+
+		[Fact]
+		public void PaddingReadBackFromItsBinaryFormTakesChangesAndHandlers()
+		{
+			Probe probe = new Probe();
+			probe.Padding.All = 2;
+			NPadding padding;
+			using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+			{
+				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				formatter.Serialize(stream, probe.Padding);
+				stream.Position = 0;
+				padding = (NPadding)formatter.Deserialize(stream);
+			}
+			string changed = null;
+			padding.PropertyChanged += delegate(object sender, NPropertyChangedEventArgs e) { changed = e.PropName; };
+			padding.Left = 5;
+			Assert.Equal("Left", changed);
+			probe.Padding = padding;
+			padding.All = 3;
+			Assert.Equal(3, probe.Padding.Top);
+		}
+
+		[Fact]
 		public void LicenceIsRefusedAndCachedForLiteAndStandard()
 		{
 			NUILicenseManager manager = NUILicenseManager.Instance;

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.UI;
@@ -189,6 +190,18 @@ namespace Nevron.UI.Tests
 		}
 
 		[Fact]
+		public void AButtonThatDoesNotAllowCaptureLeavesItToTheCaption()
+		{
+			m_Close.AllowCapture = false;
+			Point close = Center(m_Close);
+			m_Host.Mouse("down", close.X, close.Y, MouseButtons.Left);
+			Assert.False(m_Close.IsMouseCaptured);
+			Assert.Same(m_Caption, NElementManager.CaptureElement);
+			m_Host.Mouse("up", close.X, close.Y, MouseButtons.Left);
+			Assert.Null(NElementManager.CaptureElement);
+		}
+
+		[Fact]
 		public void FocusedChildReceivesTheHostsKeys()
 		{
 			Assert.True(m_Close.Focus());
@@ -230,6 +243,30 @@ namespace Nevron.UI.Tests
 			Assert.Equal(m_Caption.PrefferedSize, before);
 			m_Caption.Content.Text = "A much longer caption text";
 			Assert.True(m_Host.CalculatePreferredSize().Width > before.Width);
+		}
+
+		[Fact]
+		public void AtItsMinimumWidthTheCaptionKeepsTheContentBesideTheButtons()
+		{
+			m_Caption.Content.MinimumSize = new Size(40, 10);
+			m_Caption.Width = 0; // held at the minimum
+			m_Caption.PerformLayout();
+			Assert.Equal(40, m_Caption.Content.Width);
+			Assert.True(m_Caption.Content.Bounds.Right <= m_Minimize.Left);
+		}
+
+		[Fact]
+		public void AButtonKeepsItsOwnEnabledAndVisibleUnderItsCaption()
+		{
+			m_Caption.Enabled = false;
+			m_Close.Enabled = false;
+			m_Caption.Enabled = true;
+			Assert.False(m_Close.Enabled);
+			Assert.True(m_Minimize.Enabled);
+
+			// a button hidden only with its caption is saved as visible
+			m_Caption.Visible = false;
+			Assert.False(TypeDescriptor.GetProperties(m_Close)["Visible"].ShouldSerializeValue(m_Close));
 		}
 
 		[Fact]

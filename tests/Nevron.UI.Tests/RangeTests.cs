@@ -171,6 +171,33 @@ namespace Nevron.UI.Tests
 		}
 
 		[Fact]
+		public void ScrollBarsCountTheThumbFromTheMinimum()
+		{
+			NHScrollBarElement bar = Show(new NHScrollBarElement(), new Size(200 + 2 * SystemInformation.HorizontalScrollBarArrowWidth, 17));
+			bar.Maximum = 150;
+			bar.Minimum = 50;
+			bar.Value = 50;
+			Rectangle shaft = bar.GetShaftBounds();
+			Assert.Equal(shaft.Left, bar.Thumb.Bounds.Left);
+			Point grip = Center(bar.Thumb.Bounds);
+			Drag(grip, new Point(grip.X + 50, grip.Y));
+			Assert.Equal(75, bar.Value);
+
+			NVScrollBarElement vbar = new NVScrollBarElement();
+			vbar.Maximum = 150;
+			vbar.Minimum = 50;
+			vbar.Value = 50;
+			m_Host.Bounds = new Rectangle(10, 10, 17, 200 + 2 * SystemInformation.VerticalScrollBarArrowHeight);
+			m_Host.Element = vbar;
+			Application.DoEvents();
+			shaft = vbar.GetShaftBounds();
+			Assert.Equal(shaft.Top, vbar.Thumb.Bounds.Top);
+			grip = Center(vbar.Thumb.Bounds);
+			Drag(grip, new Point(grip.X, grip.Y + 50));
+			Assert.Equal(75, vbar.Value);
+		}
+
+		[Fact]
 		public void TrackBarKeysClicksAndDefaultPaint()
 		{
 			NTrackBarElement bar = Show(new NTrackBarElement(), new Size(200, 45));
@@ -223,6 +250,26 @@ namespace Nevron.UI.Tests
 				Assert.Equal(text, b.GetPixel(first, row + 2).ToArgb());
 				Assert.NotEqual(text, b.GetPixel(first, row + 3).ToArgb());
 			}
+		}
+
+		class Panel : NUIElementContainer { }
+
+		[Fact]
+		public void TrackBarInAPanelLaysItsThumbOutForANewThumbSize()
+		{
+			// the panel places no children, so the bar has to move its own thumb
+			Panel panel = new Panel();
+			NTrackBarElement bar = new NTrackBarElement();
+			panel.AddChild(bar);
+			m_Host.Bounds = new Rectangle(10, 10, 200, 45);
+			m_Form.Controls.Add(m_Host);
+			m_Host.Element = panel;
+			bar.Bounds = new Rectangle(0, 0, 200, 45);
+			m_Form.Show();
+			Application.DoEvents();
+
+			bar.ThumbSize = new Size(15, 22);
+			Assert.Equal(new Rectangle(bar.GetShaftBounds().Left, 6, 15, 22), bar.Thumb.Bounds);
 		}
 	}
 }
