@@ -261,10 +261,10 @@ namespace Nevron.Diagram.Layout
 				// Determine if the current vertex force is bigger from the total force
 				currentForce2 = (vertices[i].Tag as NGraphVertexData).CurrentForce;
 
-				if(currentForce2.X > currentForce.X)
-					currentForce.X = currentForce2.X;
-				if(currentForce2.Y > currentForce.Y)
-					currentForce.Y = currentForce2.Y;
+				if(Math.Abs(currentForce2.X) > currentForce.X)
+					currentForce.X = Math.Abs(currentForce2.X);
+				if(Math.Abs(currentForce2.Y) > currentForce.Y)
+					currentForce.Y = Math.Abs(currentForce2.Y);
 			}
 
 			return currentForce;
@@ -299,11 +299,15 @@ namespace Nevron.Diagram.Layout
 			float dx = userData.m_CurrentForce.X * layout.m_ForceMagnitudeFactor;
 			float dy = userData.m_CurrentForce.Y * layout.m_ForceMagnitudeFactor;
 
-			// Only positive displacement is capped at MaxForce; negative movement is not limited.
+			// The displacement is capped at MaxForce in both directions.
 			if(dx > layout.m_MaxForce.X)
 				dx = layout.m_MaxForce.X;
+			else if(dx < -layout.m_MaxForce.X)
+				dx = -layout.m_MaxForce.X;
 			if(dy > layout.m_MaxForce.Y)
 				dy = layout.m_MaxForce.Y;
+			else if(dy < -layout.m_MaxForce.Y)
+				dy = -layout.m_MaxForce.Y;
 
 			userData.Translate(dx, dy);
 			// The force is cleared after moving so the next iteration starts from zero.
@@ -391,13 +395,13 @@ namespace Nevron.Diagram.Layout
 				dx = location.X - other.X;
 				dy = location.Y - other.Y;
 
-				// A gap smaller than MinDelta on an axis is replaced by +MinDelta, which keeps the
-				// distance above zero and always points that component in the positive direction.
+				// A gap smaller than MinDelta on an axis is replaced by MinDelta with the gap's sign
+				// (positive for no gap), which keeps the distance above zero.
 				if(System.Math.Abs(dx) < minDelta)
-					dx = minDelta;
+					dx = dx < 0 ? -minDelta : minDelta;
 
 				if(System.Math.Abs(dy) < minDelta)
-										dy = minDelta;
+										dy = dy < 0 ? -minDelta : minDelta;
 				
 				dist = (float)System.Math.Sqrt(dx * dx + dy * dy);
 				

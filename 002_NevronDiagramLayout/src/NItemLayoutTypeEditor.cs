@@ -18,17 +18,19 @@ namespace Nevron.Diagram.Layout
 		/// </summary>
 		public override object EditValue(System.ComponentModel.ITypeDescriptorContext context, System.IServiceProvider provider, object inObj)
 		{
-			Nevron.Editors.NEditorObjectInputOutput editorForm = new Nevron.Editors.NEditorObjectInputOutput(true);
-			editorForm.Text = "Item Layout Editor";
-			editorForm.m_ObjectIn = inObj;
-			editorForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-
-			if(editorForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+			using(Nevron.Editors.NEditorObjectInputOutput editorForm = new Nevron.Editors.NEditorObjectInputOutput(true))
 			{
-				return inObj;
-			}
+				editorForm.Text = "Item Layout Editor";
+				editorForm.m_ObjectIn = inObj;
+				editorForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 
-			return editorForm.m_ObjectOut;
+				if(editorForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+				{
+					return inObj;
+				}
+
+				return editorForm.m_ObjectOut;
+			}
 		}
 
 	}

@@ -196,11 +196,13 @@ namespace Nevron.Diagram.Layout
 		//-----------------------------------------------------------------------------------------------------------
 		public virtual bool ShowDialog(NNodeList nodes)
 		{
-			NLayoutForm dialog = new NLayoutForm(this, nodes);
-			dialog.Text = m_Name;
-			dialog.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;			
-			
-			return (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK);
+			using(NLayoutForm dialog = new NLayoutForm(this, nodes))
+			{
+				dialog.Text = m_Name;
+				dialog.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;			
+				
+				return (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK);
+			}
 		}
 
 		//-----------------------------------------------------------------------------------------------------------

@@ -88,17 +88,18 @@ namespace Nevron.Editors
 		public override INNode CreateNewNode()
 		{
 			// New create object instance form
-			NCreateObjectInstanceForm objectInstanceForm = new NCreateObjectInstanceForm(m_Collection);
+			using(NCreateObjectInstanceForm objectInstanceForm = new NCreateObjectInstanceForm(m_Collection))
+			{
+				// Set form's text
+				objectInstanceForm.Text = TooltipText;
 
-			// Set form's text
-			objectInstanceForm.Text = TooltipText;
+				// Show the form
+				if(objectInstanceForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+					return null;
 
-			// Show the form
-			if(objectInstanceForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
-				return null;
-
-			// Return the created object
-			return(INNode)objectInstanceForm.NewObject;
+				// Return the created object
+				return(INNode)objectInstanceForm.NewObject;
+			}
 		}
 
 		#endregion

@@ -189,15 +189,16 @@ namespace Nevron.Editors
 		/// </summary>
 		public override INNode CreateNewNode()
 		{
-			NCreateObjectInstanceForm form = new NCreateObjectInstanceForm(m_Collection);
+			using (NCreateObjectInstanceForm form = new NCreateObjectInstanceForm(m_Collection))
+			{
+				form.Text = this.TooltipText;
 
-			form.Text = this.TooltipText;
+				if (form.ShowDialog() == DialogResult.Cancel)
+					return null;
 
-			if (form.ShowDialog() == DialogResult.Cancel)
-				return null;
-
-			// Throws InvalidCastException if the chosen type does not implement INNode.
-			return (INNode)form.NewObject;
+				// Throws InvalidCastException if the chosen type does not implement INNode.
+				return (INNode)form.NewObject;
+			}
 		}
 		#endregion
 	}

@@ -121,9 +121,11 @@ namespace Nevron.Editors
 		#region Protected Methods
 		protected RegistryKey GetGalleryRegistryKey(bool bWriteable)
 		{
-			// CreateSubKey creates the key if missing and opens it writable, whatever bWriteable
-			// is; under LocalMachine this may need administrator rights.
-			return Registry.LocalMachine.CreateSubKey("Software\\Nevron\\Gallery\\" + m_sGalleryName);
+			// Writing creates the key if missing and opens it writable, which under LocalMachine may
+			// need administrator rights; reading opens it read-only and gets null if it is missing.
+			if (bWriteable)
+				return Registry.LocalMachine.CreateSubKey("Software\\Nevron\\Gallery\\" + m_sGalleryName);
+			return Registry.LocalMachine.OpenSubKey("Software\\Nevron\\Gallery\\" + m_sGalleryName);
 		}
 		protected virtual NGalleryItem CreateNewGalleryItem()
 		{

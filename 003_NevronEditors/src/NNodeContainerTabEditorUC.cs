@@ -73,7 +73,9 @@ namespace Nevron.Editors
 				tabPage.Text		= "General";
 
 
-				// Remove all existing TabPage
+				// Dispose and remove all existing TabPage
+				for(int i = TabControl.TabPages.Count - 1; i >= 0; i--)
+					TabControl.TabPages[i].Dispose();
 				TabControl.TabPages.Clear();
 
 

@@ -86,6 +86,7 @@ namespace Nevron.Editors
             //fill with the selector's background color
             SolidBrush backBrush = new SolidBrush(m_imageSelector.BackColor);
             graphicsTarget.FillRectangle(backBrush, 0, 0, m_Position.Width, m_Position.Height);
+            backBrush.Dispose();
 
 			//draw the state
 			PaintBackground(graphicsTarget );

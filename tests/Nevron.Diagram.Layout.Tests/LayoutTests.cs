@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Nevron.Diagram.DataStructures;
 using Nevron.Diagram.Filters;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
@@ -241,6 +242,50 @@ namespace Nevron.Diagram.Layout.Tests
 			Assert.Equal(new NRectangleF(300, 100, 40, 40), b.Bounds);
 			Assert.NotEqual(new NRectangleF(100, 100, 40, 40), c.Bounds);
 			Assert.False(Overlap(a.Bounds, c.Bounds));
+		}
+
+		class ForceLayout : NForceDirectedLayout
+		{
+			public ForceLayout(NDocument document) : base(document) { }
+			public NGraphLayoutItem Item { get { return (NGraphLayoutItem)Items[0]; } }
+		}
+
+		[Fact]
+		public void ForceDirectedLayoutStopsOnlyWhenNoForceExceedsTheStopForce()
+		{
+			// four shapes in balance around the origin, the hub 10 right of it: the hub is pulled back along -X
+			const float a = 81.2f;
+			NShape hub = Shape(-10, -20, 40, 40);
+			NShape[] s = { hub, Shape(a - 20, a - 20, 40, 40), Shape(-a - 20, a - 20, 40, 40), Shape(-a - 20, -a - 20, 40, 40), Shape(a - 20, -a - 20, 40, 40) };
+			for (int i = 1; i < 5; i++)
+				Connect(hub, s[i]);
+
+			ForceLayout layout = new ForceLayout(m_Document);
+			Assert.True(layout.Layout(List(s)));
+
+			// the forces of the step that stopped the layout stay on the vertices
+			NGraphVertexList vertices = layout.Item.Graph.Vertices;
+			for (int i = 0; i < vertices.Count; i++)
+			{
+				NPointF force = ((NGraphVertexData)vertices[i].Tag).CurrentForce;
+				Assert.True(Math.Abs(force.X) < layout.StopForce.X && Math.Abs(force.Y) < layout.StopForce.Y, force.X + ", " + force.Y);
+			}
+		}
+
+		[Fact]
+		public void ForceDirectedLayoutMovesAShapeAtMostMaxForceInAStep()
+		{
+			// c starts just above and left of the kept shape a, so it is pushed away along -X and -Y
+			NShape a = Shape(100, 100, 40, 40), c = Shape(97, 96, 40, 40);
+			Connect(a, c);
+
+			NForceDirectedLayout layout = new NForceDirectedLayout(m_Document);
+			layout.PreserveNodesPositions = true;
+			layout.MaxIterations = 1;
+			Assert.True(layout.Layout(List(a)));
+
+			Assert.Equal(new NRectangleF(100, 100, 40, 40), a.Bounds);
+			Assert.Equal(new NRectangleF(97 - layout.MaxForce.X, 96 - layout.MaxForce.Y, 40, 40), c.Bounds);
 		}
 
 		[Fact]
