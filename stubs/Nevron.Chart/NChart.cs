@@ -1,4 +1,4 @@
-// Stand-in for the charting engine (namespace Nevron.Chart) that the chart examples (007) drive.
+// Stand-in for the charting engine (namespace Nevron.Chart) that the chart examples drive.
 // It keeps the state the examples set and read: labels, the chart with its axes and rulers,
 // series, projection and light model. The ruler computes its paging over the axis's data range
 // (the series' values, widened to whole steps of the span's power of ten). No 3D, no OpenGL:

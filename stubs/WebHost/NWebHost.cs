@@ -1,4 +1,4 @@
-// Stand-in for the part of an ASP.NET web server that the 001 example needs (Debian's xsp4 does
+// Stand-in for the part of an ASP.NET web server that the diagram web example needs (Debian's xsp4 does
 // not start on this Mono): an HttpListener on 127.0.0.1 hands each request to System.Web in an
 // application domain made by ApplicationHost.CreateApplicationHost, through a SimpleWorkerRequest
 // that carries the verb, headers and body in and the status, headers and body out. This program

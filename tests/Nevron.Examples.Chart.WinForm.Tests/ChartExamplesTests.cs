@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Nevron.Examples.Chart.WinForm.Tests
 {
-	// Drives the chart examples (007) through their own controls on the form the program shows
+	// Drives the chart examples through their own controls on the form the program shows
 	// (NExamplesProgram.CreateForm), and reads the chart stand-in's state back.
 	public class ChartExamplesTests : IDisposable
 	{

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Nevron.Examples.Chart.WinForm.Tests
 {
-	// The axis paging example (007) on the form the program shows, its scroll bars dragged by mouse
+	// The axis paging example on the form the program shows, its scroll bars dragged by mouse
 	// messages through their own WndProc.
 	public class PagingTests
 	{

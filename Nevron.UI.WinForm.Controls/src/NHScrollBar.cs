@@ -11,7 +11,7 @@ public class ScrollBarEventArgs : EventArgs
 {
 }
 
-// A horizontal scroll bar control: hosts 009's NHScrollBarElement, which does the arrows, paging,
+// A horizontal scroll bar control: hosts Nevron.UI's NHScrollBarElement, which does the arrows, paging,
 // thumb dragging and clamping, and raises ValueChanged when the element's value changes.
 public class NHScrollBar : NUIElementHost
 {

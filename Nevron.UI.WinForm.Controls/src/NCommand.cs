@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Nevron.UI.WinForm.Controls;
 
-// A command of the toolbars and popup menus of this namespace (not 009's element command): an id,
+// A command of the toolbars and popup menus of this namespace (not Nevron.UI's element command): an id,
 // text, image index and tooltip in Properties, and an enabled flag that its toolbar follows.
 public class NCommand : Component
 {
