@@ -14,7 +14,7 @@ namespace Nevron.CustomActions.RegisterInAssemblyFolders
 		/// The assembly version and the context's VS version are appended directly to this prefix,
 		/// with no separator.
 		/// </summary>
-		protected static string AssemblyFoldersregistryKey = @"Software\Microsoft\.NETFramework\AssemblyFolders\Nevron.Components.Version.";
+		protected static string AssemblyFoldersRegistryKey = @"Software\Microsoft\.NETFramework\AssemblyFolders\Nevron.Components.Version.";
 		
 		#region Public Methods
 		public NRegisterInAssemblyFoldersAction():base()
@@ -135,11 +135,9 @@ namespace Nevron.CustomActions.RegisterInAssemblyFolders
 
 				NLog.Instance.AddMessage("Registering assembly [" + assemblyInfo.FilePath + "]");
 
-				RegistryKey key = null;
-
 				// CreateSubKey opens the key if it already exists, so reinstalling reuses the same
 				// key.
-				key = Registry.LocalMachine.CreateSubKey(registryKey);
+				RegistryKey key = Registry.LocalMachine.CreateSubKey(registryKey);
 
 				try
 				{
@@ -172,7 +170,7 @@ namespace Nevron.CustomActions.RegisterInAssemblyFolders
 
 		private string GetRegistryKey(NInstallationContext context, NAssemblyInfo assemblyInfo)
 		{
-			return AssemblyFoldersregistryKey + assemblyInfo.Version + context.VSVersion;
+			return AssemblyFoldersRegistryKey + assemblyInfo.Version + context.VSVersion;
 		}
 		#endregion
 	}
@@ -212,12 +210,12 @@ namespace Nevron.CustomActions.RegisterInAssemblyFolders
 
 		public static NAssemblyInfo FromPath(string assemblyFileName)
 		{
-			Assembly assemply = Assembly.LoadFrom(assemblyFileName);
+			Assembly assembly = Assembly.LoadFrom(assemblyFileName);
 
-			if(assemply == null)
+			if(assembly == null)
 				return null;
 
-			AssemblyName an = assemply.GetName();
+			AssemblyName an = assembly.GetName();
 			NAssemblyInfo result = new NAssemblyInfo();
 
 			result.m_Name		= an.Name;
