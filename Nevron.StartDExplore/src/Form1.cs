@@ -68,7 +68,7 @@ namespace Nevron.StartDExplore
                 {
                     return;
                 }
-                String filter = args[0].ToString();
+                String filter = args[0];
                 // Every double quote is removed and the result wrapped in quotes, so a filter with
                 // spaces stays one argument; for example My "Web" Filter becomes "My Web Filter".
                 filter = "\"" + filter.Replace("\"", "") + "\"";
