@@ -22,7 +22,7 @@ internal class CaptionToolContainer : NCaptionElement
 
 	// The WM_NCHITTEST code for the last mouse position inside the caption: the button's code,
 	// HTSYSMENU (3) on the caption image, HTCAPTION (2) elsewhere.
-	internal IntPtr l11lllI111(Message m)
+	internal IntPtr GetHitTestCode(Message m)
 	{
 		Point point = m_Controller.LastMousePosition;
 		if (ItemFromPoint(point) is NFrameCaptionButton button)
@@ -34,7 +34,7 @@ internal class CaptionToolContainer : NCaptionElement
 
 	// Shows the buttons the frame asks for: none without a system menu; minimize and maximize
 	// together when either box is on (the other one disabled); help only without them.
-	internal void l11l1llIIl()
+	internal void UpdateButtons()
 	{
 		INFrameControl frame = m_Controller.Frame;
 		bool menu = frame.SystemMenu;

@@ -23,7 +23,7 @@ internal class FrameWindowController
 
 		internal SystemMenu()
 		{
-			l1I1IlIl1.l1lIIIIl11 = false;
+			m_Options.ShowImageMargin = false;
 		}
 
 		protected internal override void OnCommandClick(CommandEventArgs args)
@@ -31,15 +31,14 @@ internal class FrameWindowController
 			// The frame sees the command first and can mark it handled, in which case none of the
 			// default actions below run.
 			m_Controller.Frame.OnSysMenuCommand(args);
-			if (args.lIl1lllIl)
+			if (args.m_Handled)
 			{
 				return;
 			}
-			NCommand l1ll1Il1ll = args.l1ll1Il1ll;
 			// The ids are the standard WM_SYSCOMMAND values: restore, maximize, close, move, size
 			// and minimize. Close, move and size are posted as WM_SYSCOMMAND (274) so that Windows
 			// runs its own close, move and size handling after the menu has closed.
-			switch (l1ll1Il1ll.m_Properties.lII11l1ll)
+			switch (args.m_Command.m_Properties.m_Id)
 			{
 			case 61728:
 				m_Controller.OnRestored();
@@ -67,19 +66,19 @@ internal class FrameWindowController
 			// Children are dropped and rebuilt from the frame's SysMenuCommands on every show, so
 			// the menu never carries commands from a previous frame. The menu instance is shared
 			// through Default.
-			l11I1Ill1.DisposeChildren();
+			m_Commands.DisposeChildren();
 			m_Controller = controller;
 			UpdateCommandStates();
 			if (IsHandleCreated)
 			{
 				NUser32.SetTopMost(Handle);
 			}
-			if (m_Controller.Frame is INPaletteProvider iNPaletteProvider)
+			if (m_Controller.Frame is INPaletteProvider provider)
 			{
-				ApplyPalette(iNPaletteProvider.Palette);
+				ApplyPalette(provider.Palette);
 			}
 			// The owner is set before Show so the popup is tied to this frame.
-			base.l1l1II11l = m_Controller.Frame;
+			m_Owner = m_Controller.Frame;
 			Show(pt);
 		}
 
@@ -87,37 +86,37 @@ internal class FrameWindowController
 		{
 			// This expects an empty collection. ShowAt clears it first; calling this again without
 			// clearing would add the commands twice.
-			l11I1Ill1.AddRange(m_Controller.Frame.SysMenuCommands);
-			int count = l11I1Ill1.Count;
+			m_Commands.AddRange(m_Controller.Frame.SysMenuCommands);
+			int count = m_Commands.Count;
 			INFrameControl frame = m_Controller.Frame;
 			for (int i = 0; i < count; i++)
 			{
-				NCommand nCommand = l11I1Ill1[i];
+				NCommand command = m_Commands[i];
 				// The state is reset before each enable rule is applied, so an earlier show cannot
 				// leave a state behind.
-				nCommand.m_State.m_State = CommandState.Default;
-				switch (nCommand.m_Properties.lII11l1ll)
+				command.m_State.m_State = CommandState.Default;
+				switch (command.m_Properties.m_Id)
 				{
 				case 61728:
 					// Restore is available in any state except Normal. Maximize needs MaximizeBox
 					// and a window that is not already maximized. Size and move are only available
 					// in Normal. Close is always available.
-					nCommand.l1l1lI1lII = m_Controller.WindowState != FormWindowState.Normal;
+					command.m_Enabled = m_Controller.WindowState != FormWindowState.Normal;
 					break;
 				case 61488:
-					nCommand.l1l1lI1lII = m_Controller.WindowState != FormWindowState.Maximized && frame.MaximizeBox;
+					command.m_Enabled = m_Controller.WindowState != FormWindowState.Maximized && frame.MaximizeBox;
 					break;
 				case 61440:
-					nCommand.l1l1lI1lII = m_Controller.WindowState == FormWindowState.Normal && frame.Sizable;
+					command.m_Enabled = m_Controller.WindowState == FormWindowState.Normal && frame.Sizable;
 					break;
 				case 61472:
-					nCommand.l1l1lI1lII = m_Controller.WindowState != FormWindowState.Minimized && frame.MinimizeBox;
+					command.m_Enabled = m_Controller.WindowState != FormWindowState.Minimized && frame.MinimizeBox;
 					break;
 				case 61456:
-					nCommand.l1l1lI1lII = m_Controller.WindowState == FormWindowState.Normal;
+					command.m_Enabled = m_Controller.WindowState == FormWindowState.Normal;
 					break;
 				case 61536:
-					nCommand.l1l1lI1lII = true;
+					command.m_Enabled = true;
 					break;
 				}
 			}
@@ -203,14 +202,14 @@ internal class FrameWindowController
 	internal FrameWindowController(INFrameControl owner)
 	{
 		Frame = owner;
-		HostControl = (Control)(object)owner;
+		HostControl = (Control)owner;
 		// All flags start false. The masks are built once in the static constructor.
 		m_State = default(BitVector32);
 		WindowState = FormWindowState.Normal;
 		CaptionBar = new CaptionToolContainer(this);
-		((NUIElementContainer)CaptionBar).AutoLayout = true;
-		((NVisualElement)CaptionBar).InvalidateOnLocationChanged = false;
-		((NVisualElement)CaptionBar).InvalidateOnResize = false;
+		CaptionBar.AutoLayout = true;
+		CaptionBar.InvalidateOnLocationChanged = false;
+		CaptionBar.InvalidateOnResize = false;
 	}
 
 	static FrameWindowController()
@@ -236,8 +235,7 @@ internal class FrameWindowController
 	{
 		// WM_SIZE wParam values: 0 is restored, 1 is minimized, 2 is maximized. Other values leave
 		// WindowState as it is.
-		int num = m.WParam.ToInt32();
-		switch (num)
+		switch (m.WParam.ToInt32())
 		{
 		case 2:
 			WindowState = FormWindowState.Maximized;
@@ -264,15 +262,15 @@ internal class FrameWindowController
 		WindowRect = GetWindowRect();
 		// This is computed before WindowBounds is overwritten. It forces a region rebuild only
 		// when the size actually changed.
-		bool flag = WindowRect.Width != WindowBounds.Width || WindowRect.Height != WindowBounds.Height;
+		bool sizeChanged = WindowRect.Width != WindowBounds.Width || WindowRect.Height != WindowBounds.Height;
 		WindowBounds = new Rectangle(0, 0, WindowRect.Width, WindowRect.Height);
 		// The client area is the window rect minus the four Appearance insets. For example, an 800
 		// px wide window with 4 px insets on both sides gives a width of 792.
-		int num2 = WindowRect.Width - (Appearance.l1lIIIll11 + Appearance.l1lI111lII);
-		int num3 = WindowRect.Height - (Appearance.lI1I1IlI1 + Appearance.l11llIlII1);
-		ClientArea = new Rectangle(Appearance.l1lIIIll11, Appearance.lI1I1IlI1, num2, num3);
+		int width = WindowRect.Width - (Appearance.LeftInset + Appearance.RightInset);
+		int height = WindowRect.Height - (Appearance.TopInset + Appearance.BottomInset);
+		ClientArea = new Rectangle(Appearance.LeftInset, Appearance.TopInset, width, height);
 		UpdateCaption();
-		UpdateRegion(flag);
+		UpdateRegion(sizeChanged);
 		// SizeChangedFlag lets RenderFrame paint even while PositionChangingFlag is set. It is
 		// cleared straight after the paint.
 		m_State[SizeChangedFlag] = true;
@@ -283,8 +281,7 @@ internal class FrameWindowController
 
 	internal bool HandleSysCommand(ref Message m)
 	{
-		int num = m.WParam.ToInt32();
-		switch (num)
+		switch (m.WParam.ToInt32())
 		{
 		// The second value of each pair (61490, 61730) is the double-click caption variant, which
 		// Windows sends together with the base command.
@@ -334,14 +331,14 @@ internal class FrameWindowController
 	internal void OnWmNCHitTest(ref Message m)
 	{
 		LastMousePosition = Frame.ClientMouse;
-		bool flag = WindowState != FormWindowState.Maximized;
+		bool resizable = WindowState != FormWindowState.Maximized;
 		// The caption bar resolves its own hit codes. Border hit testing is skipped when the
 		// window is maximized, because a maximized window cannot be resized.
-		if (((NBoundableElement)CaptionBar).Bounds.Contains(LastMousePosition))
+		if (CaptionBar.Bounds.Contains(LastMousePosition))
 		{
-			m.Result = CaptionBar.l11lllI111(m);
+			m.Result = CaptionBar.GetHitTestCode(m);
 		}
-		else if (flag)
+		else if (resizable)
 		{
 			ResolveBorderHitTest(ref m);
 		}
@@ -360,49 +357,49 @@ internal class FrameWindowController
 		// NCCALCSIZE_PARAMS and only the first rectangle is adjusted.
 		if (m.WParam == IntPtr.Zero)
 		{
-			NWin32.RECT rECT = (NWin32.RECT)Marshal.PtrToStructure(m.LParam, typeof(NWin32.RECT));
-			rECT.left += Appearance.l1lIIIll11;
-			rECT.right -= Appearance.l1lI111lII;
-			rECT.top += Appearance.lI1I1IlI1;
-			rECT.bottom -= Appearance.l11llIlII1;
-			Marshal.StructureToPtr((object)rECT, m.LParam, fDeleteOld: true);
+			NWin32.RECT rect = (NWin32.RECT)Marshal.PtrToStructure(m.LParam, typeof(NWin32.RECT));
+			rect.left += Appearance.LeftInset;
+			rect.right -= Appearance.RightInset;
+			rect.top += Appearance.TopInset;
+			rect.bottom -= Appearance.BottomInset;
+			Marshal.StructureToPtr((object)rect, m.LParam, fDeleteOld: true);
 			return;
 		}
-		int num = Appearance.l1lIIIll11;
-		int num2 = Appearance.l1lI111lII;
-		int num3 = Appearance.lI1I1IlI1;
-		int num4 = Appearance.l11llIlII1;
+		int left = Appearance.LeftInset;
+		int right = Appearance.RightInset;
+		int top = Appearance.TopInset;
+		int bottom = Appearance.BottomInset;
 		if (WindowState == FormWindowState.Maximized)
 		{
 			if (Frame.IsTopLevel)
 			{
 				// When maximized, the side and bottom insets are replaced by 3 for top-level
 				// windows and 0 for child windows. The top inset is always kept.
-				num2 = (num4 = (num = 3));
+				right = bottom = left = 3;
 			}
 			else
 			{
-				num2 = (num4 = (num = 0));
+				right = bottom = left = 0;
 			}
 		}
-		NWin32.NCCALCSIZE_PARAMS* ptr = (NWin32.NCCALCSIZE_PARAMS*)(void*)m.LParam;
-		ptr->rgc1.left += num;
-		ptr->rgc1.right -= num2;
-		ptr->rgc1.top += num3;
-		ptr->rgc1.bottom -= num4;
+		NWin32.NCCALCSIZE_PARAMS* parameters = (NWin32.NCCALCSIZE_PARAMS*)(void*)m.LParam;
+		parameters->rgc1.left += left;
+		parameters->rgc1.right -= right;
+		parameters->rgc1.top += top;
+		parameters->rgc1.bottom -= bottom;
 	}
 
 	internal unsafe void OnWmWindowPosChanging(ref Message m)
 	{
 		// This flag suppresses RenderFrame until the size or move loop exits or a WM_SIZE paints.
 		m_State[PositionChangingFlag] = true;
-		NWin32.RECT* ptr = (NWin32.RECT*)(void*)m.LParam;
-		Rectangle r = Rectangle.FromLTRB(ptr->left, ptr->top, ptr->right, ptr->bottom);
+		NWin32.RECT* rect = (NWin32.RECT*)(void*)m.LParam;
+		Rectangle r = Rectangle.FromLTRB(rect->left, rect->top, rect->right, rect->bottom);
 		ApplyMinimumSize(ref r, m);
-		ptr->left = r.Left;
-		ptr->right = r.Right;
-		ptr->top = r.Top;
-		ptr->bottom = r.Bottom;
+		rect->left = r.Left;
+		rect->right = r.Right;
+		rect->top = r.Top;
+		rect->bottom = r.Bottom;
 	}
 
 	internal void OnWmEnterMenuLoop(ref Message m)
@@ -416,13 +413,13 @@ internal class FrameWindowController
 		// A press that is not on an enabled caption button goes to the caption icon, which opens
 		// the system menu. Anywhere else returns false so the default handling, such as dragging,
 		// can run.
-		if (!(((NToolItemContainer)CaptionBar).ItemFromPoint(point) is NFrameCaptionButton { Enabled: not false } nFrameCaptionButton))
+		if (!(CaptionBar.ItemFromPoint(point) is NFrameCaptionButton { Enabled: true } button))
 		{
 			Rectangle imageRenderBounds = CaptionBar.Content.GetImageRenderBounds();
 			if (imageRenderBounds.Contains(point))
 			{
-				Rectangle rectangle = HostControl.RectangleToScreen(imageRenderBounds);
-				ShowSystemMenu(new Point(rectangle.Left - Appearance.l1lIIIll11, rectangle.Bottom - Appearance.lI1I1IlI1));
+				Rectangle screen = HostControl.RectangleToScreen(imageRenderBounds);
+				ShowSystemMenu(new Point(screen.Left - Appearance.LeftInset, screen.Bottom - Appearance.TopInset));
 				return true;
 			}
 			return false;
@@ -430,8 +427,8 @@ internal class FrameWindowController
 		// The flags are TME_CANCEL | TME_NONCLIENT | TME_LEAVE. They cancel non-client leave
 		// tracking while this control holds mouse capture.
 		NControlHelper.TrackMouseEvent(HostControl, 2147483666u);
-		((NMouseInputElement)nFrameCaptionButton).SetCapture();
-		((NUIItemBase)nFrameCaptionButton).ItemState = ItemState.Pressed;
+		button.SetCapture();
+		button.ItemState = ItemState.Pressed;
 		m_State[CaptionCaptureFlag] = true;
 		HostControl.Capture = true;
 		Frame.InvalidateFrame();
@@ -443,29 +440,28 @@ internal class FrameWindowController
 		// While the control holds capture, LastMousePosition is stale because no hit test runs, so
 		// the cursor is read directly.
 		Point point = (m_State[CaptionCaptureFlag] ? GetMouseInControl() : LastMousePosition);
-		object captureElement = NElementManager.CaptureElement;
-		NFrameCaptionButton nFrameCaptionButton = captureElement as NFrameCaptionButton;
-		NFrameCaptionButton nFrameCaptionButton2 = ((NToolItemContainer)CaptionBar).ItemFromPoint(point) as NFrameCaptionButton;
+		NFrameCaptionButton captured = NElementManager.CaptureElement as NFrameCaptionButton;
+		NFrameCaptionButton button = CaptionBar.ItemFromPoint(point) as NFrameCaptionButton;
 		// A release outside the pressed button cancels the click: capture is released and the
 		// button is drawn normal, but no command runs.
-		if (nFrameCaptionButton2 == null || !((NMouseInputElement)nFrameCaptionButton2).IsMouseCaptured)
+		if (button == null || !button.IsMouseCaptured)
 		{
-			if (nFrameCaptionButton != null)
+			if (captured != null)
 			{
-				((NMouseInputElement)nFrameCaptionButton).ReleaseCapture();
-				((NUIItemBase)nFrameCaptionButton).ItemState = ItemState.Normal;
+				captured.ReleaseCapture();
+				captured.ItemState = ItemState.Normal;
 				Frame.InvalidateFrame();
 			}
-			if (nFrameCaptionButton2 != null)
+			if (button != null)
 			{
-				((NUIItemBase)nFrameCaptionButton2).ItemState = ItemState.Normal;
+				button.ItemState = ItemState.Normal;
 			}
 			return false;
 		}
-		((NMouseInputElement)nFrameCaptionButton2).ReleaseCapture();
-		((NUIItemBase)nFrameCaptionButton2).ItemState = ItemState.Normal;
+		button.ReleaseCapture();
+		button.ItemState = ItemState.Normal;
 		Frame.InvalidateFrame();
-		OnCaptionButtonClicked(nFrameCaptionButton2);
+		OnCaptionButtonClicked(button);
 		return true;
 	}
 
@@ -504,38 +500,37 @@ internal class FrameWindowController
 			}
 		}
 		Point point = (m_State[CaptionCaptureFlag] ? GetMouseInControl() : LastMousePosition);
-		object captureElement = NElementManager.CaptureElement;
-		if (captureElement is NFrameCaptionButton nFrameCaptionButton)
+		if (NElementManager.CaptureElement is NFrameCaptionButton captured)
 		{
-			Rectangle bounds = ((NBoundableElement)nFrameCaptionButton).Bounds;
+			Rectangle bounds = captured.Bounds;
 			// While pressed, the button shows Pressed only when the cursor is inside it. It shows
 			// Hot when the cursor has been dragged off.
-			ItemState itemState = (bounds.Contains(point) ? ItemState.Pressed : ItemState.Hot);
-			if (itemState != ((NUIItemBase)nFrameCaptionButton).ItemState)
+			ItemState state = (bounds.Contains(point) ? ItemState.Pressed : ItemState.Hot);
+			if (state != captured.ItemState)
 			{
-				((NUIItemBase)nFrameCaptionButton).ItemState = itemState;
+				captured.ItemState = state;
 				Frame.InvalidateFrame();
 			}
 			return;
 		}
-		NFrameCaptionButton nFrameCaptionButton2 = ((NToolItemContainer)CaptionBar).FindItem(ItemState.Hot) as NFrameCaptionButton;
-		NFrameCaptionButton nFrameCaptionButton3 = ((NToolItemContainer)CaptionBar).ItemFromPoint(point) as NFrameCaptionButton;
-		if (nFrameCaptionButton2 != null)
+		NFrameCaptionButton hot = CaptionBar.FindItem(ItemState.Hot) as NFrameCaptionButton;
+		NFrameCaptionButton button = CaptionBar.ItemFromPoint(point) as NFrameCaptionButton;
+		if (hot != null)
 		{
-			if (nFrameCaptionButton2 == nFrameCaptionButton3)
+			if (hot == button)
 			{
 				return;
 			}
-			((NUIItemBase)nFrameCaptionButton2).ItemState = ItemState.Normal;
-			if (nFrameCaptionButton3 == null)
+			hot.ItemState = ItemState.Normal;
+			if (button == null)
 			{
 				Frame.InvalidateFrame();
 				return;
 			}
 		}
-		if (nFrameCaptionButton3 != null && ((NInputElement)nFrameCaptionButton3).Enabled)
+		if (button != null && button.Enabled)
 		{
-			((NUIItemBase)nFrameCaptionButton3).ItemState = ItemState.Hot;
+			button.ItemState = ItemState.Hot;
 			Frame.InvalidateFrame();
 		}
 	}
@@ -567,22 +562,22 @@ internal class FrameWindowController
 
 	internal void OnWmNcMouseLeave(ref Message m)
 	{
-		NFrameCaptionButton nFrameCaptionButton = NElementManager.CaptureElement as NFrameCaptionButton;
-		if (nFrameCaptionButton != null)
+		NFrameCaptionButton captured = NElementManager.CaptureElement as NFrameCaptionButton;
+		if (captured != null)
 		{
-			((NMouseInputElement)nFrameCaptionButton).ReleaseCapture();
+			captured.ReleaseCapture();
 		}
-		if (!(((NToolItemContainer)CaptionBar).FindItem(ItemState.Hot) is NFrameCaptionButton nFrameCaptionButton2))
+		if (!(CaptionBar.FindItem(ItemState.Hot) is NFrameCaptionButton hot))
 		{
-			if (nFrameCaptionButton != null)
+			if (captured != null)
 			{
-				((NUIItemBase)nFrameCaptionButton).ItemState = ItemState.Normal;
+				captured.ItemState = ItemState.Normal;
 				Frame.InvalidateFrame();
 			}
 		}
 		else
 		{
-			((NUIItemBase)nFrameCaptionButton2).ItemState = ItemState.Normal;
+			hot.ItemState = ItemState.Normal;
 			Frame.InvalidateFrame();
 		}
 	}
@@ -600,20 +595,20 @@ internal class FrameWindowController
 		int height = HostControl.Height;
 		// Left strip is HTLEFT (10) and right strip is HTRIGHT (11). Both exclude the caption and
 		// bottom bands. There is no top-edge resize.
-		Rectangle rectangle = new Rectangle(0, Appearance.lI1I1IlI1, Appearance.l1lIIIll11, height - Appearance.lI1I1IlI1 - Appearance.l11llIlII1);
-		if (rectangle.Contains(LastMousePosition))
+		Rectangle band = new Rectangle(0, Appearance.TopInset, Appearance.LeftInset, height - Appearance.TopInset - Appearance.BottomInset);
+		if (band.Contains(LastMousePosition))
 		{
 			m.Result = (IntPtr)10;
 			return;
 		}
-		rectangle = new Rectangle(width - Appearance.l1lI111lII, Appearance.lI1I1IlI1, Appearance.l1lI111lII, height - Appearance.lI1I1IlI1 - Appearance.l11llIlII1);
-		if (rectangle.Contains(LastMousePosition))
+		band = new Rectangle(width - Appearance.RightInset, Appearance.TopInset, Appearance.RightInset, height - Appearance.TopInset - Appearance.BottomInset);
+		if (band.Contains(LastMousePosition))
 		{
 			m.Result = (IntPtr)11;
 			return;
 		}
-		rectangle = new Rectangle(0, height - Appearance.l11llIlII1, width, Appearance.l11llIlII1);
-		if (!rectangle.Contains(LastMousePosition))
+		band = new Rectangle(0, height - Appearance.BottomInset, width, Appearance.BottomInset);
+		if (!band.Contains(LastMousePosition))
 		{
 			m.Result = (IntPtr)1;
 			return;
@@ -675,28 +670,28 @@ internal class FrameWindowController
 			lock (renderer)
 			{
 				graphics = Graphics.FromHdc(windowDC);
-				if (Frame is INPaletteProvider iNPaletteProvider)
+				if (Frame is INPaletteProvider provider)
 				{
-					renderer.m_Palette = iNPaletteProvider.Palette;
+					renderer.m_Palette = provider.Palette;
 				}
 				else
 				{
 					renderer.m_Palette = NUIManager.m_Palette;
 				}
-				renderer.l1l1IIllI1 = CaptionBar.Content.GetRenderCache(graphics);
-				renderer.l11llllIl1 = m_State[ActiveFlag];
+				renderer.m_CaptionCache = CaptionBar.Content.GetRenderCache(graphics);
+				renderer.m_Active = m_State[ActiveFlag];
 				renderer.m_Controller = this;
-				renderer.l11lIlIII1 = Appearance;
+				renderer.m_Appearance = Appearance;
 				renderer.Render(graphics);
-				renderer.ClearReferencese();
+				renderer.ClearReferences();
 			}
-			((IDisposable)graphics).Dispose();
+			graphics.Dispose();
 		}
 		catch
 		{
 			if (graphics != null)
 			{
-				((IDisposable)graphics).Dispose();
+				graphics.Dispose();
 			}
 		}
 		NUser32.ReleaseDC(WindowHandle, windowDC);
@@ -704,7 +699,7 @@ internal class FrameWindowController
 
 	internal void OnCaptionButtonClicked(NFrameCaptionButton button)
 	{
-		switch (((NUIElementBase)button).Id)
+		switch (button.Id)
 		{
 		case 8:
 			switch (WindowState)
@@ -811,17 +806,17 @@ internal class FrameWindowController
 			ScratchBitmap.Dispose();
 		}
 		ScratchBitmap = new Bitmap(SmallIconSize.Width, SmallIconSize.Height);
-		((NUIElementContainer)CaptionBar).SuspendLayout();
-		CaptionBar.ButtonSize = Appearance.lI1lllII1;
-		((NBoundableElement)CaptionBar).Height = Appearance.lI1I1IlI1;
+		CaptionBar.SuspendLayout();
+		CaptionBar.ButtonSize = Appearance.CaptionButtonSize;
+		CaptionBar.Height = Appearance.TopInset;
 		NUIItem content = CaptionBar.Content;
 		content.Font = Appearance.CaptionFont;
 		content.ImageSize = SmallIconSize;
-		content.ImageAlign = Appearance.l11llIIl11;
-		content.ImageTextRelation = Appearance.l11l1ll1II;
-		content.TextAlign = Appearance.l1llIl1lll;
+		content.ImageAlign = Appearance.CaptionImageAlign;
+		content.ImageTextRelation = Appearance.CaptionImageTextRelation;
+		content.TextAlign = Appearance.CaptionTextAlign;
 		content.Text = HostControl.Text;
-		content.TreatAsOneEntity = Appearance.l11lI11Il1;
+		content.TreatAsOneEntity = Appearance.CaptionTreatAsOneEntity;
 		content.TextRenderingHint = Appearance.TextRenderingHint;
 		if (Frame.ShowCaptionImage)
 		{
@@ -834,8 +829,8 @@ internal class FrameWindowController
 		Rectangle windowRect = GetWindowRect();
 		WindowBounds = new Rectangle(0, 0, windowRect.Width, windowRect.Height);
 		UpdateCaption();
-		CaptionBar.l11l1llIIl();
-		((NUIElementContainer)CaptionBar).ResumeLayout(performLayout: true);
+		CaptionBar.UpdateButtons();
+		CaptionBar.ResumeLayout(performLayout: true);
 	}
 
 	internal void ApplyMinimumSize(ref Rectangle r, Message m)
@@ -843,8 +838,8 @@ internal class FrameWindowController
 		Size minimumSize = Frame.MinimumSize;
 		// The minimum size is at least the insets plus 1 px, so the client area never collapses to
 		// zero. For example, 4+4 insets give a minimum width of 9.
-		minimumSize.Width = Math.Max(Appearance.l1lIIIll11 + Appearance.l1lI111lII + 1, minimumSize.Width);
-		minimumSize.Height = Math.Max(Appearance.lI1I1IlI1 + Appearance.l11llIlII1 + 1, minimumSize.Height);
+		minimumSize.Width = Math.Max(Appearance.LeftInset + Appearance.RightInset + 1, minimumSize.Width);
+		minimumSize.Height = Math.Max(Appearance.TopInset + Appearance.BottomInset + 1, minimumSize.Height);
 		int edge = m.WParam.ToInt32();
 		Rectangle windowRect = GetWindowRect();
 		switch (edge)
@@ -870,14 +865,14 @@ internal class FrameWindowController
 
 	internal void UpdateCaption()
 	{
-		((NBoundableElement)CaptionBar).Bounds = new Rectangle(0, 0, WindowBounds.Width, Appearance.lI1I1IlI1);
+		CaptionBar.Bounds = new Rectangle(0, 0, WindowBounds.Width, Appearance.TopInset);
 	}
 
 	internal void UpdateRegion(bool force)
 	{
 		// RegionUpdateFlag guards against re-entry, because setting Region can raise messages that
 		// call back into this method.
-		if (!Appearance.l1lIIIIIIl || (m_State[RegionUpdateFlag] && !force))
+		if (!Appearance.ApplyRegion || (m_State[RegionUpdateFlag] && !force))
 		{
 			return;
 		}
@@ -885,10 +880,10 @@ internal class FrameWindowController
 		if (region != null)
 		{
 			m_State[RegionUpdateFlag] = true;
-			Region region2 = HostControl.Region;
+			Region previous = HostControl.Region;
 			HostControl.Region = region;
 			// The previous region is disposed only after the new one is installed.
-			region2?.Dispose();
+			previous?.Dispose();
 			m_State[RegionUpdateFlag] = false;
 		}
 	}
@@ -901,25 +896,24 @@ internal class FrameWindowController
 	{
 		Point mousePosition = Control.MousePosition;
 		Control parent = HostControl.Parent;
-		Control control = NControlHelper.ControlFromPoint(mousePosition);
-		Rectangle rectangle;
+		Control underMouse = NControlHelper.ControlFromPoint(mousePosition);
+		Rectangle bounds;
 		if (parent == null)
 		{
-			rectangle = HostControl.Bounds;
+			bounds = HostControl.Bounds;
 		}
 		else
 		{
-			Control control2 = parent;
-			rectangle = control2.RectangleToScreen(HostControl.Bounds);
+			bounds = parent.RectangleToScreen(HostControl.Bounds);
 		}
 		// Returns true when the mouse is outside the control or over another window.
-		if (!rectangle.Contains(mousePosition) || control != HostControl)
+		if (!bounds.Contains(mousePosition) || underMouse != HostControl)
 		{
 			return true;
 		}
-		Rectangle rectangle2 = HostControl.ClientRectangle;
-		rectangle2 = new Rectangle(Appearance.l1lIIIll11, Appearance.l11ll1llI1 + Appearance.lI1I1IlI1, rectangle2.Width, rectangle2.Height);
-		return rectangle2.Contains(mousePosition.X - rectangle.X, mousePosition.Y - rectangle.Y);
+		Rectangle client = HostControl.ClientRectangle;
+		client = new Rectangle(Appearance.LeftInset, Appearance.ClientTopOffset + Appearance.TopInset, client.Width, client.Height);
+		return client.Contains(mousePosition.X - bounds.X, mousePosition.Y - bounds.Y);
 	}
 
 	internal virtual void OnMaximized()
@@ -962,13 +956,13 @@ internal class FrameWindowController
 	internal Point GetMouseInControl()
 	{
 		Control parent = HostControl.Parent;
-		Rectangle rectangle = HostControl.Bounds;
+		Rectangle bounds = HostControl.Bounds;
 		if (parent != null)
 		{
-			rectangle = parent.RectangleToScreen(rectangle);
+			bounds = parent.RectangleToScreen(bounds);
 		}
 		Point mousePosition = Control.MousePosition;
-		return new Point(mousePosition.X - rectangle.X, mousePosition.Y - rectangle.Y);
+		return new Point(mousePosition.X - bounds.X, mousePosition.Y - bounds.Y);
 	}
 
 	internal bool IsAttached

@@ -9,7 +9,7 @@ public class NCommand : Component
 {
 	internal NCommandProperties m_Properties = new NCommandProperties();
 	internal NCommandState m_State = new NCommandState();
-	internal bool l1l1lI1lII = true;
+	internal bool m_Enabled = true;
 	[NonSerialized]
 	internal EventHandler m_EnabledChanged;
 
@@ -19,7 +19,7 @@ public class NCommand : Component
 
 	internal NCommand(int id, string text)
 	{
-		m_Properties.lII11l1ll = id;
+		m_Properties.m_Id = id;
 		m_Properties.Text = text;
 	}
 
@@ -28,12 +28,12 @@ public class NCommand : Component
 
 	public bool Enabled
 	{
-		get { return l1l1lI1lII; }
+		get { return m_Enabled; }
 		set
 		{
-			if (l1l1lI1lII == value)
+			if (m_Enabled == value)
 				return;
-			l1l1lI1lII = value;
+			m_Enabled = value;
 			m_EnabledChanged?.Invoke(this, EventArgs.Empty);
 		}
 	}
@@ -43,7 +43,7 @@ public class NCommand : Component
 public class NCommandProperties
 {
 	// The command id; the system menu uses the WM_SYSCOMMAND values.
-	internal int lII11l1ll;
+	internal int m_Id;
 
 	public string Text { get; set; } = string.Empty;
 	public int ImageIndex { get; set; } = -1;
@@ -65,13 +65,13 @@ public delegate void CommandEventHandler(object sender, CommandEventArgs e);
 public class CommandEventArgs : EventArgs
 {
 	// Set by a handler that has handled the command, so no default action runs.
-	internal bool lIl1lllIl;
-	internal NCommand l1ll1Il1ll;
+	internal bool m_Handled;
+	internal NCommand m_Command;
 
 	public CommandEventArgs(NCommand command)
 	{
-		l1ll1Il1ll = command;
+		m_Command = command;
 	}
 
-	public NCommand Command => l1ll1Il1ll;
+	public NCommand Command => m_Command;
 }

@@ -10,31 +10,31 @@ internal class NFormRenderer
 {
 	internal NPalette m_Palette;
 	// The caption content's render cache.
-	internal Image l1l1IIllI1;
+	internal Image m_CaptionCache;
 	// Whether the frame is active.
-	internal bool l11llllIl1;
+	internal bool m_Active;
 	internal FrameWindowController m_Controller;
-	internal NFrameAppearance l11lIlIII1;
+	internal NFrameAppearance m_Appearance;
 
 	internal void Render(Graphics g)
 	{
 		FrameWindowController controller = m_Controller;
-		NFrameAppearance a = l11lIlIII1;
+		NFrameAppearance a = m_Appearance;
 		Rectangle bounds = controller.WindowBounds;
-		Rectangle client = Rectangle.FromLTRB(a.l1lIIIll11, a.lI1I1IlI1, bounds.Width - a.l1lI111lII, bounds.Height - a.l11llIlII1);
+		Rectangle client = Rectangle.FromLTRB(a.LeftInset, a.TopInset, bounds.Width - a.RightInset, bounds.Height - a.BottomInset);
 		g.ExcludeClip(client);
-		Color caption = l11llllIl1 ? m_Palette.ActiveCaption : m_Palette.InactiveCaption;
+		Color caption = m_Active ? m_Palette.ActiveCaption : m_Palette.InactiveCaption;
 		using (SolidBrush brush = new SolidBrush(caption))
 			g.FillRectangle(brush, bounds);
 		using (Pen pen = new Pen(m_Palette.ControlDark))
 			g.DrawRectangle(pen, 0, 0, bounds.Width - 1, bounds.Height - 1);
-		Rectangle band = new Rectangle(0, 0, bounds.Width, a.lI1I1IlI1);
+		Rectangle band = new Rectangle(0, 0, bounds.Width, a.TopInset);
 		using (LinearGradientBrush brush = new LinearGradientBrush(band, ControlPaint.Light(caption), caption, LinearGradientMode.Vertical))
 			g.FillRectangle(brush, band);
 		NUIItem content = controller.CaptionBar.Content;
 		Rectangle contentBounds = content.Bounds;
-		if (l1l1IIllI1 != null)
-			g.DrawImage(l1l1IIllI1, contentBounds.Location);
+		if (m_CaptionCache != null)
+			g.DrawImage(m_CaptionCache, contentBounds.Location);
 		else
 		{
 			if (content.Image != null)
@@ -65,11 +65,11 @@ internal class NFormRenderer
 		}
 	}
 
-	internal void ClearReferencese()
+	internal void ClearReferences()
 	{
 		m_Palette = null;
-		l1l1IIllI1 = null;
+		m_CaptionCache = null;
 		m_Controller = null;
-		l11lIlIII1 = null;
+		m_Appearance = null;
 	}
 }

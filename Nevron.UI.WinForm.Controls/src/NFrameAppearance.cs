@@ -9,20 +9,20 @@ namespace Nevron.UI.WinForm.Controls;
 internal class NFrameAppearance
 {
 	// Frame insets: left, right, top (the caption band), bottom.
-	internal int l1lIIIll11;
-	internal int l1lI111lII;
-	internal int lI1I1IlI1;
-	internal int l11llIlII1;
+	internal int LeftInset;
+	internal int RightInset;
+	internal int TopInset;
+	internal int BottomInset;
 	// Vertical offset of the client area below the caption.
-	internal int l11ll1llI1;
+	internal int ClientTopOffset;
 	// Size of a caption button.
-	internal Size lI1lllII1;
-	internal ContentAlignment l11llIIl11 = ContentAlignment.MiddleLeft;
-	internal ImageTextRelation l11l1ll1II = ImageTextRelation.ImageBeforeText;
-	internal ContentAlignment l1llIl1lll = ContentAlignment.MiddleLeft;
-	internal bool l11lI11Il1;
+	internal Size CaptionButtonSize;
+	internal ContentAlignment CaptionImageAlign = ContentAlignment.MiddleLeft;
+	internal ImageTextRelation CaptionImageTextRelation = ImageTextRelation.ImageBeforeText;
+	internal ContentAlignment CaptionTextAlign = ContentAlignment.MiddleLeft;
+	internal bool CaptionTreatAsOneEntity;
 	// Whether the window gets the frame's region (rounded top corners).
-	internal bool l1lIIIIIIl = true;
+	internal bool ApplyRegion = true;
 	internal Font CaptionFont = SystemFonts.CaptionFont;
 	internal TextRenderingHint TextRenderingHint = TextRenderingHint.SystemDefault;
 	internal NFormRenderer Renderer = new NFormRenderer();
@@ -30,10 +30,10 @@ internal class NFrameAppearance
 	internal NFrameAppearance()
 	{
 		Size border = SystemInformation.FrameBorderSize;
-		l1lIIIll11 = l1lI111lII = l11llIlII1 = border.Width;
-		lI1I1IlI1 = SystemInformation.CaptionHeight + border.Height;
+		LeftInset = RightInset = BottomInset = border.Width;
+		TopInset = SystemInformation.CaptionHeight + border.Height;
 		int button = SystemInformation.CaptionButtonSize.Height - 4;
-		lI1lllII1 = new Size(button + 2, button);
+		CaptionButtonSize = new Size(button + 2, button);
 	}
 
 	// The window region: the bounds with the two top corners cut by a 3 px bevel.

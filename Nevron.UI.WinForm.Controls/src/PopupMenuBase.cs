@@ -4,21 +4,21 @@ using System.Windows.Forms;
 
 namespace Nevron.UI.WinForm.Controls;
 
-// A popup menu that shows one item per command of l11I1Ill1 (text, enabled state) and reports the
+// A popup menu that shows one item per command of m_Commands (text, enabled state) and reports the
 // clicked command to OnCommandClick.
 internal class PopupMenuBase : ToolStripDropDownMenu
 {
 	internal struct Options
 	{
 		// Whether the menu keeps a margin for item images.
-		internal bool l1lIIIIl11;
+		internal bool ShowImageMargin;
 	}
 
-	internal NCommandCollection l11I1Ill1 = new NCommandCollection();
-	internal Options l1I1IlIl1 = new Options { l1lIIIIl11 = true };
+	internal NCommandCollection m_Commands = new NCommandCollection();
+	internal Options m_Options = new Options { ShowImageMargin = true };
 	// The owner the menu is shown for.
 	[NonSerialized]
-	internal object l1l1II11l;
+	internal object m_Owner;
 
 	internal void ApplyPalette(NPalette palette)
 	{
@@ -29,13 +29,13 @@ internal class PopupMenuBase : ToolStripDropDownMenu
 	protected override void OnOpening(CancelEventArgs e)
 	{
 		Items.Clear();
-		ShowImageMargin = l1I1IlIl1.l1lIIIIl11;
-		if (l1l1II11l is Control owner)
+		ShowImageMargin = m_Options.ShowImageMargin;
+		if (m_Owner is Control owner)
 			RightToLeft = owner.RightToLeft;
-		for (int i = 0; i < l11I1Ill1.Count; i++)
+		for (int i = 0; i < m_Commands.Count; i++)
 		{
-			NCommand command = l11I1Ill1[i];
-			ToolStripMenuItem item = new ToolStripMenuItem(command.Properties.Text) { Enabled = command.l1l1lI1lII, ToolTipText = command.Properties.TooltipText };
+			NCommand command = m_Commands[i];
+			ToolStripMenuItem item = new ToolStripMenuItem(command.Properties.Text) { Enabled = command.m_Enabled, ToolTipText = command.Properties.TooltipText };
 			item.Click += delegate { OnCommandClick(new CommandEventArgs(command)); };
 			Items.Add(item);
 		}
