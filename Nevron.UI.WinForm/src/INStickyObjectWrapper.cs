@@ -1,4 +1,13 @@
 using System.Drawing;
-namespace Nevron.UI.WinForm{public interface
-INStickyObjectWrapper{Rectangle Bounds{get;}NStickyOptions StickyOptions{get;set;}bool Wrap(Rectangle bounds,
-object instance);object Instance{get;}}}
+
+namespace Nevron.UI.WinForm
+{
+	public interface INStickyObjectWrapper
+	{
+		Rectangle Bounds { get; }
+		NStickyOptions StickyOptions { get; set; }
+		bool Wrap(Rectangle bounds, object instance);
+
+		object Instance { get; }
+	}
+}

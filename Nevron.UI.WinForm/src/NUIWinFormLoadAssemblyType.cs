@@ -1,1 +1,6 @@
-namespace Nevron.UI.WinForm{public class NUIWinFormLoadAssemblyType{}}
+namespace Nevron.UI.WinForm
+{
+	public class NUIWinFormLoadAssemblyType
+	{
+	}
+}

@@ -1,1 +1,9 @@
-namespace Nevron.UI.WinForm{public enum StickHint{None=0,Move=1,Size=2,}}
+namespace Nevron.UI.WinForm
+{
+	public enum StickHint
+	{
+		None = 0,
+		Move = 1,
+		Size = 2,
+	}
+}
