@@ -45,7 +45,7 @@ namespace Nevron.UI.WinForm
 		[Browsable(false)]
 		public virtual Point ClientMouse
 		{
-			get { return PointToClient((Control.MousePosition)); }
+			get { return PointToClient(Control.MousePosition); }
 		}
 
 		bool INUIElementHost.DisplayFocusCues
