@@ -842,7 +842,7 @@ namespace Nevron.UI
 		public override GraphicsPath GetPath(NRectangleF rect)
 		{
 			// prepare the points of the shape
-			l111I1lIll(rect, 0);
+			UpdatePoints(rect, 0);
 
 			// create a path
 			GraphicsPath oPath = new GraphicsPath();
@@ -860,7 +860,7 @@ namespace Nevron.UI
 		public override void Paint(l11lIlIIll device, NRectangleF rect)
 		{
 			// extend rect size by 2 pixels if drawing a border
-			l111I1lIll(rect, device.StrokeStyle == null ? 0 : 1);
+			UpdatePoints(rect, device.StrokeStyle == null ? 0 : 1);
 
 			// paint the polygon
 			device.Painter.PaintPolygon(m_vPoints);	

@@ -9,7 +9,7 @@ namespace Nevron.UI
 		/// Fills the eight corner points of rect with each corner cut by two pixels; the far edges
 		/// move in by inset (1 when a border is stroked, so it stays inside rect).
 		/// </summary>
-		void l111I1lIll(NRectangleF rect, int inset)
+		void UpdatePoints(NRectangleF rect, int inset)
 		{
 			float left = rect.X;
 			float top = rect.Y;
