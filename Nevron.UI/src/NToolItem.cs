@@ -109,10 +109,10 @@ namespace Nevron.UI
 
 				// Step 1: Check if the value of this property is the default value.
 				bool found;
-				// Property slot 9 holds ItemStyle. If the slot is unset, the getter looks at the
+				// If the ItemStyle slot is unset, the getter looks at the
 				// command, then the container, then falls back to ImageAndText. A command value of
 				// NotSet counts as unset, so lookup goes on to the container.
-				object obj = m_Properties.GetValue(9, out found);
+				object obj = m_Properties.GetValue(PropertyConstants.ItemStyle, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -120,7 +120,7 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val2 = m_ItemCommand.GetProperty(9);
+						object val2 = m_ItemCommand.GetProperty(PropertyConstants.ItemStyle);
 
 						if(val2 is ItemStyle)
 						{
@@ -162,18 +162,18 @@ namespace Nevron.UI
 				
 				// NotSet removes the explicit entry, which restores inheritance from the command
 				// or container. Storing NotSet would instead shadow that inheritance. The same
-				// rule applies to the other slots: 17 uses NotSet, 5 uses null and 30 uses
-				// AsNeeded.
+				// rule applies to the other slots: TextOrientation uses NotSet, ImageList uses null
+				// and OverflowVisibility uses AsNeeded.
 				if(value == ItemStyle.NotSet)
-					m_Properties.Remove(9);
+					m_Properties.Remove(PropertyConstants.ItemStyle);
 				else
-					m_Properties.SetValue(9, value);
+					m_Properties.SetValue(PropertyConstants.ItemStyle, value);
 
 				// Call the OnItemStyleChanged method and fire the ItemStyleChanged event
 				this.OnItemStyleChanged(EventArgs.Empty);
 
 				// Call the OnPropertyChanged method
-				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropItemStyle, 9));
+				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropItemStyle, PropertyConstants.ItemStyle));
 			}
 		}
 		#endregion
@@ -405,7 +405,7 @@ namespace Nevron.UI
 				// Resolution order is an explicit value, then the command, then the strip. When a
 				// command is assigned, its answer is final, even if null, and the strip's
 				// ImageList is not consulted.
-				object obj = m_Properties.GetValue(5, out found);
+				object obj = m_Properties.GetValue(PropertyConstants.ImageList, out found);
 
 				// The property is set explicitly, so return it
 				if(found)
@@ -413,7 +413,7 @@ namespace Nevron.UI
 
 				// Check the command in which we belong
 				if(m_ItemCommand != null)
-					return m_ItemCommand.GetProperty(5) as System.Windows.Forms.ImageList;
+					return m_ItemCommand.GetProperty(PropertyConstants.ImageList) as System.Windows.Forms.ImageList;
 				
 				// The command does not set the property, so check the strip
 				if(m_Strip != null)
@@ -441,12 +441,12 @@ namespace Nevron.UI
 				// A null value removes the explicit entry, so the item falls back to the command's
 				// or strip's ImageList rather than holding "no list".
 				if(value == null)
-					m_Properties.Remove(5);
+					m_Properties.Remove(PropertyConstants.ImageList);
 				else
-					m_Properties.SetValue(5, value);
+					m_Properties.SetValue(PropertyConstants.ImageList, value);
 
 				// Call the OnPropertyChanged method
-				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropImageList, 5));
+				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropImageList, PropertyConstants.ImageList));
 			}
 		}
 
@@ -461,7 +461,7 @@ namespace Nevron.UI
 				bool found;
 				// Only VerticalStack turns text to Vertical90. VerticalFlow keeps horizontal text,
 				// even though Orientation reports Vertical for both layouts.
-				object obj = m_Properties.GetValue(17, out found);
+				object obj = m_Properties.GetValue(PropertyConstants.TextOrientation, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -469,7 +469,7 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val = m_ItemCommand.GetProperty(17);
+						object val = m_ItemCommand.GetProperty(PropertyConstants.TextOrientation);
 
 						if(val is TextOrientation)
 						{
@@ -514,12 +514,12 @@ namespace Nevron.UI
 				value = (TextOrientation)args.NewValue;
 				
 				if(value == TextOrientation.NotSet)
-					m_Properties.Remove(17);
+					m_Properties.Remove(PropertyConstants.TextOrientation);
 				else
-					m_Properties.SetValue(17, value);
+					m_Properties.SetValue(PropertyConstants.TextOrientation, value);
 
 				// Call the OnPropertyChanged method
-				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropTextOrientation, 17));
+				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropTextOrientation, PropertyConstants.TextOrientation));
 			}
 		}
 
@@ -534,7 +534,7 @@ namespace Nevron.UI
 				bool found;
 				// A command value of Automatic counts as unset. With no container or command
 				// answer, ImageBeforeText is used, and VerticalStack gives ImageAboveText.
-				object obj = m_Properties.GetValue(16, out found);
+				object obj = m_Properties.GetValue(PropertyConstants.ImageTextRelation, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -542,7 +542,7 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val = m_ItemCommand.GetProperty(16);
+						object val = m_ItemCommand.GetProperty(PropertyConstants.ImageTextRelation);
 
 						if(val is ImageTextRelation)
 						{
@@ -574,8 +574,9 @@ namespace Nevron.UI
 			}
 			set
 			{
-				// Setting goes to the base implementation. The getter reads slot 16 directly, so
-				// the base setter must store into that slot for the value to be seen.
+				// Setting goes to the base implementation. The getter reads the ImageTextRelation
+				// slot directly, so the base setter must store into that slot for the value to be
+				// seen.
 				base.ImageTextRelation = value;
 			}
 		}
@@ -592,7 +593,7 @@ namespace Nevron.UI
 				// Unlike the other resolved properties, this one takes any OverflowVisibility the
 				// command returns, and never consults the container. AsNeeded is the default, and
 				// storing AsNeeded clears the slot.
-				object obj = m_Properties.GetValue(30, out found);
+				object obj = m_Properties.GetValue(PropertyConstants.OverflowVisibility, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -600,7 +601,7 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val = m_ItemCommand.GetProperty(30);
+						object val = m_ItemCommand.GetProperty(PropertyConstants.OverflowVisibility);
 
 						if(val is OverflowVisibility)
 							return (OverflowVisibility)val;
@@ -632,12 +633,12 @@ namespace Nevron.UI
 				// AsNeeded doubles as the "unset" marker, so an item can't pin AsNeeded explicitly
 				// against a command that says otherwise.
 				if(value == OverflowVisibility.AsNeeded)
-					m_Properties.Remove(30);
+					m_Properties.Remove(PropertyConstants.OverflowVisibility);
 				else
-					m_Properties.SetValue(30, value);
+					m_Properties.SetValue(PropertyConstants.OverflowVisibility, value);
 
 				// Call the OnPropertyChanged method
-				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropOverflowVisibility, 30));
+				this.OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropOverflowVisibility, PropertyConstants.OverflowVisibility));
 			}
 		}
 		#endregion

@@ -267,7 +267,7 @@ namespace Nevron.UI
 				m_ItemSize = value;
 
 				OnItemSizeChanged(EventArgs.Empty);
-                OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropDefaultItemSize, 4005));
+                OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropDefaultItemSize, PropertyConstants.DefaultItemSize));
 			}
 		}
 		
@@ -329,7 +329,7 @@ namespace Nevron.UI
 				m_DefaultItemStyle = value;
 
 				OnDefaultItemStyleChanged(EventArgs.Empty);
-                OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropDefaultItemStyle, 4006));
+                OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropDefaultItemStyle, PropertyConstants.DefaultItemStyle));
 			}
 		}
 

@@ -358,7 +358,7 @@ namespace Nevron.UI
 			get
 			{
 				bool bHas = false;
-				object val = m_Properties.GetValue(2, out bHas);
+				object val = m_Properties.GetValue(PropertyConstants.FocusCues, out bHas);
 				if (bHas)
 					return (FocusCues)val;
 
@@ -396,12 +396,12 @@ namespace Nevron.UI
 				
 				// Only a non-default value is stored
 				if (value == FocusCues.Default)
-					m_Properties.Remove(2);
+					m_Properties.Remove(PropertyConstants.FocusCues);
 				else
-					m_Properties.SetValue(2, value); 
+					m_Properties.SetValue(PropertyConstants.FocusCues, value); 
 
 				// After
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropFocusCues, 2));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropFocusCues, PropertyConstants.FocusCues));
 			}
 		}
 
@@ -414,7 +414,7 @@ namespace Nevron.UI
 			get
 			{
 				bool bHas = false;
-				object val = m_Properties.GetValue(1, out bHas);
+				object val = m_Properties.GetValue(PropertyConstants.Rtl, out bHas);
 				if (bHas)
 					return (RightToLeft)val;
 
@@ -446,12 +446,12 @@ namespace Nevron.UI
 
 				// An inherited value is not stored
 				if (value == RightToLeft.Inherit)
-					m_Properties.Remove(1);
+					m_Properties.Remove(PropertyConstants.Rtl);
 				else
-					m_Properties.SetValue(1, value);
+					m_Properties.SetValue(PropertyConstants.Rtl, value);
 
 				// After
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropRightToLeft, 1));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropRightToLeft, PropertyConstants.Rtl));
 			}
 		}
 		#endregion
@@ -650,7 +650,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeFocusCues()
 		{
 			// Only a locally stored value is serialized; inherited values are not.
-			return m_Properties.Contains(2);
+			return m_Properties.Contains(PropertyConstants.FocusCues);
 		}
 
 		/// <summary>
@@ -659,7 +659,7 @@ namespace Nevron.UI
 		/// <returns>Whether the RightToLeft property should be serialized.</returns>
 		protected virtual bool ShouldSerializeRightToLeft()
 		{
-			return m_Properties.Contains(1);
+			return m_Properties.Contains(PropertyConstants.Rtl);
 		}
 		#endregion
 

@@ -19,57 +19,57 @@ namespace Nevron.UI
 
 		public virtual string Text
 		{
-			get { return GetSlot(13, null) as string; }
-			set { SetSlot(13, value, PropertyNames.PropText, null); }
+			get { return GetSlot(PropertyConstants.Text, null) as string; }
+			set { SetSlot(PropertyConstants.Text, value, PropertyNames.PropText, null); }
 		}
 
 		public virtual Font Font
 		{
-			get { return (Font)GetSlot(18, Control.DefaultFont); }
-			set { SetSlot(18, value, PropertyNames.PropFont, null); }
+			get { return (Font)GetSlot(PropertyConstants.Font, Control.DefaultFont); }
+			set { SetSlot(PropertyConstants.Font, value, PropertyNames.PropFont, null); }
 		}
 
 		public virtual ItemStyle ItemStyle
 		{
-			get { return (ItemStyle)GetSlot(9, ItemStyle.ImageAndText); }
+			get { return (ItemStyle)GetSlot(PropertyConstants.ItemStyle, ItemStyle.ImageAndText); }
 			set
 			{
 				if (ItemStyle == value)
 					return;
-				SetSlot(9, value, PropertyNames.PropItemStyle, ItemStyle.NotSet);
+				SetSlot(PropertyConstants.ItemStyle, value, PropertyNames.PropItemStyle, ItemStyle.NotSet);
 				OnItemStyleChanged(EventArgs.Empty);
 			}
 		}
 
 		public virtual ImageList ImageList
 		{
-			get { return GetSlot(5, null) as ImageList; }
-			set { SetSlot(5, value, PropertyNames.PropImageList, null); }
+			get { return GetSlot(PropertyConstants.ImageList, null) as ImageList; }
+			set { SetSlot(PropertyConstants.ImageList, value, PropertyNames.PropImageList, null); }
 		}
 
 		public virtual TextOrientation TextOrientation
 		{
-			get { return (TextOrientation)GetSlot(17, TextOrientation.Horizontal); }
-			set { SetSlot(17, value, PropertyNames.PropTextOrientation, TextOrientation.NotSet); }
+			get { return (TextOrientation)GetSlot(PropertyConstants.TextOrientation, TextOrientation.Horizontal); }
+			set { SetSlot(PropertyConstants.TextOrientation, value, PropertyNames.PropTextOrientation, TextOrientation.NotSet); }
 		}
 
 		public virtual ImageTextRelation ImageTextRelation
 		{
-			get { return (ImageTextRelation)GetSlot(16, ImageTextRelation.ImageBeforeText); }
-			set { SetSlot(16, value, PropertyNames.PropImageTextRelation, ImageTextRelation.Automatic); }
+			get { return (ImageTextRelation)GetSlot(PropertyConstants.ImageTextRelation, ImageTextRelation.ImageBeforeText); }
+			set { SetSlot(PropertyConstants.ImageTextRelation, value, PropertyNames.PropImageTextRelation, ImageTextRelation.Automatic); }
 		}
 
 		[Browsable(false)]
 		public virtual NGdiTextFormat GdiTextFormat
 		{
-			get { return (NGdiTextFormat)GetSlot(19, NGdiTextFormat.Default); }
-			set { SetSlot(19, value, PropertyNames.PropGdiTextFormat, null); }
+			get { return (NGdiTextFormat)GetSlot(PropertyConstants.GdiTextFormat, NGdiTextFormat.Default); }
+			set { SetSlot(PropertyConstants.GdiTextFormat, value, PropertyNames.PropGdiTextFormat, null); }
 		}
 
 		public virtual Image Image
 		{
-			get { return GetSlot(4, null) as Image; }
-			set { SetSlot(4, value, PropertyNames.PropImage, null); }
+			get { return GetSlot(PropertyConstants.Image, null) as Image; }
+			set { SetSlot(PropertyConstants.Image, value, PropertyNames.PropImage, null); }
 		}
 
 		/// <summary>
@@ -77,8 +77,8 @@ namespace Nevron.UI
 		/// </summary>
 		public virtual int ImageIndex
 		{
-			get { return (int)GetSlot(6, -1); }
-			set { SetSlot(6, value, PropertyNames.PropImageIndex, -1); }
+			get { return (int)GetSlot(PropertyConstants.ImageIndex, -1); }
+			set { SetSlot(PropertyConstants.ImageIndex, value, PropertyNames.PropImageIndex, -1); }
 		}
 
 		/// <summary>
@@ -86,20 +86,20 @@ namespace Nevron.UI
 		/// </summary>
 		public virtual Size ImageSize
 		{
-			get { return (Size)GetSlot(7, Size.Empty); }
-			set { SetSlot(7, value, PropertyNames.PropImageSize, Size.Empty); }
+			get { return (Size)GetSlot(PropertyConstants.ImageSize, Size.Empty); }
+			set { SetSlot(PropertyConstants.ImageSize, value, PropertyNames.PropImageSize, Size.Empty); }
 		}
 
 		public virtual ContentAlignment ImageAlign
 		{
-			get { return (ContentAlignment)GetSlot(14, ContentAlignment.MiddleCenter); }
-			set { SetSlot(14, value, PropertyNames.PropImageAlign, ContentAlignment.MiddleCenter); }
+			get { return (ContentAlignment)GetSlot(PropertyConstants.ImageAlign, ContentAlignment.MiddleCenter); }
+			set { SetSlot(PropertyConstants.ImageAlign, value, PropertyNames.PropImageAlign, ContentAlignment.MiddleCenter); }
 		}
 
 		public virtual ContentAlignment TextAlign
 		{
-			get { return (ContentAlignment)GetSlot(15, ContentAlignment.MiddleCenter); }
-			set { SetSlot(15, value, PropertyNames.PropTextAlign, ContentAlignment.MiddleCenter); }
+			get { return (ContentAlignment)GetSlot(PropertyConstants.TextAlign, ContentAlignment.MiddleCenter); }
+			set { SetSlot(PropertyConstants.TextAlign, value, PropertyNames.PropTextAlign, ContentAlignment.MiddleCenter); }
 		}
 
 		/// <summary>
@@ -109,14 +109,14 @@ namespace Nevron.UI
 		/// </summary>
 		public virtual bool TreatAsOneEntity
 		{
-			get { return (bool)GetSlot(31, false); }
-			set { SetSlot(31, value, PropertyNames.PropTreatAsOneEntity, false); }
+			get { return (bool)GetSlot(PropertyConstants.TreatAsOneEntity, false); }
+			set { SetSlot(PropertyConstants.TreatAsOneEntity, value, PropertyNames.PropTreatAsOneEntity, false); }
 		}
 
 		public virtual TextRenderingHint TextRenderingHint
 		{
-			get { return (TextRenderingHint)GetSlot(39, TextRenderingHint.SystemDefault); }
-			set { SetSlot(39, value, PropertyNames.PropTextRenderingHint, TextRenderingHint.SystemDefault); }
+			get { return (TextRenderingHint)GetSlot(PropertyConstants.TextRenderingHint, TextRenderingHint.SystemDefault); }
+			set { SetSlot(PropertyConstants.TextRenderingHint, value, PropertyNames.PropTextRenderingHint, TextRenderingHint.SystemDefault); }
 		}
 
 		void INUIItem.SetSizeDirty(bool dirty)

@@ -294,7 +294,7 @@ namespace Nevron.UI
 
 				// Raise the property changed event and call the OnPropertyChanged
 				// overridable
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropVisible, 2004));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropVisible, PropertyConstants.Visible));
 			}
 		}
 		/// <summary>
@@ -528,7 +528,7 @@ namespace Nevron.UI
 				m_CachedRenderer	= null;
 
 				// Raise the property changed event and call the virtual property changed as well
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropStyle, 2003));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropStyle, PropertyConstants.Style));
 			}
 		}
 		/// <summary>
