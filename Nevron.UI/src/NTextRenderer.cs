@@ -343,22 +343,22 @@ namespace Nevron.UI
 			// Each GDI+ style bit is mapped one by one, because the two enums need not share bit
 			// values; Regular gives 0.
 			FontStyleEx ex = 0;
-			if (((int)style & (int)FontStyle.Bold) == (int)FontStyle.Bold)
+			if ((style & FontStyle.Bold) == FontStyle.Bold)
 			{
 				ex |= FontStyleEx.Bold;
 			}
             
-			if (((int)style & (int)FontStyle.Italic) == (int)FontStyle.Italic)
+			if ((style & FontStyle.Italic) == FontStyle.Italic)
 			{
 				ex |= FontStyleEx.Italic;
 			}
             
-			if (((int)style & (int)FontStyle.Strikeout) == (int)FontStyle.Strikeout)
+			if ((style & FontStyle.Strikeout) == FontStyle.Strikeout)
 			{
 				ex |= FontStyleEx.Strikethrough;
 			}
             
-			if (((int)style & (int)FontStyle.Underline) == (int)FontStyle.Underline)
+			if ((style & FontStyle.Underline) == FontStyle.Underline)
 			{
 				ex |= FontStyleEx.Underline;
 			}

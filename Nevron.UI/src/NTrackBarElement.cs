@@ -84,7 +84,7 @@ public class NTrackBarElement : NTrackElement
 	protected override Point GetThumbLocation()
 	{
 		Rectangle track_rect = this.GetShaftBounds();
-		RectangleF track_r = (RectangleF)track_rect;
+		RectangleF track_r = track_rect;
 
 		// get the range of the scroll bar
 		float range = this.m_Maximum - this.m_Minimum;

@@ -1041,7 +1041,7 @@ namespace Nevron.UI
 						        return;
 
 					        // Create a new event argument passing in the new value.
-					        NPropertyChangingEventArgs e = new NPropertyChangingEventArgs (PropertyNames.PropOrientation, (object)value);
+					        NPropertyChangingEventArgs e = new NPropertyChangingEventArgs (PropertyNames.PropOrientation, value);
 
 					        //Update clients.
 					        OnPropertyChanging (e);

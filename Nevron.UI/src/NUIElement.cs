@@ -244,7 +244,7 @@ namespace Nevron.UI
 
 				// Detach the old padding
 				if (m_Padding != null)
-					m_Padding.UpdateReferences((Nevron.Utility.INReferenceProvider)null);
+					m_Padding.UpdateReferences(null);
 
 				m_Padding = value;
 				// Attaching the new padding makes its property changes call

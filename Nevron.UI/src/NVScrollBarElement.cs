@@ -109,7 +109,7 @@ public class NVScrollBarElement : NScrollBarElement
 
 		float ratio = range == 0 ? 0 : track_extent / range;
 
-		int device_pos = (int)System.Math.Round((double)(track_rect.Top + logical_pos * ratio));
+		int device_pos = (int)System.Math.Round(track_rect.Top + logical_pos * ratio);
 
 		return new Point(track_rect.Left, device_pos);
 	}
@@ -120,7 +120,7 @@ public class NVScrollBarElement : NScrollBarElement
 	protected override float GetThumbLogicalPosition(float devicePos)
 	{
 		Rectangle thumb_track_rect = this.GetShaftBounds();
-		RectangleF r = (RectangleF)thumb_track_rect;
+		RectangleF r = thumb_track_rect;
 
 		devicePos -= (thumb_track_rect.Top + this.m_MouseClickOffset.Y);
 
