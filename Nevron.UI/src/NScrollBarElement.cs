@@ -439,8 +439,7 @@ namespace Nevron.UI
 						    if (pressed == null)
 							    return;
 
-						    bool contains = pressed.ContainsMouse;
-						    if (!contains)
+						    if (!pressed.ContainsMouse)
 							    return;
 
 						    OnButtonPressed(pressed);

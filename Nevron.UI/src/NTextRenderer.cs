@@ -233,8 +233,7 @@ namespace Nevron.UI
 
 			Size s = new Size(r.Height, r.Width);
 
-			Rectangle r1;
-			r1 = new Rectangle(0, 0, s.Width, s.Height);
+			Rectangle r1 = new Rectangle(0, 0, s.Width, s.Height);
 			switch (orientation)
 			{
 				case TextOrientation.Vertical90:
@@ -375,8 +374,7 @@ namespace Nevron.UI
 			if( g == null )
 				return FontQuality.Default;
 
-			TextRenderingHint hint = g.TextRenderingHint;
-			switch( hint )
+			switch( g.TextRenderingHint )
 			{
 				case TextRenderingHint.SingleBitPerPixelGridFit:	// = 1
 					return FontQuality.Proof;
@@ -387,8 +385,7 @@ namespace Nevron.UI
 				case TextRenderingHint.AntiAlias:					// = 4
 					return FontQuality.AntiAliased;
 				case TextRenderingHint.ClearTypeGridFit:			// = 5
-					OperatingSystem OS = Environment.OSVersion;
-					Version ver = OS.Version;
+					Version ver = Environment.OSVersion.Version;
 					// Version 5.1 and later 5.x report ClearTypeNatural; every other version,
 					// older or newer, gets ClearType.
 					if ((ver.Major == 5 && ver.Minor >= 1))

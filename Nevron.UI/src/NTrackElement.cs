@@ -236,8 +236,7 @@ namespace Nevron.UI
 
 				    RightToLeft rtl = this.RightToLeft;
 
-				    Orientation orientation = m_Orientation;
-				    switch (orientation)
+				    switch (m_Orientation)
 				    {
 					    case Orientation.Horizontal:
 						    switch (m_MouseHitCode)
@@ -562,8 +561,6 @@ namespace Nevron.UI
 					    Point pos = new Point (e.NativeArgs.X, e.NativeArgs.Y);
 					    Rectangle rect = m_Thumb.Bounds;
 
-					    int logicalPosition;
-
 					    int newPos = -1;
 				        switch (m_Orientation)
 				        {
@@ -574,8 +571,7 @@ namespace Nevron.UI
 					            // movement across the axis leaves newPos at -1.
 					            if (pos.X != m_MouseCurrentPos.X)
 					            {
-						            logicalPosition = (int)Math.Round (GetThumbLogicalPosition (pos.X));
-						            newPos = logicalPosition;
+						            newPos = (int)Math.Round (GetThumbLogicalPosition (pos.X));
 					            }
 
 					            break;
@@ -587,8 +583,7 @@ namespace Nevron.UI
 				            case Orientation.Vertical:
 					            if (pos.Y != m_MouseCurrentPos.Y)
 					            {
-						            logicalPosition = (int)Math.Round (GetThumbLogicalPosition (pos.Y));
-						            newPos = logicalPosition;
+						            newPos = (int)Math.Round (GetThumbLogicalPosition (pos.Y));
 					            }
 					            break;
 
