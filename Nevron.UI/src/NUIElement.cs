@@ -306,7 +306,8 @@ namespace Nevron.UI
 			// Any change to an attached attribute such as Margins or Padding requests a layout,
 			// whatever property changed.
 			this.RequestLayout();
-		}		/// <summary>
+		}
+		/// <summary>
 		/// Provides a reference to the INUIElementHost interface.
 		/// </summary>
 		/// <value>A reference to the INUIElementHost interface.</value>
