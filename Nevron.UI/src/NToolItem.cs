@@ -105,14 +105,14 @@ namespace Nevron.UI
 		{
 			get
 			{
-				ItemStyle val;
+				ItemStyle commandStyle;
 
 				// Step 1: Check if the value of this property is the default value.
 				bool found;
 				// If the ItemStyle slot is unset, the getter looks at the
 				// command, then the container, then falls back to ImageAndText. A command value of
 				// NotSet counts as unset, so lookup goes on to the container.
-				object obj = m_Properties.GetValue(PropertyConstants.ItemStyle, out found);
+				object stored = m_Properties.GetValue(PropertyConstants.ItemStyle, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -120,13 +120,13 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val2 = m_ItemCommand.GetProperty(PropertyConstants.ItemStyle);
+						object commandValue = m_ItemCommand.GetProperty(PropertyConstants.ItemStyle);
 
-						if(val2 is ItemStyle)
+						if(commandValue is ItemStyle)
 						{
-							val = (ItemStyle)val2;
-                            if (val != ItemStyle.NotSet)
-                                return val;
+							commandStyle = (ItemStyle)commandValue;
+                            if (commandStyle != ItemStyle.NotSet)
+                                return commandStyle;
 						}
 					}
 
@@ -140,7 +140,7 @@ namespace Nevron.UI
 				}
 
 				// Step 3: The value of this property is set explicitly so return it
-				return (ItemStyle)obj;
+				return (ItemStyle)stored;
 			}
 			set
 			{
@@ -405,11 +405,11 @@ namespace Nevron.UI
 				// Resolution order is an explicit value, then the command, then the strip. When a
 				// command is assigned, its answer is final, even if null, and the strip's
 				// ImageList is not consulted.
-				object obj = m_Properties.GetValue(PropertyConstants.ImageList, out found);
+				object stored = m_Properties.GetValue(PropertyConstants.ImageList, out found);
 
 				// The property is set explicitly, so return it
 				if(found)
-					return (System.Windows.Forms.ImageList)obj;
+					return (System.Windows.Forms.ImageList)stored;
 
 				// Check the command in which we belong
 				if(m_ItemCommand != null)
@@ -461,7 +461,7 @@ namespace Nevron.UI
 				bool found;
 				// Only VerticalStack turns text to Vertical90. VerticalFlow keeps horizontal text,
 				// even though Orientation reports Vertical for both layouts.
-				object obj = m_Properties.GetValue(PropertyConstants.TextOrientation, out found);
+				object stored = m_Properties.GetValue(PropertyConstants.TextOrientation, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -469,13 +469,13 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val = m_ItemCommand.GetProperty(PropertyConstants.TextOrientation);
+						object commandValue = m_ItemCommand.GetProperty(PropertyConstants.TextOrientation);
 
-						if(val is TextOrientation)
+						if(commandValue is TextOrientation)
 						{
-							TextOrientation val2 = (TextOrientation)val;
-							if(val2 != TextOrientation.NotSet)
-								return val2;
+							TextOrientation commandOrientation = (TextOrientation)commandValue;
+							if(commandOrientation != TextOrientation.NotSet)
+								return commandOrientation;
 						}
 					}
 
@@ -495,7 +495,7 @@ namespace Nevron.UI
 				}
 
 				// Step 3: The value of this property is set explicitly so return it
-				return (TextOrientation)obj;
+				return (TextOrientation)stored;
 			}
 			set
 			{
@@ -534,7 +534,7 @@ namespace Nevron.UI
 				bool found;
 				// A command value of Automatic counts as unset. With no container or command
 				// answer, ImageBeforeText is used, and VerticalStack gives ImageAboveText.
-				object obj = m_Properties.GetValue(PropertyConstants.ImageTextRelation, out found);
+				object stored = m_Properties.GetValue(PropertyConstants.ImageTextRelation, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -542,14 +542,14 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val = m_ItemCommand.GetProperty(PropertyConstants.ImageTextRelation);
+						object commandValue = m_ItemCommand.GetProperty(PropertyConstants.ImageTextRelation);
 
-						if(val is ImageTextRelation)
+						if(commandValue is ImageTextRelation)
 						{
-							ImageTextRelation val2 = (ImageTextRelation)val;
+							ImageTextRelation commandRelation = (ImageTextRelation)commandValue;
 							
-							if(val2 != ImageTextRelation.Automatic)
-								return val2;
+							if(commandRelation != ImageTextRelation.Automatic)
+								return commandRelation;
 						}
 					}
 
@@ -558,19 +558,19 @@ namespace Nevron.UI
 					if(m_Container == null)
 						return ImageTextRelation.ImageBeforeText;
 					
-					ImageTextRelation imageTextRealtion = ImageTextRelation.ImageBeforeText;
+					ImageTextRelation relation = ImageTextRelation.ImageBeforeText;
 					switch(m_Container.ItemLayout)
 					{
 						case ItemLayout.VerticalStack:
-							imageTextRealtion = ImageTextRelation.ImageAboveText;
+							relation = ImageTextRelation.ImageAboveText;
 							break;
 					}
 
-					return imageTextRealtion;
+					return relation;
 				}
 				
 				// Step 3: The value of this property is set explicitly so return it
-				return (ImageTextRelation)obj;
+				return (ImageTextRelation)stored;
 			}
 			set
 			{
@@ -593,7 +593,7 @@ namespace Nevron.UI
 				// Unlike the other resolved properties, this one takes any OverflowVisibility the
 				// command returns, and never consults the container. AsNeeded is the default, and
 				// storing AsNeeded clears the slot.
-				object obj = m_Properties.GetValue(PropertyConstants.OverflowVisibility, out found);
+				object stored = m_Properties.GetValue(PropertyConstants.OverflowVisibility, out found);
 
 				// Step 2: If we have the default value, we need to return resolved value
 				if(!found)
@@ -601,10 +601,10 @@ namespace Nevron.UI
 					// Check the command in which we belong
 					if(m_ItemCommand != null)
 					{
-						object val = m_ItemCommand.GetProperty(PropertyConstants.OverflowVisibility);
+						object commandValue = m_ItemCommand.GetProperty(PropertyConstants.OverflowVisibility);
 
-						if(val is OverflowVisibility)
-							return (OverflowVisibility)val;
+						if(commandValue is OverflowVisibility)
+							return (OverflowVisibility)commandValue;
 					}
 
 					// We have the default value and no command is available so return default value
@@ -612,7 +612,7 @@ namespace Nevron.UI
 				}
 
 				// Step 3: The value of this property is set explicitly so return it
-				return (OverflowVisibility)obj;
+				return (OverflowVisibility)stored;
 			}
 			set
 			{
