@@ -35,7 +35,7 @@ namespace Nevron.UI
 		#region Not Serialized Fields
 
 		/// <summary>
-		/// Holds per-node booleans addressed by NUIState masks; defaults are set in
+		/// Holds per-node booleans addressed by BitIndex masks; defaults are set in
 		/// InitializeDefault.
 		/// </summary>
 		[NonSerialized]
