@@ -793,12 +793,12 @@ public class NTrackBarElement : NTrackElement
 	#endregion
 
 	#region Constants
-	private const int KeyThumbSize = 7008;
-	private const int KeyTickStyle = 7009;
-	private const int KeyThumbStyle = 7010;
-	private const int KeyTickHeight = 7011;
-	private const int KeyTickFrequency = 7012;
-	private const int KeyShaftStyle = 7013;
+	private const int KeyThumbSize = PropertyConstants.ThumbSize;
+	private const int KeyTickStyle = PropertyConstants.TickStyle;
+	private const int KeyThumbStyle = PropertyConstants.ThumbStyle;
+	private const int KeyTickHeight = PropertyConstants.TickHeight;
+	private const int KeyTickFrequency = PropertyConstants.TickFrequency;
+	private const int KeyShaftStyle = PropertyConstants.ShaftStyle;
 	#endregion
 
 	#region Fields

@@ -129,7 +129,7 @@ namespace Nevron.UI
 				    /// <summary>
 				    /// The index of the orientation property.
 				    /// </summary>
-				    private const int OrientationPropertyIndex = 5011;
+				    private const int OrientationPropertyIndex = PropertyConstants.Orientation;
 
 				#endregion
 

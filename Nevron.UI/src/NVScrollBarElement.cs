@@ -228,8 +228,8 @@ public class NVScrollBarElement : NScrollBarElement
 	#endregion
 
 	#region Constants
-	private const int KeyButtonWidth = 6007;
-	private const int KeyButtonHeight = 6008;
+	private const int KeyButtonWidth = PropertyConstants.ButtonWidth;
+	private const int KeyButtonHeight = PropertyConstants.ButtonHeight;
 	#endregion
 
     #region Fields
