@@ -12,7 +12,7 @@ namespace Nevron.Diagram.Layout
 		private void applyVertexForces(NForceDirectedLayout layout, NGraphVertex vertex)
 		{
 			NPointF attraction = calcVertexAttraction(layout, vertex);
-			NPointF repulsion = applyVertexRepulsion(layout, vertex);
+			NPointF repulsion = calcVertexRepulsion(layout, vertex);
 
 			(vertex.Tag as NGraphVertexData).m_CurrentForce = new NPointF(attraction.X + repulsion.X, attraction.Y + repulsion.Y);
 		}

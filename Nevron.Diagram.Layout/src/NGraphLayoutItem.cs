@@ -251,7 +251,7 @@ namespace Nevron.Diagram.Layout
 		{
 			//compute the total force
 			NPointF currentForce = NPointF.Empty;
-			NPointF currentForce2 = NPointF.Empty;
+			NPointF vertexForce = NPointF.Empty;
 
 			NGraphVertexList vertices = m_Graph.Vertices;
 			int count = vertices.Count;
@@ -259,12 +259,12 @@ namespace Nevron.Diagram.Layout
 			for(int i = 0; i < count; i++)
 			{
 				// Determine if the current vertex force is bigger from the total force
-				currentForce2 = (vertices[i].Tag as NGraphVertexData).CurrentForce;
+				vertexForce = (vertices[i].Tag as NGraphVertexData).CurrentForce;
 
-				if(Math.Abs(currentForce2.X) > currentForce.X)
-					currentForce.X = Math.Abs(currentForce2.X);
-				if(Math.Abs(currentForce2.Y) > currentForce.Y)
-					currentForce.Y = Math.Abs(currentForce2.Y);
+				if(Math.Abs(vertexForce.X) > currentForce.X)
+					currentForce.X = Math.Abs(vertexForce.X);
+				if(Math.Abs(vertexForce.Y) > currentForce.Y)
+					currentForce.Y = Math.Abs(vertexForce.Y);
 			}
 
 			return currentForce;
@@ -323,7 +323,7 @@ namespace Nevron.Diagram.Layout
 			float dist, dx, dy;
 			NPointF attraction = new NPointF(0, 0);
 			NPointF startPoint = vertexData.m_Location;
-			NPointF force;
+			NPointF neighbourLocation;
 			
 			float springLength = layout.m_SpringLength;
 			float springStiffness = layout.m_SpringStiffness;
@@ -333,9 +333,9 @@ namespace Nevron.Diagram.Layout
             
 			for(int i = 0; i < count; i++)
 			{
-				force = (neighbours[i].Tag as NGraphVertexData).Location;
-				dx = force.X - startPoint.X;
-				dy = force.Y - startPoint.Y;
+				neighbourLocation = (neighbours[i].Tag as NGraphVertexData).Location;
+				dx = neighbourLocation.X - startPoint.X;
+				dy = neighbourLocation.Y - startPoint.Y;
 				
 				// if the vertices are identical, just move them slightly
 				if(dx == 0 && dy == 0)
@@ -350,16 +350,16 @@ namespace Nevron.Diagram.Layout
 				{
 					// The logarithmic force is zero at the spring length, positive (pulling)
 					// beyond it and negative (pushing) inside it.
-					float force2 = springStiffness * (float)System.Math.Log(dist / springLength);
-					attraction.X += force2 * (dx / dist);
-					attraction.Y += force2 * (dy / dist);
+					float force = springStiffness * (float)System.Math.Log(dist / springLength);
+					attraction.X += force * (dx / dist);
+					attraction.Y += force * (dy / dist);
 				}
 				else
 				{
 					//actual springs, I.e. linear force 
-					float force2 = springStiffness * (dist - springLength);
-					attraction.X += force2 * (dx / dist);
-					attraction.Y += force2 * (dy / dist);
+					float force = springStiffness * (dist - springLength);
+					attraction.X += force * (dx / dist);
+					attraction.Y += force * (dy / dist);
 				}
 			}
 			
@@ -367,9 +367,9 @@ namespace Nevron.Diagram.Layout
 		}
 		
 		//-----------------------------------------------------------------------------------------------------------
-		// applyVertexRepulsion:
+		// calcVertexRepulsion: computes the electrical repulsion of the other vertices on the vertex
 		//-----------------------------------------------------------------------------------------------------------
-		private NPointF applyVertexRepulsion(NForceDirectedLayout layout, NGraphVertex vertex)
+		private NPointF calcVertexRepulsion(NForceDirectedLayout layout, NGraphVertex vertex)
 		{
 			NGraphVertexData userData = vertex.Tag as NGraphVertexData;
 			float dist, dx, dy;
@@ -386,12 +386,12 @@ namespace Nevron.Diagram.Layout
             
 			for(int i = 0; i < count; i++)
 			{
-				NGraphVertex temp = vertices[i];
+				NGraphVertex otherVertex = vertices[i];
 
-				if(temp == vertex) 
+				if(otherVertex == vertex) 
 					continue;
 				
-				other = (temp.Tag as NGraphVertexData).Location;
+				other = (otherVertex.Tag as NGraphVertexData).Location;
 				dx = location.X - other.X;
 				dy = location.Y - other.Y;
 

@@ -44,7 +44,7 @@ namespace Nevron.Diagram.Layout
 			// Start a transaction
 			this.StartTransaction(NDLR.TransactionTableLayout);
 
-			Nevron.GraphicsCore.NPointF bounds = NPointF.Empty;
+			Nevron.GraphicsCore.NPointF center = NPointF.Empty;
 			try
 			{
 				// Create layout items
@@ -52,7 +52,7 @@ namespace Nevron.Diagram.Layout
 				
 				// Save center
 				if (m_bPreserveCenter)
-					bounds = m_Items.ContentBounds.Center;
+					center = m_Items.ContentBounds.Center;
 
 				// Do layout
 				m_ItemLayout.Layout(this.m_Items);
@@ -62,8 +62,8 @@ namespace Nevron.Diagram.Layout
 				// shift of (60,40).
 				if (m_bPreserveCenter)
 				{
-					Nevron.GraphicsCore.NPointF currentBounds = m_Items.ContentBounds.Center;
-					m_Items.Translate(bounds.X - currentBounds.X, bounds.Y - currentBounds.Y);
+					Nevron.GraphicsCore.NPointF currentCenter = m_Items.ContentBounds.Center;
+					m_Items.Translate(center.X - currentCenter.X, center.Y - currentCenter.Y);
 				}
 				
 				// Update the DOM
