@@ -32,7 +32,7 @@ namespace Nevron.Diagram.Layout
 		{
 			// Deep copy through reflection, so the copy and this object share no mutable state
 			// that the reflector copies.
-			return (NItemLayout)Nevron.Utility.NReflector.DeepClone(this);
+			return Nevron.Utility.NReflector.DeepClone(this);
 		}
 		// Converts the measurement units
 		public virtual void ConvertMeasurementUnit(NMeasurementUnitConverter converter,

@@ -309,11 +309,11 @@ namespace Nevron.Diagram.Layout
 				m_Items.StartAnimation();
 
 				// Start animation in frames.
-				for(uint i = 1; i < (uint)m_AnimationFrames; i++)
+				for(uint i = 1; i < m_AnimationFrames; i++)
 				{
  				
 					// Do a single animation step
-					float fraqtion = (float)i / (float)m_AnimationFrames;
+					float fraqtion = (float)i / m_AnimationFrames;
 					m_Items.Animate(fraqtion);
 
 					OnAnimationFrame();
