@@ -163,7 +163,7 @@ namespace Nevron.Examples.Diagram.Webform
 				{
 					return;
 				}
-				shape = (Nevron.Diagram.NShape)( (node is Nevron.Diagram.NShape)? node : null );
+				shape = node as Nevron.Diagram.NShape;
 				node = node.ParentNode;
 			}
 			// Check if there is a shape which triggered a postback
@@ -202,7 +202,7 @@ namespace Nevron.Examples.Diagram.Webform
 			// Begin update to disable layout
 			document.BeginInit();
 			// Find class info for the root type
-			NClassInfo rootInfo = (NClassInfo)( (typeToClassInfoMap[rootType] is NClassInfo)? typeToClassInfoMap[rootType] : null );
+			NClassInfo rootInfo = typeToClassInfoMap[rootType] as NClassInfo;
 			if (rootInfo != null)
 			{
 				// Create the root class shape along with its derivatives
@@ -216,7 +216,7 @@ namespace Nevron.Examples.Diagram.Webform
 				//
 				// Layout the created structure as a tree
 				//
-				NTreeLayout treeLayout = new NTreeLayout((NDocument)document);
+				NTreeLayout treeLayout = new NTreeLayout(document);
 				treeLayout.LevelAlignment = TreeLayoutAlign.Center;
 				if (this.ShowAsLeftToRightTreeCheckBox.Checked)
 				{
@@ -265,7 +265,7 @@ namespace Nevron.Examples.Diagram.Webform
 			{
 				foreach (Type t in this.elementRootTypes)
 				{
-					NClassInfo rootInfo = (NClassInfo)( (typeToClassInfoMap[t] is NClassInfo)? typeToClassInfoMap[t] : null );
+					NClassInfo rootInfo = typeToClassInfoMap[t] as NClassInfo;
 					if (rootInfo != null)
 					{
 						RootTypesDropDownList.Items.Add(rootInfo.type.ToString());
@@ -276,7 +276,7 @@ namespace Nevron.Examples.Diagram.Webform
 			{
 				foreach (Type t in this.documentRootTypes)
 				{
-					NClassInfo rootInfo = (NClassInfo)( (typeToClassInfoMap[t] is NClassInfo)? typeToClassInfoMap[t] : null );
+					NClassInfo rootInfo = typeToClassInfoMap[t] as NClassInfo;
 					if (rootInfo != null)
 					{
 						RootTypesDropDownList.Items.Add(rootInfo.type.ToString());
@@ -299,7 +299,7 @@ namespace Nevron.Examples.Diagram.Webform
 		{
 			foreach (NClassInfo info in this.typeToClassInfoMap.Values)
 			{
-				info.parentClass = (NClassInfo)( (typeToClassInfoMap[info.type.BaseType] is NClassInfo)? typeToClassInfoMap[info.type.BaseType] : null );
+				info.parentClass = typeToClassInfoMap[info.type.BaseType] as NClassInfo;
 				if (info.parentClass != null)
 				{
 					info.parentClass.derivedClasses.Add(info);
@@ -313,7 +313,7 @@ namespace Nevron.Examples.Diagram.Webform
 			{
 				foreach (Type t in this.elementRootTypes)
 				{
-					NClassInfo info = (NClassInfo)( (typeToClassInfoMap[t] is NClassInfo)? typeToClassInfoMap[t] : null );
+					NClassInfo info = typeToClassInfoMap[t] as NClassInfo;
 					if (info != null)
 					{
 						this.typeListIndexToClassInfo.Add(info);
@@ -324,7 +324,7 @@ namespace Nevron.Examples.Diagram.Webform
 			{
 				foreach (Type t in this.documentRootTypes)
 				{
-					NClassInfo info = (NClassInfo)( (typeToClassInfoMap[t] is NClassInfo)? typeToClassInfoMap[t] : null );
+					NClassInfo info = typeToClassInfoMap[t] as NClassInfo;
 					if (info != null)
 					{
 						this.typeListIndexToClassInfo.Add(info);
@@ -336,14 +336,14 @@ namespace Nevron.Examples.Diagram.Webform
 		{
 			foreach (Type t in this.elementRootTypes)
 			{
-				NClassInfo info = (NClassInfo)( (typeToClassInfoMap[t] is NClassInfo)? typeToClassInfoMap[t] : null );
+				NClassInfo info = typeToClassInfoMap[t] as NClassInfo;
 				info.breakSubHierarchy = true;
 				info.rootClass = info;
 				this.BindChildren(info);
 			}
 			foreach (Type t in this.documentRootTypes)
 			{
-				NClassInfo info = (NClassInfo)( (typeToClassInfoMap[t] is NClassInfo)? typeToClassInfoMap[t] : null );
+				NClassInfo info = typeToClassInfoMap[t] as NClassInfo;
 				info.breakSubHierarchy = true;
 				info.rootClass = info;
 				this.BindChildren(info);
@@ -514,8 +514,7 @@ namespace Nevron.Examples.Diagram.Webform
 			}
 			catch (ReflectionTypeLoadException exc)
 			{
-				ReflectionTypeLoadException typeLoadException = (ReflectionTypeLoadException)exc;
-				ret = typeLoadException.Types;
+				ret = exc.Types;
 			}
 			return ret;
 		}
@@ -576,7 +575,7 @@ namespace Nevron.Examples.Diagram.Webform
 				if (attr is EditorBrowsableAttribute)
 				{
 					hasAttr = true;
-					if (((EditorBrowsableAttribute)( (attr is EditorBrowsableAttribute)? attr : null )).State == EditorBrowsableState.Always)
+					if ((attr as EditorBrowsableAttribute).State == EditorBrowsableState.Always)
 					{
 						hide = true;
 						break;
@@ -602,7 +601,7 @@ namespace Nevron.Examples.Diagram.Webform
 				return;
 			}
 			this.document.BeginInit();
-			this.RecreateDocument(((NClassInfo)( (this.typeListIndexToClassInfo[RootTypesDropDownList.SelectedIndex] is NClassInfo)? this.typeListIndexToClassInfo[RootTypesDropDownList.SelectedIndex] : null )).type);
+			this.RecreateDocument((this.typeListIndexToClassInfo[RootTypesDropDownList.SelectedIndex] as NClassInfo).type);
 			this.document.EndInit();
 		}
 
