@@ -7,7 +7,6 @@ namespace Nevron.Examples.Diagram.Webform
 	using System.Reflection;
 	using System.Runtime.CompilerServices;
 	using System.Web.UI.WebControls;
-	using Microsoft.VisualBasic;
 	using Nevron.Diagram;
 	using Nevron.Diagram.Layout;
 	using Nevron.Diagram.Shapes;
@@ -174,7 +173,7 @@ namespace Nevron.Examples.Diagram.Webform
 					return;
 				}
 
-				int id = Convert.ToInt32(Conversion.Fix(shape.Tag));
+				int id = Convert.ToInt32(shape.Tag);
 				RecreateDocument(((NClassInfo)this.idToClassInfoMap[id]).type);
 			}
 		}
