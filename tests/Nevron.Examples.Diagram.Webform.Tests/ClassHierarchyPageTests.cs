@@ -14,7 +14,7 @@ using Xunit;
 namespace Nevron.Examples.Diagram.Webform.Tests
 {
 	// Serves a copy of the site that the web example's build lays out (its output folder: page, user
-	// control, web.config, bin/) by starting the web server stand-in as the README does, with its
+	// control, web.config, bin/) by starting the web server as the README does, with its
 	// Port setting pointed at a free port.
 	public class SiteFixture : IDisposable
 	{
