@@ -141,22 +141,22 @@ namespace Nevron.Diagram.Layout
 			foreach (NTreeVertex vertex in m_Vertices)
 			{
 				NTreeVertexData data = Data(vertex);
-				float s = data.m_Span, ss = data.m_SpanSize, es = data.m_ExpandSize;
-				float e = levelStart[data.m_Level] + Factor(layout.m_LevelAlignment) * (thickness[data.m_Level] - es);
+				float span = data.m_Span, spanSize = data.m_SpanSize, expandSize = data.m_ExpandSize;
+				float expand = levelStart[data.m_Level] + Factor(layout.m_LevelAlignment) * (thickness[data.m_Level] - expandSize);
 
 				switch (layout.m_Expand)
 				{
 					case TreeLayoutExpand.TopToBottom:
-						data.m_VertexBounds = new NRectangleF(s, e, ss, es);
+						data.m_VertexBounds = new NRectangleF(span, expand, spanSize, expandSize);
 						break;
 					case TreeLayoutExpand.BottomToTop:
-						data.m_VertexBounds = new NRectangleF(s, -e - es, ss, es);
+						data.m_VertexBounds = new NRectangleF(span, -expand - expandSize, spanSize, expandSize);
 						break;
 					case TreeLayoutExpand.LeftToRight:
-						data.m_VertexBounds = new NRectangleF(e, s, es, ss);
+						data.m_VertexBounds = new NRectangleF(expand, span, expandSize, spanSize);
 						break;
 					case TreeLayoutExpand.RightToLeft:
-						data.m_VertexBounds = new NRectangleF(-e - es, s, es, ss);
+						data.m_VertexBounds = new NRectangleF(-expand - expandSize, span, expandSize, spanSize);
 						break;
 				}
 			}
