@@ -133,7 +133,7 @@ namespace Nevron.Editors
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "NDomBrowserHostForm";
-			this.Load += new System.EventHandler(this.NObjectBrowserHostForm_Load);
+			this.Load += new System.EventHandler(this.NDomBrowserHostForm_Load);
 
 			this.panel2.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -160,7 +160,7 @@ namespace Nevron.Editors
 			this.DialogResult = DialogResult.Cancel;
 			this.Close();
 		}
-		private void NObjectBrowserHostForm_Load(object sender, System.EventArgs e)
+		private void NDomBrowserHostForm_Load(object sender, System.EventArgs e)
 		{
 			// Apply the UI manager palette on the form.
 			NUIManager.ApplyPalette(this);
