@@ -7,7 +7,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace Nevron.Editors
 {
-	#region NObjectBrowserHostForm
+	#region NDomBrowserHostForm
 	/// <summary>
 	/// A general skeleton for classes that provide GUI for choosing an instance
 	/// of a certain class.

@@ -9,7 +9,7 @@ using Nevron.Utility;
 
 namespace Nevron.Editors
 {
-	#region NObjectManagerForm
+	#region NDomEditorHostForm
 	/// <summary>
 	/// A general skeleton for classes that provide GUI for editing a certain kind of objects.
 	/// </summary>

@@ -7,7 +7,7 @@ namespace Nevron.Editors
 	using Nevron.Dom;
 
 	/// <summary>
-	/// Summary description for DomListViewEditorUC.
+	/// Summary description for NDomListViewEditorUC.
 	/// </summary>
 
 	///////////////////////////////////////////////////////////////////////////
@@ -230,7 +230,7 @@ namespace Nevron.Editors
 
 		////////// OnSelectedObjectChanged
 		/// <summary>
-		/// Handles SelectedObjectChanged event of myDomListBoxBrowserUC
+		/// Handles SelectedObjectChanged event of DomListBoxBrowserUC
 		/// </summary>
 		private void OnSelectedObjectChanged(object sender, System.EventArgs e)
 		{

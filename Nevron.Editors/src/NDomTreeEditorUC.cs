@@ -204,7 +204,7 @@ namespace Nevron.Editors
 	}
 	#endregion
 
-	#region NDOMTreeEditor
+	#region NDomTreeEditorUC
 	/// <summary>
 	/// A general DOM tree browser with lots of features for editing the DOM tree.
 	/// </summary>
@@ -379,9 +379,9 @@ namespace Nevron.Editors
 	}
 	#endregion
 
-	#region NDefaultDomTreeCommandFactory
+	#region NDefaultNodeEditorCommandBuilder
 	/// <summary>
-	/// Builds the commands for the NDomTreeEditor class.
+	/// Builds the commands for the NDomTreeEditorUC class.
 	/// </summary>
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
 	public class NDefaultNodeEditorCommandBuilder : DomEditorCommandBuilder

@@ -101,9 +101,9 @@ namespace Nevron.Editors
 
 		#region Event Handlers
 
-		////////// OnSelectedNodeChanged
+		////////// OnSelectedObjectChanged
 		/// <summary>
-		/// Summary description for OnSelectedNodeChanged.
+		/// Summary description for OnSelectedObjectChanged.
 		/// </summary>
 		private void OnSelectedObjectChanged(object sender, EventArgs e)
 		{
@@ -121,7 +121,7 @@ namespace Nevron.Editors
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// DomListBoxBrowserUC.
+		/// DomListViewEditorUC.
 		/// </summary>
 		public NDomListViewEditorUC DomListViewEditorUC;
 

@@ -112,9 +112,9 @@ namespace Nevron.Editors
 
 		#region Event Handlers
 
-		////////// OnSelectedNodeChanged
+		////////// OnSelectedObjectChanged
 		/// <summary>
-		/// Summary description for OnSelectedNodeChanged.
+		/// Summary description for OnSelectedObjectChanged.
 		/// </summary>
 		private void OnSelectedObjectChanged(object sender, EventArgs e)
 		{

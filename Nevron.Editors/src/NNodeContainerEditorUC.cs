@@ -98,9 +98,9 @@ namespace Nevron.Editors
 
 		#region Event Handlers
 
-		////////// OnSelectedNodeChanged
+		////////// OnSelectedObjectChanged
 		/// <summary>
-		/// Summary description for OnSelectedNodeChanged.
+		/// Summary description for OnSelectedObjectChanged.
 		/// </summary>
 		private void OnSelectedObjectChanged(object sender, EventArgs e)
 		{
@@ -118,7 +118,7 @@ namespace Nevron.Editors
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// DomListBoxBrowserUC.
+		/// DomListViewBrowserUC.
 		/// </summary>
 		public NDomListBoxBrowserUC DomListViewBrowserUC;
 
