@@ -63,7 +63,7 @@ namespace Nevron.Editors
 
 				
 				////////// Get container
-				INNodeContainer composite = m_node as INNodeContainer;
+				INNodeContainer container = m_node as INNodeContainer;
 
 				
 				////////// Create TabPage
@@ -97,7 +97,7 @@ namespace Nevron.Editors
 
 
 				////////// Loop over all nodes
-				NNodeEnumerator e = composite.GetEnumerator(null);
+				NNodeEnumerator e = container.GetEnumerator(null);
 				// Children that the filter rejects or that are not INDomEditableNode get no tab.
 				while (e.MoveNext())
 				{
