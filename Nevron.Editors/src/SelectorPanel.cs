@@ -177,7 +177,6 @@ namespace Nevron.Editors
 			set
 			{
 				PanelState nOldState = m_nPanelState;
-				nOldState = m_nPanelState;
 				m_nPanelState = value;
 				if(nOldState != value)
 					Invalidate();
