@@ -31,8 +31,6 @@ namespace Nevron.Editors
 		{
 			RegistryKey key = null;
 
-			StringBuilder builder = new StringBuilder();
-
 			try
 			{
 				key = GetGalleryRegistryKey(false);
