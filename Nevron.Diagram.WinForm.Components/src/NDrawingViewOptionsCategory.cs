@@ -66,7 +66,7 @@ namespace Nevron.Diagram.WinForm.Components
 		{
 			// With no view attached both directions do nothing, so the grid shows default enum
 			// values and OK discards them.
-			if ((object)m_View == null)
+			if (m_View == null)
 			{
 				return;
 			}
@@ -74,13 +74,13 @@ namespace Nevron.Diagram.WinForm.Components
 			// overwriting any unsaved edits.
 			if (store)
 			{
-				((NView)m_View).Selection.Mode = m_SelectionMode;
-				((NView)m_View).Selection.AnchorMode = m_AnchorMode;
+				m_View.Selection.Mode = m_SelectionMode;
+				m_View.Selection.AnchorMode = m_AnchorMode;
 			}
 			else
 			{
-				m_SelectionMode = ((NView)m_View).Selection.Mode;
-				m_AnchorMode = ((NView)m_View).Selection.AnchorMode;
+				m_SelectionMode = m_View.Selection.Mode;
+				m_AnchorMode = m_View.Selection.AnchorMode;
 			}
 		}
 	}
