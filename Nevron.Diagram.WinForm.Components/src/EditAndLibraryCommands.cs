@@ -41,9 +41,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // The anchor node and the flag are the same values IsEnabled passes to
@@ -94,9 +94,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // No anchor node is passed here. Centering is requested against the document, not
@@ -144,9 +144,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Like the horizontal variant, this call takes no anchor node, only the flag.
@@ -193,15 +193,15 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // The step is read from the document settings on every run. A change to
             // HorizontalSpacingStep therefore applies to the next click without rebuilding the
             // command.
-            NTransactionResult res = View.Selection.BatchLayout.DecreaseHorizontalSpacing(View.Selection.AnchorNode, docment.Settings.HorizontalSpacingStep);
+            NTransactionResult res = View.Selection.BatchLayout.DecreaseHorizontalSpacing(View.Selection.AnchorNode, document.Settings.HorizontalSpacingStep);
             View.ProcessTransactionResult(res);
         }
 
@@ -246,14 +246,14 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // VerticalSpacingStep is read fresh on each run, just as the horizontal commands read
             // HorizontalSpacingStep.
-            NTransactionResult res = View.Selection.BatchLayout.DecreaseVerticalSpacing(View.Selection.AnchorNode, docment.Settings.VerticalSpacingStep);
+            NTransactionResult res = View.Selection.BatchLayout.DecreaseVerticalSpacing(View.Selection.AnchorNode, document.Settings.VerticalSpacingStep);
             View.ProcessTransactionResult(res);
         }
 
@@ -298,14 +298,14 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Increase and decrease both read HorizontalSpacingStep. An increase followed by a
             // decrease therefore uses the same step in each direction.
-            NTransactionResult res = View.Selection.BatchLayout.IncreaseHorizontalSpacing(View.Selection.AnchorNode, docment.Settings.HorizontalSpacingStep);
+            NTransactionResult res = View.Selection.BatchLayout.IncreaseHorizontalSpacing(View.Selection.AnchorNode, document.Settings.HorizontalSpacingStep);
             View.ProcessTransactionResult(res);
         }
 
@@ -350,14 +350,14 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Shares VerticalSpacingStep with the decrease command, so both directions use one
             // step value.
-            NTransactionResult res = View.Selection.BatchLayout.IncreaseVerticalSpacing(View.Selection.AnchorNode, docment.Settings.VerticalSpacingStep);
+            NTransactionResult res = View.Selection.BatchLayout.IncreaseVerticalSpacing(View.Selection.AnchorNode, document.Settings.VerticalSpacingStep);
             View.ProcessTransactionResult(res);
         }
 
@@ -402,9 +402,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Unlike increase and decrease, this call takes neither an anchor node nor a step.
@@ -452,9 +452,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Passes the anchor node and the flag. CanMakeSameHeight in IsEnabled receives the
@@ -502,9 +502,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Uses the same anchor node and flag as the width and height commands.
@@ -551,9 +551,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Passes the anchor node and the flag, the same pair that IsEnabled checks.
@@ -599,9 +599,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Like its horizontal counterpart, this call takes no anchor node and no step.
@@ -646,10 +646,10 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
             
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Removing spacing takes the anchor node but no step, unlike increase and decrease.
@@ -696,9 +696,9 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // Takes only the anchor node, matching CanRemoveVerticalSpacing in IsEnabled.
@@ -761,15 +761,15 @@ namespace Nevron.Diagram.WinForm.Components
                 return;
 
             NDrawingView View = m_UIController.m_View;
-            NDrawingDocument docment = m_UIController.Document;
-            if (docment == null || View == null)
+            NDrawingDocument document = m_UIController.Document;
+            if (document == null || View == null)
                 return;
 
             // The layout is built for this document and takes the document's Resolution and
             // MeasurementUnit, so it works in the same resolution and unit as the drawing.
-            NForceDirectedLayout layout = new NForceDirectedLayout(docment);
-            layout.Resolution = docment.Resolution;
-            layout.MeasurementUnit = docment.MeasurementUnit;
+            NForceDirectedLayout layout = new NForceDirectedLayout(document);
+            layout.Resolution = document.Resolution;
+            layout.MeasurementUnit = document.MeasurementUnit;
             // The dialog receives only the selected nodes, not every node in the document.
             layout.ShowDialog(View.Selection.Nodes);
         }
@@ -824,15 +824,15 @@ namespace Nevron.Diagram.WinForm.Components
                 return;
 
             NDrawingView View = m_UIController.m_View;
-            NDrawingDocument docment = m_UIController.Document;
-            if (docment == null || View == null)
+            NDrawingDocument document = m_UIController.Document;
+            if (document == null || View == null)
                 return;
 
             // As with the force directed dialog, resolution and unit are copied from the document
             // before the dialog opens.
-            NTableLayout layout = new NTableLayout(docment);
-            layout.Resolution = docment.Resolution;
-            layout.MeasurementUnit = docment.MeasurementUnit;
+            NTableLayout layout = new NTableLayout(document);
+            layout.Resolution = document.Resolution;
+            layout.MeasurementUnit = document.MeasurementUnit;
             // Only the current selection is handed to the dialog.
             layout.ShowDialog(View.Selection.Nodes);
         }
@@ -883,15 +883,15 @@ namespace Nevron.Diagram.WinForm.Components
                 return;
 
             NDrawingView View = m_UIController.m_View;
-            NDrawingDocument docment = m_UIController.Document;
-            if (docment == null || View == null)
+            NDrawingDocument document = m_UIController.Document;
+            if (document == null || View == null)
                 return;
 
             // Resolution and unit are set before ShowDialog, so the dialog opens with the
             // document's settings already in place.
-            NTreeLayout layout = new NTreeLayout(docment);
-            layout.Resolution = docment.Resolution;
-            layout.MeasurementUnit = docment.MeasurementUnit;
+            NTreeLayout layout = new NTreeLayout(document);
+            layout.Resolution = document.Resolution;
+            layout.MeasurementUnit = document.MeasurementUnit;
 
             // The selected nodes are passed to the tree layout dialog.
             layout.ShowDialog(View.Selection.Nodes);
@@ -926,10 +926,10 @@ namespace Nevron.Diagram.WinForm.Components
             if (m_UIController == null)
                 return;
 
-            NDrawingDocument docment = m_UIController.Document;
+            NDrawingDocument document = m_UIController.Document;
             NDrawingView View = m_UIController.m_View;
             
-            if (docment == null || View == null)
+            if (document == null || View == null)
                 return;
 
             // The grid origin and used cell size are read on each run, so sizing follows the grid
