@@ -13,7 +13,7 @@ using Xunit;
 namespace Nevron.Examples.Chart.WinForm.Tests
 {
 	// Drives the chart examples through their own controls on the form the program shows
-	// (NExamplesProgram.CreateForm), and reads the chart stand-in's state back.
+	// (NExamplesProgram.CreateForm), and reads the chart's state back.
 	public class ChartExamplesTests : IDisposable
 	{
 		Form m_Form;
