@@ -329,13 +329,13 @@ namespace Nevron.Dom
 			}
 
 			// perform binary search in the m_Buckets list
-			int l = m_Buckets.Length - 1;
-			int h = 0;
+			int high = m_Buckets.Length - 1;
+			int low = 0;
 			int mid;
 
 			do
 			{
-				mid = (l + h) / 2;
+				mid = (high + low) / 2;
 				ushort midKey = m_Buckets[mid].key;
 
 				// we found it !!!
@@ -345,11 +345,11 @@ namespace Nevron.Dom
 					return true;
 				}
 				else if(midKey > signature)
-					l = mid - 1;
+					high = mid - 1;
 				else 
-					h = mid + 1;
+					low = mid + 1;
 			}
-			while(l >= h);
+			while(high >= low);
 
 			// The bucketIndex represents the insert position of the item -
 			// i.e. where the item would have be if it would have been in the list
