@@ -266,9 +266,9 @@ namespace Nevron.Dom
 			if(id == null)
 				throw new ArgumentException();
 
-			int iid_length = id.m_Indices.Length;
-			int left_length = this.m_Indices.Length;
-			int min = Math.Min(iid_length, left_length);
+			int idLength = id.m_Indices.Length;
+			int length = this.m_Indices.Length;
+			int min = Math.Min(idLength, length);
 
 			for(int i = 0; i < min; i++)
 			{
@@ -283,7 +283,7 @@ namespace Nevron.Dom
 			}
 
 			// When one path is a prefix of the other, the shorter (the ancestor) sorts first.
-			return (int)(left_length - iid_length);
+			return (int)(length - idLength);
 		}
 		#endregion
 		#endregion
