@@ -41,13 +41,13 @@ namespace Nevron.Dom
 		/// Answers with itself when it matches the requested type, otherwise asks up the provider
 		/// chain. Returns null when there is no provider.
 		/// </summary>
-		public virtual object ProvideReference(Type parentType)
+		public virtual object ProvideReference(Type referenceType)
 		{
-			if (parentType.IsInstanceOfType(this))
+			if (referenceType.IsInstanceOfType(this))
 				return this; 
 
 			if (m_Provider != null)
-				return m_Provider.ProvideReference(parentType);
+				return m_Provider.ProvideReference(referenceType);
 			else
 				return null; 
 		}
