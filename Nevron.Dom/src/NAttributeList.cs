@@ -17,7 +17,7 @@ namespace Nevron.Dom
 		}
 		public NAttributeList(ArrayList array)
 		{
-			this.AddRange((ICollection)array);
+			this.AddRange(array);
 		}
 		public NAttributeList(ICollection collection)
 		{

@@ -16,7 +16,7 @@ namespace Nevron.Dom
 
 		public NElementList(ArrayList array)
 		{
-			this.AddRange((ICollection)array);
+			this.AddRange(array);
 		}
 		public NElementList(ICollection collection)
 		{
@@ -84,7 +84,7 @@ namespace Nevron.Dom
 		{
 			// A null filter returns a copy of the whole list, not an empty list.
 			if (filter == null)
-				return new NElementList((ICollection)this);
+				return new NElementList(this);
 
 			NElementList list = new NElementList();
 			int count = m_Data.Count;

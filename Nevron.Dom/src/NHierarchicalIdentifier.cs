@@ -283,7 +283,7 @@ namespace Nevron.Dom
 			}
 
 			// When one path is a prefix of the other, the shorter (the ancestor) sorts first.
-			return (int)(length - idLength);
+			return length - idLength;
 		}
 		#endregion
 		#endregion

@@ -16,7 +16,7 @@ namespace Nevron.Dom
 
 		public NNodeList(ArrayList array)
 		{
-			this.AddRange((ICollection)array);
+			this.AddRange(array);
 		}
 		public NNodeList(ICollection collection)
 		{
@@ -83,7 +83,7 @@ namespace Nevron.Dom
 		{
 			// A null filter returns a copy of the whole list, not an empty list.
 			if (filter == null)
-				return new NNodeList((ICollection)this);
+				return new NNodeList(this);
 
 			NNodeList list = new NNodeList();
 			int count = m_Data.Count;

@@ -61,7 +61,7 @@ namespace Nevron.Dom
 
 			// The -1 arguments are passed for both the node and attribute limits, and nodes are
 			// walked breadth first.
-			NNodeTreeAttributeEnumerator enumerator = new NNodeTreeAttributeEnumerator((INNodeContainer)container, m_NodeFilter, -1, TreeTraversalOrder.BreadthFirst, m_AttributeFilter, -1);
+			NNodeTreeAttributeEnumerator enumerator = new NNodeTreeAttributeEnumerator(container, m_NodeFilter, -1, TreeTraversalOrder.BreadthFirst, m_AttributeFilter, -1);
 
 			while(enumerator.MoveNext())
 			{

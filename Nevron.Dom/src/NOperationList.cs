@@ -17,7 +17,7 @@ namespace Nevron.Dom
 
 		public NOperationList(ArrayList array)
 		{
-			this.AddRange((ICollection)array);
+			this.AddRange(array);
 		}
 		public NOperationList(ICollection collection)
 		{
