@@ -7,7 +7,7 @@ namespace Nevron.Dom
 	#region NElementAtomIdentifier
 	/// <summary>
 	/// Identifies an atom as an element id plus an atom index, serialized as
-	/// "type|elementId|atomId" using NIdentifier.Delimiter.
+	/// "type;elementId;atomId" using NIdentifier.Delimiter.
 	/// </summary>
 	public class NElementAtomIdentifier : NIdentifier
 	{

@@ -7,7 +7,7 @@ namespace Nevron.Dom
 	#region NElementAttributeIdentifier
 	/// <summary>
 	/// Identifies an attribute by element id and full attribute name, serialized as
-	/// "type|elementId|attributeFullName".
+	/// "type;elementId;attributeFullName".
 	/// </summary>
 	public class NElementAttributeIdentifier : NIdentifier
 	{

@@ -6,7 +6,7 @@ namespace Nevron.Dom
 {
 	#region NElementIdentifier
 	/// <summary>
-	/// Identifies an element by its numeric id, serialized as "type|elementId".
+	/// Identifies an element by its numeric id, serialized as "type;elementId".
 	/// </summary>
 	public class NElementIdentifier : NIdentifier
 	{

@@ -49,7 +49,7 @@ namespace Nevron.Dom
 		{
 			string[] tokens = indices.Split(NIdentifier.Delimiter);
 
-			// The first token is the type code and is skipped; "type|2|0" gives indices {2, 0},
+			// The first token is the type code and is skipped; "type;2;0" gives indices {2, 0},
 			// and a lone type token gives an empty path meaning the document.
 			if(tokens.Length > 1)
 			{
@@ -214,7 +214,7 @@ namespace Nevron.Dom
 				
 				int i;
 
-				// Every index but the last is followed by a delimiter, so {1,4} becomes "type|1|4"
+				// Every index but the last is followed by a delimiter, so {1,4} becomes "type;1;4"
 				// with no trailing delimiter.
 				for(i = 0; i < count - 1; i++)
 					s.Append(this.m_Indices[i].ToString() + NIdentifier.Delimiter);
