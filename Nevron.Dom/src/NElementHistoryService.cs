@@ -365,8 +365,8 @@ namespace Nevron.Dom
 			if ( !CanRecord() ) 
 				return;
 
-			// The operation's constructor is not shown; it is built and recorded the same way as
-			// the others.
+			// The operation keeps only the element's unique id; it is built and recorded the same
+			// way as the others.
 			NElementActionOperation elementActionOperation = new NElementActionOperation( desc, element );
 			RecordOperation( elementActionOperation );		
 		}
