@@ -26,8 +26,8 @@ namespace Nevron.Dom
 				index = s.Length;
 
 			// read the type
-			string s1 = s.Substring(0, index);
-			IdentifierType type = (IdentifierType)int.Parse(s1);
+			string typeCode = s.Substring(0, index);
+			IdentifierType type = (IdentifierType)int.Parse(typeCode);
 			// construct the corresponding element
 			switch(type)
 			{
