@@ -551,8 +551,8 @@ namespace Nevron.UI
 
 		/// <summary>
 		/// Recomputes only DestinationRect from the bounds and the four margin fields; SourceRect
-		/// is left as it is. Example: bounds 100x40 at the origin with l1IIIII=5, l1lIl1I1lI=5,
-		/// l1Il11l11=3 and l1l1ll1llI=3 make Inner (5,3,90,34), TopRight (95,0,5,3) and Bottom
+		/// is left as it is. Example: bounds 100x40 at the origin with m_Left=5, m_Right=5,
+		/// m_Top=3 and m_Bottom=3 make Inner (5,3,90,34), TopRight (95,0,5,3) and Bottom
 		/// (5,37,90,3).
 		/// </summary>
 		public void Update(RectangleF bounds, NPadding margins)
