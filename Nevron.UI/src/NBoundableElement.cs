@@ -142,7 +142,7 @@ namespace Nevron.UI
 					value.Width,
 					value.Height);
 				
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropBounds, 1002));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropBounds, PropertyConstants.Bounds));
 			}
 		}
 		/// <summary>
@@ -176,7 +176,7 @@ namespace Nevron.UI
 					m_Bounds.Width,
 					m_Bounds.Height);
 
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropLocation, 1003));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropLocation, PropertyConstants.Location));
 			}
 		}
 		/// <summary>
@@ -209,7 +209,7 @@ namespace Nevron.UI
 					value.Width,
 					value.Height);
 
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropSize, 1004));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropSize, PropertyConstants.Size));
 			}
 		}
 		/// <summary>
@@ -247,7 +247,7 @@ namespace Nevron.UI
 				// Only the stored limit changes; current bounds are not re-clamped here.
 				OnMinimumSizeChanged();
 
-				OnPropertyChanged( new NPropertyChangedEventArgs(PropertyNames.PropMinimumSize, 1005) );
+				OnPropertyChanged( new NPropertyChangedEventArgs(PropertyNames.PropMinimumSize, PropertyConstants.MinimumSize) );
 			}
 		}
 		/// <summary>
@@ -282,7 +282,7 @@ namespace Nevron.UI
 
 				OnMaximumSizeChanged();
 
-				OnPropertyChanged( new NPropertyChangedEventArgs(PropertyNames.PropMaximumSize, 1006) );
+				OnPropertyChanged( new NPropertyChangedEventArgs(PropertyNames.PropMaximumSize, PropertyConstants.MaximumSize) );
 			}
 		}
 		/// <summary>
@@ -348,7 +348,7 @@ namespace Nevron.UI
 					m_Bounds.Width,
 					m_Bounds.Height);
 
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropLeft, 1008));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropLeft, PropertyConstants.Left));
 			}
 		}
 		/// <summary>
@@ -381,7 +381,7 @@ namespace Nevron.UI
 					m_Bounds.Height);
 				
 
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropTop, 1007));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropTop, PropertyConstants.Top));
 			}
 		}
 		/// <summary>
@@ -496,7 +496,7 @@ namespace Nevron.UI
 
 				this.OnAutoSizeMaskChanged( EventArgs.Empty );
 
-				OnPropertyChanged( new NPropertyChangedEventArgs(PropertyNames.PropAutoSizeMask, 1013) );
+				OnPropertyChanged( new NPropertyChangedEventArgs(PropertyNames.PropAutoSizeMask, PropertyConstants.AutoSizeMask) );
 			}
 		}
 

@@ -621,7 +621,7 @@ namespace Nevron.UI
 
                 m_ButtonsAlign = value;
 
-                OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropButtonsAlign, 8009));
+                OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropButtonsAlign, PropertyConstants.ButtonsAlign));
                 PerformLayout();
                 Invalidate();
             }

@@ -251,7 +251,7 @@ public class NCommand : NUIElementBase, INCommand, INIdentifiable, INUniquelyIde
 	#endregion
 
 	#region Constants
-	private const int KeyName = 37;
+	private const int KeyName = PropertyConstants.Name;
 	#endregion
 
 	#region Fields

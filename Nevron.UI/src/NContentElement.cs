@@ -49,7 +49,7 @@ namespace Nevron.UI
 				m_ContentAlignment = (ContentAlignment)ea.m_NewValue;
 
 				// After
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropContentAlign, 22));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropContentAlign, PropertyConstants.ContentAlign));
 			}
 		}
 		#endregion

@@ -46,7 +46,7 @@ namespace Nevron.UI
 				    /// <summary>
 				    /// The index of the button width property.
 				    /// </summary>
-				    private const int ButtonWidthPropertyIndex = 6007;
+				    private const int ButtonWidthPropertyIndex = PropertyConstants.ButtonWidth;
 
 					#endregion
 

@@ -38,9 +38,9 @@ namespace Nevron.UI
 			{
 				// Get the cached value
 				bool hasValue = false;
-				// Property id 3 holds only a local false; an element with no entry or with true
+				// The Enabled entry holds only a local false; an element with no entry or with true
 				// follows its ancestors.
-				object val = m_Properties.GetValue(3, out hasValue);
+				object val = m_Properties.GetValue(PropertyConstants.Enabled, out hasValue);
 
 				if (hasValue)
 				{
@@ -64,7 +64,7 @@ namespace Nevron.UI
 				// The comparison uses the local value, so a child disabled under a disabled parent
 				// keeps its own false when the parent is enabled again.
 				bool hasValue = false;
-				object val = m_Properties.GetValue(3, out hasValue);
+				object val = m_Properties.GetValue(PropertyConstants.Enabled, out hasValue);
 				if ((!hasValue || (bool)val) == value)
 					return;
 
@@ -80,9 +80,9 @@ namespace Nevron.UI
 
 				// Only a disabled state is stored
 				if (bValue)
-					m_Properties.Remove(3);
+					m_Properties.Remove(PropertyConstants.Enabled);
 				else
-					m_Properties.SetValue(3, bValue);
+					m_Properties.SetValue(PropertyConstants.Enabled, bValue);
 	
 				// Set the value
 				SetEnabled(bValue);
@@ -91,7 +91,7 @@ namespace Nevron.UI
 				OnEnabledChanged(EventArgs.Empty);
 
 				// After
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropEnabled, 3));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropEnabled, PropertyConstants.Enabled));
 			}
 		}
 
@@ -169,7 +169,7 @@ namespace Nevron.UI
 		/// <param name="value">Specifies whether the element is enabled or not.</param>
 		protected virtual void SetEnabled(bool value)
 		{
-			m_Properties.SetValue(3, value);
+			m_Properties.SetValue(PropertyConstants.Enabled, value);
 
 			// Since we changed the enabled flag, force a redraw
 			Invalidate();
@@ -303,7 +303,7 @@ namespace Nevron.UI
 			// True is the default, so only a local disabled value is serialized; a value inherited
 			// from a disabled parent does not count.
 			bool hasValue = false;
-			object val = m_Properties.GetValue(3, out hasValue);
+			object val = m_Properties.GetValue(PropertyConstants.Enabled, out hasValue);
 			return hasValue && !(bool)val;
 		}
 		#endregion

@@ -199,9 +199,9 @@ namespace Nevron.UI
 			get
 			{
 				bool hasValue = false;
-				// Property id 3004 holds the cursor only when it differs from the default; absence
+				// The Cursor entry holds the cursor only when it differs from the default; absence
 				// means Cursors.Default.
-				object val = m_Properties.GetValue(3004, out hasValue);
+				object val = m_Properties.GetValue(PropertyConstants.Cursor, out hasValue);
 				if (hasValue)
 					return (System.Windows.Forms.Cursor)val;
 				else
@@ -229,12 +229,12 @@ namespace Nevron.UI
 				// Storing Default removes the entry, keeping the property table sparse and making
 				// ShouldSerializeCursor false.
 				if (cursor == System.Windows.Forms.Cursors.Default)
-					m_Properties.Remove(3004);
+					m_Properties.Remove(PropertyConstants.Cursor);
 				else
-					m_Properties.SetValue(3004, cursor); 
+					m_Properties.SetValue(PropertyConstants.Cursor, cursor); 
 
 				// After
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropCursor, 3004));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropCursor, PropertyConstants.Cursor));
 			}
 		}
 
@@ -248,9 +248,9 @@ namespace Nevron.UI
 			get
 			{
 				bool hasValue = false;
-				// Property id 29 holds an explicit action button; without one the value is
+				// The ActionButton entry holds an explicit action button; without one the value is
 				// inherited from a mouse-input parent, and Left is the root default.
-				object val = m_Properties.GetValue(29, out hasValue);
+				object val = m_Properties.GetValue(PropertyConstants.ActionButton, out hasValue);
 				if (hasValue)
 					return (MouseButtons)val;
 
@@ -279,12 +279,12 @@ namespace Nevron.UI
 				// value, so the element goes back to inheriting from its parent.
 				INMouseInputElement mie = m_Parent as INMouseInputElement;
 				if (button == (mie != null ? mie.ActionButton : MouseButtons.Left))
-					m_Properties.Remove(29);
+					m_Properties.Remove(PropertyConstants.ActionButton);
 				else
-					m_Properties.SetValue(29, button); 
+					m_Properties.SetValue(PropertyConstants.ActionButton, button); 
 
 				// After
-				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropActionButton, 29));
+				OnPropertyChanged(new NPropertyChangedEventArgs(PropertyNames.PropActionButton, PropertyConstants.ActionButton));
 			}
 		}
 
@@ -567,7 +567,7 @@ namespace Nevron.UI
 		protected virtual bool ShouldSerializeActionButton()
 		{
 			// Only a local value is serialized; a button inherited from the parent is not.
-			return ContainsPropEntry(29);
+			return ContainsPropEntry(PropertyConstants.ActionButton);
 		}
 
 		/// <summary>
