@@ -429,7 +429,7 @@ namespace Nevron.UI
 		{
 			Font font = Control.DefaultFont;
 
-			int flags = (int) NGdiTextFormat.Default.FormatMask;
+			int flags = NGdiTextFormat.Default.FormatMask;
 			// The ellipsis is centered horizontally and placed at the bottom of bounds.
 			flags |= (int)LayoutFlags.Centered;
 			flags |= (int)DrawTextFlags.Bottom;

@@ -40,7 +40,7 @@ namespace Nevron.UI
 			if ( null == uiElement )
 				return hit;
 			if(hit)
-				return ((INBoundableElement)uiElement).Bounds.Contains(pt);
+				return uiElement.Bounds.Contains(pt);
 			return false;
 		}
 		/// <summary>
