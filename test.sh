@@ -1,10 +1,14 @@
 #!/bin/bash
-# Builds the suite and runs its tests under Mono in Xvfb (see README.md).
+# Builds the suite and runs its tests under Mono in one Xvfb (see README.md).
 #   ./test.sh                      everything in Nevron.slnx, then every test project in it
 #   ./test.sh Nevron.Dom.Tests ... only those test projects (built with what they reference)
 # ARTIFACTS sets the output folder (default ./artifacts). Prints "N passed, N failed" last.
 set -u
 cd "$(dirname "$0")"
+# One X server (Xvfb) for the whole run, not one a test project.
+if [ -z "${TEST_SH_XVFB:-}" ]; then
+  TEST_SH_XVFB=1 exec xvfb-run -a -s "-screen 0 1280x1024x24" "$0" "$@"
+fi
 ART=${ARTIFACTS:-$PWD/artifacts}
 export MONO_REGISTRY_PATH=${MONO_REGISTRY_PATH:-$(mktemp -d)}
 if [ $# -gt 0 ]; then
@@ -20,9 +24,14 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 mkdir -p "$ART/test-results"
 status=0
 for n in "${names[@]}"; do
-  rm -f "$ART/test-results/$n.xml"
-  timeout 900 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$ART/bin/$n/debug/$n.dll" \
-    -noshadow -parallel none -xml "$ART/test-results/$n.xml" || status=1
+  # Mono at times crashes or hangs while it unloads the test domain, after the tests ran and
+  # before the runner wrote their results: a project that left no results runs once more.
+  for try in 1 2; do
+    rm -f "$ART/test-results/$n.xml"
+    timeout 300 mono "$runner" "$ART/bin/$n/debug/$n.dll" \
+      -noshadow -parallel none -xml "$ART/test-results/$n.xml" && break
+    if [ -f "$ART/test-results/$n.xml" ] || [ $try = 2 ]; then status=1; break; fi
+  done
 done
 python3 - "$ART/test-results" "${names[@]}" <<'PY' || status=1
 import sys, os, xml.etree.ElementTree as ET
